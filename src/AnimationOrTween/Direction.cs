@@ -1,0 +1,9 @@
+namespace AnimationOrTween
+{
+	public enum Direction
+	{
+		Reverse = -1,
+		Toggle,
+		Forward
+	}
+}

@@ -1,0 +1,7 @@
+public enum METEO_STATE
+{
+	INIT,
+	ACTIVE,
+	HIT,
+	INACTIVE
+}

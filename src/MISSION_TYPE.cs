@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public enum MISSION_TYPE
+{
+	S_NULL,
+	S_WALL = 0x64,
+	S_NPC,
+	S_DISTANCE,
+	S_COMBO,
+	S_FEVER,
+	S_SCORE,
+	S_TRAP,
+	S_COIN,
+	S_TIME_LIMITE,
+	S_JUMP,
+	S_WARP,
+	S_LUCKBAG,
+	S_DISTANCE_LIMITE,
+	S_JUMPSTAY,
+	S_FOOD,
+	S_MAGNET,
+	S_COLORCOIN,
+	TOTAL
+}

@@ -1,0 +1,6 @@
+internal enum MissionState
+{
+	Init,
+	Reward,
+	Finish
+}

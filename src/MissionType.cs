@@ -1,0 +1,6 @@
+internal enum MissionType
+{
+	Achievement,
+	Mission,
+	Activity
+}

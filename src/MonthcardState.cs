@@ -1,0 +1,6 @@
+internal enum MonthcardState
+{
+	Init,
+	Reward,
+	Finish
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public enum NetState
+{
+	NULL = -1,
+	ACC_LOGIN,
+	TotalRank,
+	SHOP_BUY,
+	PLAY_START,
+	PLAY_FINISH
+}

@@ -1,0 +1,11 @@
+public enum OBJ_KIND
+{
+	ROAD,
+	DECO,
+	WALL,
+	TRAP,
+	CANNON,
+	ITEM,
+	EVENT,
+	TOTAL
+}

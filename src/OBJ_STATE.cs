@@ -1,0 +1,6 @@
+public enum OBJ_STATE
+{
+	INIT,
+	ACTIVE,
+	INACTIVE
+}

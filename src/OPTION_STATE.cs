@@ -1,0 +1,8 @@
+public enum OPTION_STATE
+{
+	SOUND,
+	EFFECT,
+	PUSH,
+	QUALITY,
+	TOTAL
+}

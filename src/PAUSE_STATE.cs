@@ -1,0 +1,7 @@
+public enum PAUSE_STATE
+{
+	MENU_MAIN,
+	GOTO_MAIN,
+	MENU_RESULT,
+	GOTO_RESULT
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum PAY_TYPE
+{
+	CASH,
+	COIN,
+	DRAGONBALL,
+	JOOMUCK
+}

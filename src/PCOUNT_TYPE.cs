@@ -1,0 +1,10 @@
+public enum PCOUNT_TYPE
+{
+	NONE,
+	STAGE,
+	SCORE,
+	STAR,
+	CHR_LEVEL,
+	ATTEND,
+	TOTAL = 30
+}

@@ -1,0 +1,9 @@
+public enum PET_STATE
+{
+	INIT = -1,
+	APPEAR,
+	MOVE,
+	INACTIVE,
+	WARP,
+	ENDMOVE
+}

@@ -1,0 +1,10 @@
+public enum PET_TYPE
+{
+	CLOUD,
+	HAK,
+	TURTLE,
+	TIGER,
+	CROCODILE,
+	DRAGONE,
+	TOTAL
+}

@@ -1,0 +1,6 @@
+public enum POPUPBTN_TYPE
+{
+	NONE,
+	OK,
+	YES_NO
+}

@@ -1,0 +1,12 @@
+public enum POPUP_PARTS
+{
+	BASIC,
+	LV,
+	HP,
+	COUNT,
+	PRICE,
+	GAUGE,
+	MARK,
+	EFFECT,
+	TEXT_SUB
+}

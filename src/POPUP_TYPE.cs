@@ -1,0 +1,9 @@
+public enum POPUP_TYPE
+{
+	INIT = -1,
+	MESSAGE,
+	SHOP_BUY,
+	SHOP_UPGRADE,
+	PAY_ITEM,
+	ACHIEVEMENT
+}

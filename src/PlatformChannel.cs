@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum PlatformChannel
+{
+	Tencent,
+	AnySDK,
+	MobilePay,
+	PC,
+	AndGame,
+	UC,
+	Tencent_alipay
+}

@@ -1,0 +1,7 @@
+public enum REVIEW_TYPE
+{
+	INIT,
+	OK,
+	ITEM,
+	END
+}

@@ -1,0 +1,5 @@
+public enum ROAD_TYPE
+{
+	ROAD_TYPE_01,
+	ROAD_TYPE_02
+}

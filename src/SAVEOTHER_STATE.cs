@@ -1,0 +1,14 @@
+public enum SAVEOTHER_STATE
+{
+	SAVE_DATA,
+	FIRST_HELP,
+	GAME_SAVE_STATE,
+	REVIW_INFO,
+	A4,
+	A5,
+	A6,
+	A7,
+	A8,
+	A9,
+	TOTAL
+}

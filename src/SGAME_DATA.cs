@@ -1,0 +1,20 @@
+public enum SGAME_DATA
+{
+	DISTANCE,
+	DISTANCE_2,
+	NULL1,
+	NULL2,
+	COIN,
+	COIN_2,
+	NULL3,
+	NULL4,
+	ORB,
+	ORB_2,
+	NULL5,
+	NULL6,
+	COMBO,
+	COMBO_2,
+	NULL7,
+	NULL8,
+	TOTAL
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public enum SHILD_TYPE
+{
+	NONE,
+	TIME,
+	ITEM
+}

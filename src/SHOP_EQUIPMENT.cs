@@ -1,0 +1,8 @@
+public enum SHOP_EQUIPMENT
+{
+	HEAD,
+	TAIL,
+	HAND,
+	FOOT,
+	TOTAL
+}

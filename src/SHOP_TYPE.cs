@@ -1,0 +1,9 @@
+public enum SHOP_TYPE
+{
+	CHR_BODY = 0,
+	CHR_ITEM = 1,
+	CHR_SKILL = 2,
+	GAME_PAY = 3,
+	DISPOSABLE_ITEM = 4,
+	PET_BODY = 5
+}

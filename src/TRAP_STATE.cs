@@ -1,0 +1,9 @@
+public enum TRAP_STATE
+{
+	INIT,
+	DROP,
+	BREAK,
+	DROP_CRASH,
+	INIT_CRASH,
+	INACTIVE
+}

@@ -1,0 +1,5 @@
+public enum TRAP_TYPE
+{
+	TRAP_TYPE_01,
+	TRAP_TYPE_02
+}

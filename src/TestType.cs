@@ -1,0 +1,11 @@
+public enum TestType
+{
+	Common,
+	Tutorial,
+	Mission,
+	Shop,
+	FirstName,
+	SecondName,
+	Levels,
+	Total
+}

@@ -1,0 +1,8 @@
+public enum WALL_STATE
+{
+	INIT,
+	ACTIVE,
+	BREAK,
+	BREAK_OUT,
+	INACTIVE
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+
+public enum WEEKMISSION_TYPE
+{
+	W_NULL,
+	W_WALL = 0xC8,
+	W_NPC,
+	W_DISTANCE,
+	W_COMBO,
+	W_SCORE,
+	W_TRAP,
+	W_COIN,
+	W_LEVELUP,
+	W_STAR,
+	W_SENDPUNCH,
+	W_CHANGE_COIN,
+	W_CHANGE_PUNCH,
+	W_PLAY_GAME,
+	W_MISSION,
+	W_ITEM_USE,
+	W_ITEM_UP,
+	W_MISSION_1,
+	W_REVIVAL,
+	W_CONTINUE,
+	W_MAGNET,
+	W_GOLD_COIN,
+	W_SLIVER_COIN,
+	W_FOOD,
+	W_FEATHER,
+	W_LUCKBAG,
+	TOTAL
+}

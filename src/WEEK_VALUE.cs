@@ -1,0 +1,9 @@
+public enum WEEK_VALUE
+{
+	TID,
+	AID,
+	VL,
+	RWID,
+	RWVL,
+	TOTAL
+}

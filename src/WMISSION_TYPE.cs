@@ -1,0 +1,6 @@
+public enum WMISSION_TYPE
+{
+	GETITEM = -2,
+	SUCCESS,
+	INIT
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+using HTTP;
+
+public delegate void NMRequestCallback (WWW www);
