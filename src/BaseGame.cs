@@ -1,7 +1,5 @@
 using UnityEngine;
-using MyDefine;
 using System.Collections.Generic;
-using MyDefine._String;
 using SimpleJSON;
 
 class gamedata

@@ -103,6 +103,7 @@ public enum CHR_SKILL
 
 public enum CHR_STATE
 {
+	INIT = -1,
 	READY_IDLE = 0,
 	IDLE,
 	READY,
@@ -133,6 +134,7 @@ public enum CHR_TYPE
 	JUNSU,
 	MUNA,
 	TOTAL,
+	RIA,
 }
 
 public enum DCAccountType
@@ -359,6 +361,9 @@ public enum GAME_TYPE
 	MISSION = 0,
 	DUNGEON,
 	ENDLESS,
+	GAME = MISSION,
+	STAGE = MISSION,
+	STORY = MISSION,
 }
 
 public enum GATEWAY_STATE
@@ -423,6 +428,7 @@ public enum LUCKBAG_STATE
 	ACTIVE,
 	HIT,
 	INACTIVE,
+	IDLE,
 }
 
 public enum LanguaeType
@@ -499,13 +505,5 @@ public enum MCOUNT_TYPE
 	/// TOTAL is 18, the count of the counters WALL through ORB.
 	/// </summary>
 	TOTAL,
-}
-
-public enum METEOCNT_STATE
-{
-	INIT = 0,
-	READY,
-	WARNING,
-	ACTION,
-	END,
+	MAX = TOTAL,
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyDefine;
 
 //新任务系统
 public struct Missions

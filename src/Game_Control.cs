@@ -1,4 +1,3 @@
-using User_Define;
 using UnityEngine;
 
 public class Game_Control : MonoBehaviour

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using MyDefine;
 using System.CodeDom;
-using MyDefine._String;
 
 public class Login : MonoBehaviour {
 

@@ -3,5 +3,6 @@ public enum METEO_STATE
 	INIT,
 	ACTIVE,
 	HIT,
-	INACTIVE
+	INACTIVE,
+	IDLE
 }

@@ -1,6 +1,4 @@
 using System.Xml.Serialization;
-using ExitGames.Client.Photon;
-using HTTP;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

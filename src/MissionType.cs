@@ -2,5 +2,6 @@ internal enum MissionType
 {
 	Achievement,
 	Mission,
-	Activity
+	Activity,
+	week
 }

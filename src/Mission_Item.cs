@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyDefine;
 
 public class Mission_Item : MonoBehaviour {
 

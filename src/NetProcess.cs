@@ -1,10 +1,9 @@
-using CodeStage.AntiCheat.ObscuredTypes;
-using HTTP;
 using UnityEngine;
 
 public enum NetProcess
 {
 	Null,
+	Empty = Null,
 	Start,
 	Success,
 	DataError,

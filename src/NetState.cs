@@ -1,9 +1,9 @@
 using UnityEngine;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 public enum NetState
 {
 	NULL = -1,
+	Empty = NULL,
 	ACC_LOGIN,
 	TotalRank,
 	SHOP_BUY,

@@ -5,5 +5,6 @@ public enum PAY_TYPE
 	CASH,
 	COIN,
 	DRAGONBALL,
-	JOOMUCK
+	JOOMUCK,
+	FREE
 }

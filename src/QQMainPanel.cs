@@ -5,7 +5,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using System;
-using MyDefine;
 
 public class QQMainPanel : MonoBehaviour
 {

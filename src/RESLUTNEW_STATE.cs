@@ -1,5 +1,3 @@
-using CodeStage.AntiCheat.ObscuredTypes;
-using HTTP;
 using UnityEngine;
 
 public enum RESLUTNEW_STATE

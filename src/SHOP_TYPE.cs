@@ -1,6 +1,7 @@
 public enum SHOP_TYPE
 {
 	CHR_BODY = 0,
+	CHR = CHR_BODY,
 	CHR_ITEM = 1,
 	CHR_SKILL = 2,
 	GAME_PAY = 3,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MyDefine;
 using System.Security.Cryptography.X509Certificates;
 
 public class UpDataNickName : MonoBehaviour

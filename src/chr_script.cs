@@ -554,7 +554,7 @@ public class chr_script : MonoBehaviour {
 					BaseGame.gamespeed_level += 1;
 					BaseGame.effectfont.Set_SpeedEffect (true);
 					if (BaseGame.gamespeed_level > 0) {
-						if (BaseGame.meteocontrol.Get_State () == METEO_STATE.INIT) {
+						if (BaseGame.meteocontrol.Get_State () == METEOCNT_STATE.INIT) {
 							BaseGame.meteocontrol.Start_Meteo ();
 						}
 					}

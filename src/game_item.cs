@@ -120,7 +120,7 @@ public class game_item : MonoBehaviour
 			switch(m_type)
 			{
 			case MAPITEM_TYPE.GAME_ITEM_FEATHER:
-				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_JUMP,myTransform.position);
+				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_JUMP,myTransform.position,true);
 				break;
 			case MAPITEM_TYPE.GAME_ITEM_SLIVER:
 			case MAPITEM_TYPE.GAME_ITEM_GOLD:
@@ -129,17 +129,17 @@ public class game_item : MonoBehaviour
 			case MAPITEM_TYPE.GAME_ITEM_DIAMOND1:
 			case MAPITEM_TYPE.GAME_ITEM_DIAMOND2:
 			case MAPITEM_TYPE.GAME_ITEM_DIAMOND3:
-				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_COIN,myTransform.position);
+				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_COIN,myTransform.position,true);
 				break;
 			case MAPITEM_TYPE.GAME_ITEM_FOOD:
 				Game_Mgmt.instance.Plus_Count(MCOUNT_TYPE.FOOD,1);
-				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_HP,myTransform.position);
+				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_HP,myTransform.position,true);
 				break;
 			case MAPITEM_TYPE.GAME_ITEM_MAGNET:
 				Game_Mgmt.instance.Plus_Count(MCOUNT_TYPE.MAGNET,1);
 				break;
 			case MAPITEM_TYPE.GAME_ITEM_PROTECTIVE:
-				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_NOR,myTransform.position);
+				effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.ITEM_NOR,myTransform.position,true);
 				break;
 			}
 			break;

@@ -62,7 +62,7 @@ public class game_luckbag : MonoBehaviour {
 				{
 					myTransform.localPosition = new Vector3(2f,0.4f,4.95f);
 				}
-				myTransform.localScale = Util_Game.Get_ChrScale(isforwardlayer);
+				myTransform.localScale = Util_Game.Get_ChrScale(isforwardlayer,false);
 
 				m_luckbag_hitcount =1;
 				luckbag_basepos = myTransform.localPosition;
@@ -75,7 +75,7 @@ public class game_luckbag : MonoBehaviour {
 				myCollider.enabled = true;
 				break;
 			case LUCKBAG_STATE.HIT:
-				if(Game_Mgmt.instance !=null)Game_Mgmt.instance.Plus_Count(MCOUNT_TYPE.LUCKBAG);
+				if(Game_Mgmt.instance !=null)Game_Mgmt.instance.Plus_Count(MCOUNT_TYPE.LUCKBAG,1);
 				BaseGame.sound.Play_MultySound(Re_Sound.EFF_BOKJOO);
 				m_luckbag_hitcount++;
 				m_luckbag_speed = Time.deltaTime*Random.Range(1.7f,1.8f);

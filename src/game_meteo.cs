@@ -84,7 +84,7 @@ public class game_meteo : MonoBehaviour {
 		if(m_state == METEO_STATE.HIT)
 		{
 			if(Application.loadedLevelName != Scene_Type.Game_Tutorial.ToString())
-				Util_Game.Create_Item(myTransform.position,myTransform.localScale);
+				Util_Game.Create_Item(myTransform.position,myTransform.localScale,false);
 			Change_State(METEO_STATE.INACTIVE);
 		}	
 	}

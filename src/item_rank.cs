@@ -31,7 +31,7 @@ public class item_rank : MonoBehaviour
     public void Send_PunchBtn()
     {
 
-        if (menu_main.Instance.Get_State() == Message_State.NONE)
+        if (menu_main.Instance.Get_State() == Main_State.Init)
             menu_main.Instance.Send_Message(this);
     }
 

@@ -29,7 +29,7 @@ public class menu_result_new : MonoBehaviour {
 
     public void Show_Result()
     {
-        Util.Move_Panel(this.gameObject,true);
+        Util.Move_Panel(this.gameObject,true,false);
     }
 
     void Mark()
@@ -54,7 +54,7 @@ public class menu_result_new : MonoBehaviour {
 
     void Hide_Result()
     {
-        Util.Move_Panel(this.gameObject, false);
+        Util.Move_Panel(this.gameObject, false, false);
         if (Application.loadedLevelName == Scene_Type.Game_Main.ToString())
         {
             BaseGame.uigamecontrol.Set_UiActive(this.gameObject.name, false);
@@ -77,17 +77,17 @@ public class menu_result_new : MonoBehaviour {
             SaveLoad.instance.Get_Data().history_data.add_val(BaseGame.score_total);
         }
 
-        Globle.MissionCount[(int)Mission.Name.Play_Coin] += BaseGame.game_count[0];
-        Globle.MissionCount[(int)Mission.Name.Play_Money] += BaseGame.game_count[1];
-        Globle.MissionCount[(int)Mission.Name.Play_Shield] += BaseGame.game_count[13];
-        Globle.MissionCount[(int)Mission.Name.Play_Slug] += BaseGame.game_count[9];
-        Globle.MissionCount[(int)Mission.Name.PLAY_CHECKPOINT] += BaseGame.game_count[10];
-        Globle.MissionCount[(int)Mission.Name.Play_Letter] += BaseGame.game_count[4];
-        Globle.MissionCount[(int)Mission.Name.PLAY_POWERUP] += BaseGame.game_count[11];
-        Globle.MissionCount[(int)Mission.Name.PLAY_INVISIBLE] += BaseGame.game_count[3];
-        Globle.MissionCount[(int)Mission.Name.Play_Distance] += BaseGame.game_count[2]*BaseGame.score_distance_value;
-        Globle.MissionCount[(int)Mission.Name.Play_Score] += BaseGame.score_total;
-        Globle.MissionCount[(int)Mission.Name.PLAY_STEP] += BaseGame.game_count[6];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_FISH] += BaseGame.game_count[0];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_COIN] += BaseGame.game_count[1];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_BALL] += BaseGame.game_count[13];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_BONE] += BaseGame.game_count[9];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_HEART] += BaseGame.game_count[10];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_MAGNET] += BaseGame.game_count[4];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_STAR] += BaseGame.game_count[11];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_VITALITY] += BaseGame.game_count[3];
+        Globle.MissionCount[(int)MISSION_COUNT.DISTANCE] += BaseGame.game_count[2]*BaseGame.score_distance_value;
+        Globle.MissionCount[(int)MISSION_COUNT.SCORE] += BaseGame.score_total;
+        Globle.MissionCount[(int)MISSION_COUNT.USE_ITEM] += BaseGame.game_count[6];
 
         m_CheckRank = false;
 
@@ -105,7 +105,7 @@ public class menu_result_new : MonoBehaviour {
 
     void Set_ViewData()
     {
-        Network_Mgmt.Instance._nmrequest.AddMission((int)Mission.Name.Time_Difference, 1);
+        Network_Mgmt.Instance._nmrequest.AddMission((int)MISSION_COUNT.Time_Difference, 1);
 
         Set_ResultScore(0);
 
@@ -116,8 +116,8 @@ public class menu_result_new : MonoBehaviour {
         UIDistanceLabel.text = string.Format("{0:###,###,###}", BaseGame.score_distance);
 
         GameParms.Plus_Coin((int)Util_Game.Get_SCount(SGAME_DATA.COIN));
-        Network_Mgmt.Instance._nmrequest.AddMission((int)Mission.Name.Play_acquire_coin, (int)Util_Game.Get_SCount(SGAME_DATA.COIN));
-        Network_Mgmt.Instance._nmrequest.AddMission((int)Mission.Name.Play_acquire_coin2, (int)Util_Game.Get_SCount(SGAME_DATA.COIN));
+        Network_Mgmt.Instance._nmrequest.AddMission((int)MISSION_COUNT.Play_acquire_coin, (int)Util_Game.Get_SCount(SGAME_DATA.COIN));
+        Network_Mgmt.Instance._nmrequest.AddMission((int)MISSION_COUNT.Play_acquire_coin2, (int)Util_Game.Get_SCount(SGAME_DATA.COIN));
 
         if (BaseGame.score == SaveLoad.instance.Get_Data().history_data.get_max())
         {

@@ -9,15 +9,6 @@
 using UnityEngine;
 using System;
 
-public enum WOLRDMAP_STATE
-{
-    INIT,
-    REVIEW_POPUP,
-    REVIEW_WEBVIEW,
-    REVIEW_SEVER_SUCCESS,
-    REVIEW_SEVER_FAIL,
-}
-
 public class menu_worldmap : MonoBehaviour
 {
     //내부 변수

@@ -42,7 +42,7 @@ public class NMRequest
             {
                 if (SaveLoad.instance.Get_Data().pc_mission[i].Mission_kind == a)
                 {
-                    SaveLoad.instance.Get_Data().pc_mission[i].ProgessOne += Globle.MissionCount[a];
+                    SaveLoad.instance.Get_Data().pc_mission[i].ProgessOne += (int)Globle.MissionCount[a];
                 }
             }
         }
@@ -145,7 +145,7 @@ public class Network_Mgmt : MonoBehaviour {
             case NetState.SHOP_BUY:
                 {
                     int pay_type = Util_Setting.Get_Market_Index();
-                    GOODS_TYPE type = BaseGame.buyinfo[BaseGame.buy_select].buy_item;
+                    SHOP_ITEM type = BaseGame.buyinfo[BaseGame.buy_select].buy_item;
                     bool immediately = BaseGame.buyinfo[BaseGame.buy_select].buy_immediately;
                   
                     int dc_percent = BaseGame.buyinfo[BaseGame.buy_select].buy_dc_percent;

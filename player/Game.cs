@@ -1,0 +1,84 @@
+// The player's side of a run: starts the game at its first scene, runs frames, and carries out the commands a
+// person types (click, send, press, release, key, wait, show, quit). The tests drive the game through it too.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+namespace GamePlayer
+{
+    public static class Game
+    {
+        /// <summary>Starts the program anew at Menu_Splash.</summary>
+        public static void Start()
+        {
+            PlayerLoop.Reset();
+            Scenes.Register();
+            Application.LoadLevel("Menu_Splash");
+            PlayerLoop.Frame();
+        }
+
+        /// <summary>Runs frames until the scene is the one named and it has had time to show, or the time runs out.</summary>
+        public static bool RunUntilScene(string scene, float maxSeconds = 60)
+        {
+            for (float t = 0; t < maxSeconds && !PlayerLoop.quitRequested; t += PlayerLoop.Step)
+            {
+                if (Application.loadedLevelName == scene) { PlayerLoop.Run(3); return true; }
+                PlayerLoop.Frame();
+            }
+            return Application.loadedLevelName == scene;
+        }
+
+        static GameObject Named(string name)
+        {
+            GameObject g = GameObject.Find(name);
+            if (g == null) throw new ArgumentException("no active object named " + name);
+            return g;
+        }
+
+        /// <summary>Carries out one command line; returns what it prints.</summary>
+        public static string Do(string line)
+        {
+            string[] w = line.Trim().Split(new[] { ' ' }, 4, StringSplitOptions.RemoveEmptyEntries);
+            if (w.Length == 0) return "";
+            switch (w[0])
+            {
+                case "click": Named(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
+                case "press": Named(w[1]).SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
+                case "release": Named(w[1]).SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
+                case "send": Named(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null); break;
+                case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
+                case "wait": PlayerLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";
+                case "show": return Show();
+                case "quit": PlayerLoop.quitRequested = true; return "";
+                default: return "unknown command: " + w[0] + "\n";
+            }
+            PlayerLoop.Run(0.5f);
+            return "";
+        }
+
+        /// <summary>The text stand-in for the screen: the scene, the active panels and their labels.</summary>
+        public static string Show()
+        {
+            var s = new StringBuilder();
+            s.AppendLine("scene " + Application.loadedLevelName);
+            var shown = new HashSet<UILabel>();
+            foreach (GameObject p in Scenes.Panels.Where(p => p && p.activeInHierarchy))
+            {
+                s.AppendLine("panel " + p.name + (Math.Abs(p.transform.localPosition.x) >= 1000 ? " (off screen)" : ""));
+                foreach (UILabel l in p.GetComponentsInChildren<UILabel>()) { shown.Add(l); s.AppendLine("  " + Path(l.transform, p.transform) + ": " + l.text); }
+            }
+            foreach (UILabel l in PlayerLoop.Roots().Where(r => r.activeInHierarchy).SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(l => !shown.Contains(l)))
+                s.AppendLine("label " + Path(l.transform, null) + ": " + l.text);
+            return s.ToString();
+        }
+        static string Path(Transform t, Transform top)
+        {
+            string path = t.name;
+            for (Transform p = t.parent; p != null && p != top; p = p.parent) path = p.name + "/" + path;
+            return path;
+        }
+    }
+}

@@ -1,0 +1,150 @@
+// The scene table: what each scene of the game holds (no scene files), its inspector references filled with
+// blank objects, as the engine's editor would have saved them.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace GamePlayer
+{
+    public static class Scenes
+    {
+        /// <summary>The panels of the loaded scene, in the order `show` prints them.</summary>
+        public static readonly List<GameObject> Panels = new List<GameObject>();
+        static readonly List<Component> made = new List<Component>();
+        /// <summary>How many blank elements an inspector array holds when the table names no size.</summary>
+        const int ArraySize = 10;
+
+        public static void Register()
+        {
+            PlayerLoop.inspector = Fill;
+            Scene("Menu_Splash", () =>
+            {
+                Root("QQMainPanel", typeof(QQMainPanel));
+                Root("Splash", typeof(Splash_Control));
+            });
+            Scene("Menu_Title", () => Root("Login", typeof(Login)));
+            Scene("Menu_Loading", () => Root("Loading", typeof(Loading_Control)));
+            Scene("Menu_Main", MenuMain);
+        }
+
+        static void Scene(string name, Action make)
+        {
+            PlayerLoop.Scenes[name] = () =>
+            {
+                Panels.Clear(); made.Clear();
+                make();
+                foreach (Component c in made.ToList()) Fill(c);
+            };
+        }
+
+        public static GameObject Root(string name, params Type[] scripts) { return Child(null, name, scripts); }
+        public static GameObject Child(GameObject parent, string name, params Type[] scripts)
+        {
+            var g = new GameObject(name);
+            if (parent != null) g.transform.SetParent(parent.transform, false);
+            foreach (Type t in scripts) made.Add(g.AddComponent(t));
+            return g;
+        }
+        static GameObject Panel(GameObject parent, string name, params Type[] scripts)
+        {
+            GameObject g = Child(parent, name, scripts);
+            g.blank = true;
+            Panels.Add(g);
+            return g;
+        }
+
+        /// <summary>Fills each inspector reference left empty: one script of its type in the scene, else a blank object.</summary>
+        public static void Fill(Component c)
+        {
+            for (Type t = c.GetType(); IsGameScript(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsNotSerialized || f.GetValue(c) != null) continue;
+                    object value = Blank(c.gameObject, f.Name, f.FieldType);
+                    if (value != null) f.SetValue(c, value);
+                }
+        }
+        /// <summary>The game's own scripts, whose references a scene fills; the plug-ins' stand-ins keep their own.</summary>
+        static bool IsGameScript(Type t)
+        {
+            return t != null && typeof(MonoBehaviour).IsAssignableFrom(t) && t != typeof(MonoBehaviour) && t.Namespace == null
+                && (t.Name.StartsWith("UIMessage") || !System.Text.RegularExpressions.Regex.IsMatch(t.Name, "^(UI[A-Z]|Tween|tk2d|iTween|NGUI)"));
+        }
+        static object Blank(GameObject owner, string name, Type type)
+        {
+            if (type == typeof(string)) return "";
+            if (type == typeof(GameObject)) return BlankChild(owner, name);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                Component inScene = typeof(MonoBehaviour).IsAssignableFrom(type) ? made.FirstOrDefault(type.IsInstanceOfType) : null;
+                return inScene ?? BlankChild(owner, name).GetComponent(type);
+            }
+            if (type.IsArray && (type.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(type.GetElementType())))
+            {
+                Array a = Array.CreateInstance(type.GetElementType(), ArraySize);
+                for (int i = 0; i < ArraySize; i++) a.SetValue(Blank(owner, name + "_" + i, type.GetElementType()), i);
+                return a;
+            }
+            if (type.IsArray && type.GetArrayRank() == 1) return Array.CreateInstance(type.GetElementType(), 0);
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
+            return null;
+        }
+        static GameObject BlankChild(GameObject owner, string name)
+        {
+            var g = new GameObject(name) { blank = true };
+            g.transform.SetParent(owner.transform, false);
+            return g;
+        }
+
+        // ---- Menu_Main ----
+        static void MenuMain()
+        {
+            GameObject control = Root("Menu_Control", typeof(Menu_Control), typeof(Sound_Control), typeof(AudioSource));
+            GameObject ui = Root("UI Root", typeof(UIRoot));
+            Root("UIMessage", typeof(UIMessage));
+            var panelScripts = new Dictionary<string, Type[]>
+            {
+                { "10_menu_top", new[] { typeof(menu_top) } },
+                { "11_menu_bottom", new[] { typeof(menu_bottom) } },
+                { "12_menu_main", new[] { typeof(menu_main) } },
+                { "02_GifBag", new[] { typeof(menu_GifBag) } },
+                { "14_menu_chr", new[] { typeof(menu_chr) } },
+                { "15_menu_option", new[] { typeof(MenuSetting), typeof(DealMoreAboutGame) } },
+                { "17_menu_wmission", new[] { typeof(menu_wmission) } },
+                { "21_shop_pet", new[] { typeof(menu_pet) } },
+                { "23_shop_joomuck", new[] { typeof(menu_joomuck) } },
+                { "24_shop_coin", new[] { typeof(menu_coin) } },
+                { "30_world_map", new[] { typeof(menu_worldmap) } },
+                { "31_world_bottom", new[] { typeof(menu_worldbottom) } },
+                { "55_game_gateway", new[] { typeof(menu_gateway) } },
+                { "56_game_gateway_shop", new[] { typeof(menu_gateway_shop) } },
+                { "57_game_gateway_mission", new[] { typeof(menu_gateway_mission) } },
+                { "58_game_gateway_skill", new[] { typeof(menu_gateway_skill) } },
+                { "59_game_gateway_dungeon", new[] { typeof(menu_gateway_dungeon) } },
+                { "74_menu_toturial", new[] { typeof(Tutorial_Menu_Control) } },
+                { "77_NickName", new[] { typeof(UpDataNickName) } },
+                { "78_menu_teachpanle", new[] { typeof(menu_teachpanle) } },
+                { "80_menu_role", new[] { typeof(Menu_role) } },
+                { "81_menu_equip", new[] { typeof(Menu_equip) } },
+                { "82_menu_pet", new[] { typeof(Menu_pet) } },
+            };
+            var uiControl = control.AddComponent<Ui_Control>();
+            made.Add(uiControl);
+            string[] names = (string[])typeof(Ui_Control).GetField("_name", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uiControl);
+            uiControl.m_uiObj = names.Select(n => Panel(ui, n, panelScripts.TryGetValue(n, out Type[] s) ? s : new Type[0])).ToArray();
+            foreach (var p in new[] { ("60_menu_popup", typeof(menu_popup)), ("65_achievement_popup", typeof(menu_achievement)),
+                                      ("66_worldmap_success_popup", typeof(menu_gameclear)), ("menu_rank", typeof(menu_rank)),
+                                      ("72_menu_fight", null), ("73_match_popup", null), ("turntable", typeof(menu_turntable)) })
+                Panel(ui, p.Item1, p.Item2 == null ? new Type[0] : new[] { p.Item2 });
+            GameObject top = GameObject.Find("10_menu_top");
+            Child(top, "01_top_coin_num", typeof(UILabel));
+            GameObject gateway = Panels.First(p => p.name == "55_game_gateway");
+            foreach (string n in new[] { "10_stage_info_stage", "10_stage_info_score", "00_stage_star_value", "01_stage_star_value", "02_stage_star_value" })
+                Child(gateway, n, typeof(UILabel));
+            Child(Panels.First(p => p.name == "60_menu_popup"), "popup_money_Label", typeof(UILabel));
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public enum GameData
+{
+	MAX_USEMISSION = 2,
+	MAX_SINGLEGAME_DATA = (int)SGAME_DATA.TOTAL
+}

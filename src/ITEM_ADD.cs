@@ -1,0 +1,5 @@
+public enum ITEM_ADD
+{
+	COMBO_1 = (int)SHOP_EQUIPMENT.HAND,
+	SKILL_TIME_1 = (int)SHOP_ITEM.SKILL_2
+}

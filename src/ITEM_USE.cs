@@ -1,0 +1,5 @@
+public enum ITEM_USE
+{
+	SPIKER_RING = 0,
+	FEVERSPPED = 2
+}

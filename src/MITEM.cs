@@ -1,0 +1,4 @@
+public enum MITEM
+{
+	MAX_TYPE = (int)SHOP_ITEM.MENU_SELECT_MAX
+}
