@@ -20,15 +20,15 @@ namespace GamePlayer
             PlayerLoop.Frame();
         }
 
-        /// <summary>Runs frames until the scene is the one named and it has had time to show, or the time runs out.</summary>
-        public static bool RunUntilScene(string scene, float maxSeconds = 60)
+        /// <summary>Runs frames until the scene is one of those named and it has had time to show, or the time runs out.</summary>
+        public static bool RunUntilScene(params string[] scenes)
         {
-            for (float t = 0; t < maxSeconds && !PlayerLoop.quitRequested; t += PlayerLoop.Step)
+            for (float t = 0; t < 60 && !PlayerLoop.quitRequested; t += PlayerLoop.Step)
             {
-                if (Application.loadedLevelName == scene) { PlayerLoop.Run(3); return true; }
+                if (scenes.Contains(Application.loadedLevelName)) { PlayerLoop.Run(3); return true; }
                 PlayerLoop.Frame();
             }
-            return Application.loadedLevelName == scene;
+            return false;
         }
 
         static GameObject Named(string name)

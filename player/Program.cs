@@ -11,7 +11,7 @@ namespace GamePlayer
         {
             Debug.output = Console.Error;
             Game.Start();
-            Game.RunUntilScene("Menu_Main");
+            Game.RunUntilScene("Menu_Main", "Game_Tutorial");
             bool any = false;
             string line;
             while (!PlayerLoop.quitRequested && (line = Console.In.ReadLine()) != null)

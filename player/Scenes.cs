@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace GamePlayer
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>The panels of the loaded scene, in the order `show` prints them.</summary>
         public static readonly List<GameObject> Panels = new List<GameObject>();
@@ -28,6 +28,8 @@ namespace GamePlayer
             Scene("Menu_Title", () => Root("Login", typeof(Login)));
             Scene("Menu_Loading", () => Root("Loading", typeof(Loading_Control)));
             Scene("Menu_Main", MenuMain);
+            Scene("Game_Main", () => GameScene(false));
+            Scene("Game_Tutorial", () => GameScene(true));
         }
 
         static void Scene(string name, Action make)
@@ -56,13 +58,36 @@ namespace GamePlayer
             return g;
         }
 
+        /// <summary>Fills the named references of a script with blank objects under the given parent, as a prefab nests them.</summary>
+        static void FillUnder(Component c, GameObject parent, params string[] fields)
+        {
+            foreach (string n in fields)
+            {
+                FieldInfo f = c.GetType().GetField(n);
+                f.SetValue(c, Blank(parent, n, f.FieldType));
+            }
+        }
+        /// <summary>The message box that the menus and the game share: its box "Message" hidden until a message opens it.</summary>
+        static void MessageBox()
+        {
+            GameObject box = Root("UIMessage");
+            box.blank = true;
+            var script = box.AddComponent<UIMessage>();
+            made.Add(script);
+            GameObject message = Child(box, "Message");
+            message.blank = true;
+            FillUnder(script, message, "text", "title", "Yes", "No", "ok");
+            message.SetActive(false);
+            script.message = message;
+        }
+
         /// <summary>Fills each inspector reference left empty: one script of its type in the scene, else a blank object.</summary>
         public static void Fill(Component c)
         {
             for (Type t = c.GetType(); IsGameScript(t); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsNotSerialized || f.GetValue(c) != null) continue;
+                    if (!(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(HideInInspector)) || f.IsDefined(typeof(NonSerializedAttribute)) || f.GetValue(c) != null) continue;
                     object value = Blank(c.gameObject, f.Name, f.FieldType);
                     if (value != null) f.SetValue(c, value);
                 }
@@ -104,7 +129,7 @@ namespace GamePlayer
         {
             GameObject control = Root("Menu_Control", typeof(Menu_Control), typeof(Sound_Control), typeof(AudioSource));
             GameObject ui = Root("UI Root", typeof(UIRoot));
-            Root("UIMessage", typeof(UIMessage));
+            MessageBox();
             var panelScripts = new Dictionary<string, Type[]>
             {
                 { "10_menu_top", new[] { typeof(menu_top) } },
@@ -145,6 +170,43 @@ namespace GamePlayer
             foreach (string n in new[] { "10_stage_info_stage", "10_stage_info_score", "00_stage_star_value", "01_stage_star_value", "02_stage_star_value" })
                 Child(gateway, n, typeof(UILabel));
             Child(Panels.First(p => p.name == "60_menu_popup"), "popup_money_Label", typeof(UILabel));
+            MainMenuPanels();
+            ShopPanels();
+            MapPanels();
+            // The panels wait hidden until a screen shows them (Util.Check_UiPanel).
+            foreach (GameObject p in uiControl.m_uiObj) p.SetActive(false);
         }
+        /// <summary>The main menu's own wiring (jobs J4-J12).</summary>
+        static partial void MainMenuPanels();
+        /// <summary>The shops' wiring (jobs J15-J21).</summary>
+        static partial void ShopPanels();
+        /// <summary>The world map's and gateway's wiring (jobs J13-J14).</summary>
+        static partial void MapPanels();
+    
+        // ---- Game_Main and Game_Tutorial ----
+        static void GameScene(bool tutorial)
+        {
+            GameObject control = Root("Game_Control", typeof(Game_Control), typeof(Game_Mgmt), typeof(Sound_Control), typeof(AudioSource));
+            Child(control, "UiGame_Control", typeof(UiGame_Control));
+            GameObject camera = Root("Main Camera", typeof(Camera), typeof(camera_script));
+            camera.tag = "MainCamera";
+            Root("Board_Control", typeof(Board_Control)).blank = true;
+            if (tutorial) Root("Tutorial_Control", typeof(Tutorial_Control));
+            GameObjects(tutorial);
+            GameObject ui = Root("UI Root", typeof(UIRoot));
+            ui.blank = true;
+            MessageBox();
+            GameObject[] panels = ((string[])typeof(UiGame_Control).GetField("_name", BindingFlags.Instance | BindingFlags.NonPublic)
+                .GetValue(Activator.CreateInstance(typeof(UiGame_Control)))).Select(n => Panel(ui, n)).ToArray();
+            GameObject.Find("UiGame_Control").GetComponent<UiGame_Control>().m_uiObj = panels;
+            foreach (string n in new[] { "Bg_Control", "Garbage_Control", "LuckBag_Control", "Meteo_Control", "GameEffect_Manager", "Game_Pet", "Chr", "OverPlayer" })
+                Root(n).blank = true;
+            foreach (string n in new[] { "00_game_ready", "04_result_reward", "00_combo_gauge", "00_combo_count", "01_hp_gauge", "02_jump_gauge", "03_fever_gauge",
+                                         "04_score_label", "05_distance_label", "05_warp_gauge", "50_tutorial_popup", "00_com_hand_sprite", "200_punch_btn", "201_jump_btn",
+                                         "03_mission_text_title", "04_mission_text_sub", "05_mission_mark", "13_mission_text_title", "14_mission_text_sub", "15_mission_mark" })
+                Child(ui, n).blank = true;
+        }
+        /// <summary>The play scenes' wiring (jobs J22-J30).</summary>
+        static partial void GameObjects(bool tutorial);
     }
 }

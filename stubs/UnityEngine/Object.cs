@@ -110,7 +110,11 @@ namespace UnityEngine
             return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed);
         }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return GetComponentsInChildren<T>().FirstOrDefault(); }
+        public T GetComponentInChildren<T>()
+        {
+            T found = GetComponentsInChildren<T>().FirstOrDefault();
+            return found == null && blank ? GetComponent<T>() : found;
+        }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {

@@ -3,7 +3,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Xml.Serialization;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -33,9 +32,26 @@ public sealed class PlayerRun
         return this;
     }
 
+    /// <summary>The save the game left, read as the game reads it.</summary>
     public UserData Save()
     {
-        using var file = File.OpenRead(Path.Combine(DataFolder, SaveLoad.FileName));
-        return (UserData)new XmlSerializer(typeof(UserData)).Deserialize(file);
+        Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
+        var save = new SaveLoad();
+        save.Load_data();
+        return save.Get_Data();
     }
+
+    /// <summary>A save made before the start, as an earlier run would have left it.</summary>
+    public PlayerRun WithSave(Action<UserData> edit)
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA", DataFolder);
+        var save = new SaveLoad();
+        save.Load_data();
+        edit(save.Get_Data());
+        save.Save_Data();
+        return this;
+    }
+
+    /// <summary>A save whose guided run is done, so the game starts at the main menu.</summary>
+    public PlayerRun TutorialDone() { return WithSave(d => d.tuto_data[0].istuto = true); }
 }
