@@ -45,10 +45,18 @@ namespace GamePlayer
             if (w.Length == 0) return "";
             switch (w[0])
             {
-                case "click": Named(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver); break;
+                case "click":
+                    // A disabled button takes no tap, as NGUI turns its collider off.
+                    if (Named(w[1]).GetComponents<UIButton>().Any(b => !b.isEnabled)) return "refused: the button is disabled\n";
+                    Named(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                    break;
                 case "press": Named(w[1]).SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
                 case "release": Named(w[1]).SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
-                case "send": Named(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null); break;
+                case "send":
+                    // The phone's billing answers only from the phone: no command answers for it.
+                    if (w[2] == "CallbackGamePay") return "refused: only the phone answers a payment\n";
+                    Named(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null);
+                    break;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
                 case "wait": PlayerLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";
                 case "show": return Show();
@@ -69,11 +77,15 @@ namespace GamePlayer
             {
                 s.AppendLine("panel " + p.name + (Math.Abs(p.transform.localPosition.x) >= 1000 ? " (off screen)" : ""));
                 foreach (UILabel l in p.GetComponentsInChildren<UILabel>()) { shown.Add(l); s.AppendLine("  " + Path(l.transform, p.transform) + ": " + l.text); }
+                // A tinted sprite is how the screen marks a row or a state (e.g. the player's own rank row).
+                foreach (UISprite t in p.GetComponentsInChildren<UISprite>().Where(t => t.color != Color.white))
+                    s.AppendLine("  " + Path(t.transform, p.transform) + ": tint " + Hex(t.color.r) + Hex(t.color.g) + Hex(t.color.b));
             }
             foreach (UILabel l in PlayerLoop.Roots().Where(r => r.activeInHierarchy).SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(l => !shown.Contains(l)))
                 s.AppendLine("label " + Path(l.transform, null) + ": " + l.text);
             return s.ToString();
         }
+        static string Hex(float c) { return ((int)Math.Round(c * 255)).ToString("X2"); }
         static string Path(Transform t, Transform top)
         {
             string path = t.name;

@@ -104,7 +104,7 @@ namespace GamePlayer
             if (type == typeof(GameObject)) return BlankChild(owner, name);
             if (typeof(Component).IsAssignableFrom(type))
             {
-                Component inScene = typeof(MonoBehaviour).IsAssignableFrom(type) ? made.FirstOrDefault(type.IsInstanceOfType) : null;
+                Component inScene = IsGameScript(type) ? made.FirstOrDefault(type.IsInstanceOfType) : null;
                 return inScene ?? BlankChild(owner, name).GetComponent(type);
             }
             if (type.IsArray && (type.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(type.GetElementType())))

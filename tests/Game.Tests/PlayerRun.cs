@@ -13,6 +13,7 @@ public sealed class PlayerRun
     public readonly string DataFolder = Directory.CreateTempSubdirectory("game-test-").FullName;
     /// <summary>No server answers here unless a test names one.</summary>
     public string Server = "http://127.0.0.1:9";
+    public string Device = "test-device";
 
     public PlayerRun Play(params string[] commands)
     {
@@ -22,6 +23,7 @@ public sealed class PlayerRun
         };
         start.Environment["GAME_DATA"] = DataFolder;
         start.Environment["GAME_SERVER"] = Server;
+        start.Environment["GAME_DEVICE"] = Device;
         using Process p = Process.Start(start);
         var log = p.StandardError.ReadToEndAsync();
         p.StandardInput.Write(string.Join("\n", commands) + (commands.Length > 0 ? "\n" : ""));
@@ -54,4 +56,23 @@ public sealed class PlayerRun
 
     /// <summary>A save whose guided run is done, so the game starts at the main menu.</summary>
     public PlayerRun TutorialDone() { return WithSave(d => d.tuto_data[0].istuto = true); }
+}
+
+/// <summary>The game's server stand-in: the one that GAME_SERVER names (.ci/run starts it), else one started here on a free port.</summary>
+public static class ServerStandIn
+{
+    static readonly Lazy<string> url = new Lazy<string>(() =>
+    {
+        string given = Environment.GetEnvironmentVariable("GAME_SERVER");
+        if (!string.IsNullOrEmpty(given)) return given.TrimEnd('/') + "/";
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Server.dll") + " " + port) { RedirectStandardOutput = true });
+        server.StandardOutput.ReadLine();
+        AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
+        return "http://127.0.0.1:" + port + "/";
+    });
+    public static string Url { get { return url.Value; } }
 }
