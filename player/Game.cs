@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -55,7 +56,7 @@ namespace GamePlayer
                 case "send":
                     // The phone's billing answers only from the phone: no command answers for it.
                     if (w[2] == "CallbackGamePay") return "refused: only the phone answers a payment\n";
-                    Named(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null);
+                    Named(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(Named(w[1]), w[2], w[3]) : null);
                     break;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
                 case "wait": PlayerLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";
@@ -65,6 +66,16 @@ namespace GamePlayer
             }
             PlayerLoop.Run(0.5f);
             return "";
+        }
+
+        /// <summary>The typed argument as the receiving method takes it: an enum member or a number, else the text.</summary>
+        static object Arg(GameObject g, string method, string text)
+        {
+            Type t = g.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                .Where(m => m.Name == method && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0].ParameterType).FirstOrDefault();
+            if (t != null && t.IsEnum) return Enum.Parse(t, text);
+            if (t == typeof(int) || t == typeof(float)) return Convert.ChangeType(text, t, CultureInfo.InvariantCulture);
+            return text;
         }
 
         /// <summary>The text stand-in for the screen: the scene, the active panels and their labels.</summary>

@@ -26,7 +26,8 @@ namespace GamePlayer
                 Root("Splash", typeof(Splash_Control));
             });
             Scene("Menu_Title", () => Root("Login", typeof(Login)));
-            Scene("Menu_Loading", () => Root("Loading", typeof(Loading_Control)));
+            // Leaving the main menu, the loading screen asks its panel 51_menu_loading (no script in the first commit) to show.
+            Scene("Menu_Loading", () => { Root("Loading", typeof(Loading_Control)); Root("51_menu_loading").blank = true; });
             Scene("Menu_Main", MenuMain);
             Scene("Game_Main", () => GameScene(false));
             Scene("Game_Tutorial", () => GameScene(true));
@@ -170,11 +171,17 @@ namespace GamePlayer
             foreach (string n in new[] { "10_stage_info_stage", "10_stage_info_score", "00_stage_star_value", "01_stage_star_value", "02_stage_star_value" })
                 Child(gateway, n, typeof(UILabel));
             Child(Panels.First(p => p.name == "60_menu_popup"), "popup_money_Label", typeof(UILabel));
+            // The main screen keeps its own rank list; the popup named menu_rank is another one (Menu_Control hides it by name).
+            GameObject mainScreen = Panels.First(p => p.name == "12_menu_main");
+            var rankList = Child(mainScreen, "rank_list", typeof(menu_rank)).GetComponent<menu_rank>();
+            mainScreen.GetComponent<menu_main>().menu_rank = rankList;
+            Panels.First(p => p.name == "77_NickName").GetComponent<UpDataNickName>().menu_rank = rankList;
             MainMenuPanels();
             ShopPanels();
             MapPanels();
-            // The panels wait hidden until a screen shows them (Util.Check_UiPanel).
-            foreach (GameObject p in uiControl.m_uiObj) p.SetActive(false);
+            // The panels wait hidden until a screen shows them (Util.Check_UiPanel), save those parked off screen (Util.Move_Panel).
+            // The main screen is up from the start, so its Start sets it up before the login answers.
+            foreach (GameObject p in uiControl.m_uiObj.Where(p => p.name != "12_menu_main" && Math.Abs(p.transform.localPosition.x) < 1000)) p.SetActive(false);
         }
         /// <summary>The main menu's own wiring (jobs J4-J12).</summary>
         static partial void MainMenuPanels();
@@ -190,21 +197,19 @@ namespace GamePlayer
             Child(control, "UiGame_Control", typeof(UiGame_Control));
             GameObject camera = Root("Main Camera", typeof(Camera), typeof(camera_script));
             camera.tag = "MainCamera";
-            Root("Board_Control", typeof(Board_Control)).blank = true;
             if (tutorial) Root("Tutorial_Control", typeof(Tutorial_Control));
-            GameObjects(tutorial);
             GameObject ui = Root("UI Root", typeof(UIRoot));
             ui.blank = true;
             MessageBox();
             GameObject[] panels = ((string[])typeof(UiGame_Control).GetField("_name", BindingFlags.Instance | BindingFlags.NonPublic)
-                .GetValue(Activator.CreateInstance(typeof(UiGame_Control)))).Select(n => Panel(ui, n)).ToArray();
+                .GetValue(Activator.CreateInstance(typeof(UiGame_Control))))
+                .Select(n => Panel(ui, n, gamePanels.TryGetValue(n, out Type[] s) ? s : new Type[0])).ToArray();
             GameObject.Find("UiGame_Control").GetComponent<UiGame_Control>().m_uiObj = panels;
-            foreach (string n in new[] { "Bg_Control", "Garbage_Control", "LuckBag_Control", "Meteo_Control", "GameEffect_Manager", "Game_Pet", "Chr", "OverPlayer" })
-                Root(n).blank = true;
-            foreach (string n in new[] { "00_game_ready", "04_result_reward", "00_combo_gauge", "00_combo_count", "01_hp_gauge", "02_jump_gauge", "03_fever_gauge",
-                                         "04_score_label", "05_distance_label", "05_warp_gauge", "50_tutorial_popup", "00_com_hand_sprite", "200_punch_btn", "201_jump_btn",
-                                         "03_mission_text_title", "04_mission_text_sub", "05_mission_mark", "13_mission_text_title", "14_mission_text_sub", "15_mission_mark" })
+            foreach (string n in new[] { "50_tutorial_popup", "00_com_hand_sprite", "200_punch_btn", "201_jump_btn" })
                 Child(ui, n).blank = true;
+            GameObjects(tutorial);
+            // The game panel is up from the start; the others wait hidden until the game shows them (Util.Check_UiPanel).
+            foreach (GameObject p in panels.Where(p => p.name != "00_game_ui_panel")) p.SetActive(false);
         }
         /// <summary>The play scenes' wiring (jobs J22-J30).</summary>
         static partial void GameObjects(bool tutorial);

@@ -149,6 +149,8 @@ public class GameResult : MonoBehaviour
             Stars[2].transform.FindChild("Star").GetComponent<UISprite>().spriteName = "result_icon_starempty";
             Mission[2].transform.FindChild("Star").gameObject.SetActive(false);
         }
+        if (SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].score < BaseGame.score)
+            SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].score = BaseGame.score;
         if (SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].star > 0)
         {
             if (SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].star < starNumber)

@@ -153,10 +153,10 @@ public class Network_Mgmt : MonoBehaviour {
                     int price = BaseGame.buyinfo[BaseGame.buy_select].buy_price;
 
 
-                    // The purchase runs only when the price is strictly below the coin count.
+                    // The purchase runs only when the coins cover the price.
                     // Otherwise nothing is charged, but Success is still reported and the data is
                     // saved.
-                    if (price < GameParms.GetCoin())
+                    if (price <= GameParms.GetCoin())
                     {
                         if (BaseGame.level != 20)
                         {

@@ -814,7 +814,7 @@ public class menu_popup : MonoBehaviour
 		bool flag = true;
 		PAY_TYPE buy_pay = BaseGame.buyinfo[BaseGame.buy_select].buy_pay;
 		int buy_price = BaseGame.buyinfo[BaseGame.buy_select].buy_price;
-		if (!Util_Game.Load_Pay(buy_pay, buy_price))
+		if (popup_type != POPUP_TYPE.MESSAGE && !Util_Game.Load_Pay(buy_pay, buy_price))
 		{
 			flag = false;
 			if (yes_label.text == "切换")

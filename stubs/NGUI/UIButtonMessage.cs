@@ -22,6 +22,9 @@ public class UIButtonMessage : MonoBehaviour
     void Send()
     {
         if (!enabled || string.IsNullOrEmpty(functionName)) return;
+        // A disabled button takes no taps.
+        UIButton button = GetComponent<UIButton>();
+        if (button != null && !button.isEnabled) return;
         GameObject receiver = target != null ? target : gameObject;
         receiver.SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
     }

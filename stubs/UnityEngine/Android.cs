@@ -17,8 +17,11 @@ namespace UnityEngine
             Debug.Log("Android call " + methodName + " " + string.Join(", ", args));
             if (methodName == "existGame") Application.Quit();
             else if (methodName == "UnityCallAndroid_Pay")
+            {
+                Debug.Log("Phone billing: payment refused (unpaid)");
                 foreach (GameObject root in PlayerLoop.Roots())
                     root.SendMessage("CallbackGamePay", "{\"payResult\":0}", SendMessageOptions.DontRequireReceiver);
+            }
         }
         public void Dispose() { }
     }

@@ -54,7 +54,9 @@ namespace UnityEngine
             if (name.Contains("/"))
             {
                 string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
-                foreach (GameObject r in Roots().Where(r => r.name == parts[0] && r.activeInHierarchy))
+                // A leading '/' names a root; without it the path may start at any object, as in Unity.
+                IEnumerable<GameObject> starts = name.StartsWith("/") ? Roots() : Roots().SelectMany(r => Walk(r.transform));
+                foreach (GameObject r in starts.Where(r => r.name == parts[0] && r.activeInHierarchy).ToList())
                 {
                     Transform t = r.transform.Find(parts[1]);
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
@@ -304,27 +306,47 @@ namespace UnityEngine
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             GameObject copy = null;
-            Build(() => copy = CloneTree(source, parent, true));
+            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
+            Build(() => { copy = CloneTree(source, parent, map); Remap(map); });
             copy.name = source.name + "(Clone)";
             if (original is GameObject) return copy;
             return copy.components[source.components.IndexOf((Component)original)];
         }
-        static GameObject CloneTree(GameObject source, Transform parent, bool top)
+        static GameObject CloneTree(GameObject source, Transform parent, Dictionary<object, object> map)
         {
             var copy = new GameObject(source.name) { blank = source.blank, tag = source.tag, layer = source.layer, activeSelfFlag = source.activeSelf };
             Transform t = copy.transform;
+            map[source] = copy; map[source.transform] = t;
             t.SetParent(parent, false);
             t.localPosition = source.transform.localPosition; t.localRotation = source.transform.localRotation; t.localScale = source.transform.localScale;
             foreach (Component c in source.components.Skip(1))
             {
                 Component n = copy.AddComponent(c.GetType());
+                map[c] = n;
                 for (Type x = c.GetType(); x != typeof(Component) && x != null; x = x.BaseType)
                     foreach (FieldInfo f in x.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
                         f.SetValue(n, f.GetValue(c));
                 n.go = copy; n.awoken = n.started = n.onEnabled = false;
             }
-            foreach (Transform child in source.transform.children) CloneTree(child.gameObject, t, false);
+            foreach (Transform child in source.transform.children) CloneTree(child.gameObject, t, map);
             return copy;
+        }
+        /// <summary>References into the copied tree point at the copy, as Instantiate makes them.</summary>
+        static void Remap(Dictionary<object, object> map)
+        {
+            foreach (Component n in map.Values.OfType<Component>().Where(n => !(n is Transform)).ToList())
+                for (Type x = n.GetType(); x != typeof(Component) && x != null; x = x.BaseType)
+                    foreach (FieldInfo f in x.GetFields(AnyInstance | BindingFlags.DeclaredOnly))
+                    {
+                        object v = f.GetValue(n);
+                        if (v != null && map.TryGetValue(v, out object to)) f.SetValue(n, to);
+                        else if (v is Object[] a && a.Any(e => !ReferenceEquals(e, null) && map.ContainsKey(e)))
+                        {
+                            var b = (Object[])a.Clone();
+                            for (int i = 0; i < a.Length; i++) if (!ReferenceEquals(a[i], null) && map.TryGetValue(a[i], out object e)) b[i] = (Object)e;
+                            f.SetValue(n, b);
+                        }
+                    }
         }
 
         // ---- the frame ----
@@ -336,6 +358,10 @@ namespace UnityEngine
             var scripts = AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour b in scripts)
                 if (b.isActiveAndEnabled && b.awoken && !b.started) { b.started = true; Call(b, "Start"); }
+            // One fixed step a frame (fixedDeltaTime is the frame's step); none while time stands still.
+            if (Time.timeScale > 0)
+                foreach (MonoBehaviour b in scripts)
+                    if (b.isActiveAndEnabled && b.started) Call(b, "FixedUpdate");
             foreach (MonoBehaviour b in scripts)
                 if (b.isActiveAndEnabled && b.started) Call(b, "Update");
             foreach (InvokeCall i in invokes.Where(i => i.time <= Time.time).ToList())

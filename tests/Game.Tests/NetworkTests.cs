@@ -33,7 +33,7 @@ public class NetworkTests
         Post("kungfu_rank/app/1005.gy", ("id", "900001"), ("nickname", "高手"));
         var run = new PlayerRun { Server = ServerStandIn.Url, Device = Guid.NewGuid().ToString() }
             .WithSave(d => { d.tuto_data[0].istuto = true; d.userinfo.nickname = "小红"; d.history_data.list.Add(50); }).Play("show");
-        string rank = run.Output.Substring(run.Output.IndexOf("panel menu_rank"));
+        string rank = run.Output.Substring(run.Output.IndexOf("panel 12_menu_main"));
         Assert.Contains("001_item_rank_list/m_nickname: 高手", rank);
         Assert.Contains("001_item_rank_list/m_scorevalue: 99,999,999", rank);
         Assert.Matches(@"0\d\d_item_rank_list/m_nickname: 小红", rank);

@@ -1,0 +1,131 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+public class ShopTests
+{
+    /// <summary>A save past the first five stages (the feature locks) holding the given coins.</summary>
+    static PlayerRun With(int coins, System.Action<UserData> more = null)
+    {
+        return new PlayerRun().WithSave(d =>
+        {
+            d.tuto_data[0].istuto = true;
+            d.userinfo.Coin = coins;
+            for (int i = 0; i < 5; i++) d.stage_data[i].star = 3;
+            more?.Invoke(d);
+        });
+    }
+
+    [Fact]
+    public void J15_an_upgrade_bought_with_coins_charges_grants_and_saves()
+    {
+        var run = With(50000).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2", "show");
+        Assert.Contains("角色训练成功", run.Output);
+        Assert.Equal(49200, run.Save().userinfo.Coin);
+        Assert.Equal(2 + 2, run.Save().pc_chrinfo[0].level);
+    }
+
+    [Fact]
+    public void J15_too_few_coins_charge_nothing()
+    {
+        var run = With(500).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2", "show");
+        Assert.Contains("铜钱不足", run.Output);
+        Assert.Equal(500, run.Save().userinfo.Coin);
+        Assert.Equal(1 + 2, run.Save().pc_chrinfo[0].level);
+    }
+
+    [Fact]
+    public void J15_coins_equal_to_the_price_buy()
+    {
+        var run = With(800).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2");
+        Assert.Equal(0, run.Save().userinfo.Coin);
+        Assert.Equal(2 + 2, run.Save().pc_chrinfo[0].level);
+    }
+
+    [Fact]
+    public void J16_the_popup_goes_to_the_coin_shop_and_confirms_the_exit()
+    {
+        var run = With(0).Play("send 60_menu_popup Set_Popup GOTO_COIN", "show", "send 60_menu_popup Set_Yes", "show",
+            "send 60_menu_popup Set_Popup GAME_EXIT", "send 60_menu_popup Set_No", "show", "send 60_menu_popup Set_Popup GAME_EXIT", "send 60_menu_popup Set_Yes", "show");
+        string[] screens = run.Output.Split("scene ");
+        Assert.Equal(4, screens.Length);
+        Assert.Contains("铜钱不足，是否前往商店购买", screens[1]);
+        Assert.Contains("panel 24_shop_coin", screens[2]);
+        Assert.DoesNotContain("退出", screens[3]);
+        Assert.Single(run.Save().LogNets);
+        Assert.Equal(3, run.Save().LogNets[0].Type);
+    }
+
+    [Fact]
+    public void J17_a_character_bought_with_coins_is_selected_and_saved()
+    {
+        var run = With(30000).Play("click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit", "show");
+        Assert.Equal(10000, run.Save().userinfo.Coin);
+        Assert.Equal(1 + 2, run.Save().pc_chrinfo[1].level);
+        Assert.Equal(1, run.Save().selectchr);
+        Assert.Contains("m_img_chr_name: 博卡", run.Output);
+    }
+
+    [Fact]
+    public void J17_too_few_coins_buy_no_character()
+    {
+        var run = With(10000).Play("click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit");
+        Assert.Equal(10000, run.Save().userinfo.Coin);
+        Assert.Equal(0, run.Save().selectchr);
+    }
+
+    [Fact]
+    public void J18_equipment_levels_up_for_coins()
+    {
+        var run = With(50000).Play("click Equip", "send 81_menu_equip Set_Item_01", "click 81_menu_equip/item_obj_1/Role/06_menu_bottom_endless",
+            "send 60_menu_popup Set_Yes", "wait 2", "show");
+        Assert.Contains("装备强化成功", run.Output);
+        Assert.Contains("item_obj_1/10_main_item_lv_value: 1", run.Output);
+        Assert.Equal(48500, run.Save().userinfo.Coin);
+        Assert.Equal(1, run.Save().pc_chrinfo[0].item_level[1]);
+    }
+
+    [Fact]
+    public void J18_equipment_stops_at_level_20()
+    {
+        var run = With(50000, d => { foreach (var c in d.pc_chrinfo) c.item_level[1] = 20; })
+            .Play("click Equip", "send 81_menu_equip Set_Item_01", "click 81_menu_equip/item_obj_1/Role/06_menu_bottom_endless", "send 60_menu_popup Set_Yes", "wait 2", "show");
+        Assert.Contains("等级已满", run.Output);
+        Assert.Equal(50000, run.Save().userinfo.Coin);
+        Assert.Equal(20, run.Save().pc_chrinfo[0].item_level[1]);
+    }
+
+    [Fact]
+    public void J19_a_pet_bought_with_coins_is_selected_and_saved()
+    {
+        var run = With(20000).Play("click Pet", "send 82_menu_pet Set_BuyPet_01", "click 82_menu_pet/Pets_1/Button", "send 60_menu_popup Set_Yes");
+        Assert.Equal(5000, run.Save().userinfo.Coin);
+        Assert.Equal(1 + 2, run.Save().pet_unlock[1]);
+        Assert.Equal(1, run.Save().selectpet);
+    }
+
+    [Fact]
+    public void J20_real_money_offers_are_refused_and_grant_nothing()
+    {
+        var run = With(50000).Play("send 10_menu_top Shop_Coin", "send 24_shop_coin Set_CoinBuy_03", "send 10_menu_top Shop_Joomuck", "send 23_shop_joomuck Set_joomuckBuy_01",
+            "click RestrictionsBagBtn", "click 02_GifBag/Get", "click Role", "click 80_menu_role/Role_3/Button", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_money",
+            "send 60_menu_popup Set_No", "click Exit", "click Pet", "send 82_menu_pet Set_BuyPet_05", "click 82_menu_pet/Pets_5/Button", "send QQMainPanel CallbackGamePay {\"payResult\":9000}");
+        Assert.Equal(6, Regex.Matches(run.Log, "Phone billing: payment refused").Count);
+        Assert.Contains("refused: only the phone answers a payment", run.Output);
+        UserData save = run.Save();
+        Assert.Equal(50000, save.userinfo.Coin);
+        Assert.Equal(10, save.userinfo.Joom);
+        Assert.Equal(0, save.pc_chrinfo[3].level);
+        Assert.Equal(1 + 2, save.pc_chrinfo[0].level);
+        Assert.Equal(-1, save.pet_unlock[5]);
+    }
+
+    [Fact]
+    public void J21_the_free_spin_grants_its_prize_and_the_paid_collect_all_is_refused()
+    {
+        var run = With(50000).Play("send turntable ShowTurntable 1", "send turntable PayTurntable", "wait 4", "show", "click turntable/AllBtn");
+        Match prize = Regex.Match(run.Output, "TimeText: 获得(\\S+)  (\\d+)");
+        Assert.True(prize.Success, run.Output);
+        if (prize.Groups[1].Value == "铜钱") Assert.Equal(50000 + int.Parse(prize.Groups[2].Value), run.Save().userinfo.Coin);
+        Assert.Contains("UnityCallAndroid_Pay 000000000022", run.Log);
+    }
+}
