@@ -1,10 +1,7 @@
 /*
- * The dungeon stage table: one row per mission id; GetMissionName gives the row, or null when the
- * id is not in the table.
+ * The dungeon stage table: one row per mission id (NrTable).
  */
-using System.Collections.Generic;
-
-public class NrTableDungeonManager : NrTSingleton<NrTableDungeonManager>
+public class NrTableDungeonManager : NrTable<NrTableDungeonManager.Row>
 {
     public class Row
     {
@@ -22,13 +19,5 @@ public class NrTableDungeonManager : NrTSingleton<NrTableDungeonManager>
         public float ScrollSpeed;
         public float ScrollSpeedMin;
         public float ScrollSpeedMax;
-    }
-
-    private Dictionary<int, Row> rows = new Dictionary<int, Row>();
-
-    public Row GetMissionName(int id)
-    {
-        Row row;
-        return rows.TryGetValue(id, out row) ? row : null;
     }
 }

@@ -1,10 +1,7 @@
 /*
- * The endless stage table: one row per mission id; GetMissionName gives the row, or null when the
- * id is not in the table.
+ * The endless stage table: one row per mission id (NrTable).
  */
-using System.Collections.Generic;
-
-public class NrTableEndlessManager : NrTSingleton<NrTableEndlessManager>
+public class NrTableEndlessManager : NrTable<NrTableEndlessManager.Row>
 {
     public class Row
     {
@@ -17,13 +14,5 @@ public class NrTableEndlessManager : NrTSingleton<NrTableEndlessManager>
         public int ValidDistance;
         public int BlackShield;
         public float ScrollSpeed;
-    }
-
-    private Dictionary<int, Row> rows = new Dictionary<int, Row>();
-
-    public Row GetMissionName(int id)
-    {
-        Row row;
-        return rows.TryGetValue(id, out row) ? row : null;
     }
 }

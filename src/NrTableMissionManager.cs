@@ -1,10 +1,7 @@
 /*
- * The mission stage table: one row per mission id; GetMissionName gives the row, or null when the
- * id is not in the table.
+ * The mission stage table: one row per mission id (NrTable).
  */
-using System.Collections.Generic;
-
-public class NrTableMissionManager : NrTSingleton<NrTableMissionManager>
+public class NrTableMissionManager : NrTable<NrTableMissionManager.Row>
 {
     public class Row
     {
@@ -19,13 +16,5 @@ public class NrTableMissionManager : NrTSingleton<NrTableMissionManager>
         public float ScrollSpeed;
         public float ScrollSpeedMin;
         public float ScrollSpeedMax;
-    }
-
-    private Dictionary<int, Row> rows = new Dictionary<int, Row>();
-
-    public Row GetMissionName(int id)
-    {
-        Row row;
-        return rows.TryGetValue(id, out row) ? row : null;
     }
 }

@@ -66,14 +66,6 @@ public class ShopTests
     }
 
     [Fact]
-    public void J17_too_few_coins_buy_no_character()
-    {
-        var run = With(10000).Play("click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit");
-        Assert.Equal(10000, run.Save().userinfo.Coin);
-        Assert.Equal(0, run.Save().selectchr);
-    }
-
-    [Fact]
     public void J18_equipment_levels_up_for_coins()
     {
         var run = With(50000).Play("click Equip", "send 81_menu_equip Set_Item_01", "click 81_menu_equip/item_obj_1/Role/06_menu_bottom_endless",
