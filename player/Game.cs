@@ -47,16 +47,18 @@ namespace GamePlayer
             switch (w[0])
             {
                 case "click":
+                    GameObject tapped = Named(w[1]);
                     // A disabled button takes no tap, as NGUI turns its collider off.
-                    if (Named(w[1]).GetComponents<UIButton>().Any(b => !b.isEnabled)) return "refused: the button is disabled\n";
-                    Named(w[1]).SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                    if (tapped.GetComponents<UIButton>().Any(b => !b.isEnabled)) return "refused: the button is disabled\n";
+                    tapped.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                     break;
                 case "press": Named(w[1]).SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
                 case "release": Named(w[1]).SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
                 case "send":
                     // The phone's billing answers only from the phone: no command answers for it.
                     if (w[2] == "CallbackGamePay") return "refused: only the phone answers a payment\n";
-                    Named(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(Named(w[1]), w[2], w[3]) : null);
+                    GameObject target = Named(w[1]);
+                    target.SendMessage(w[2], w.Length > 3 ? Arg(target, w[2], w[3]) : null);
                     break;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
                 case "wait": PlayerLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";

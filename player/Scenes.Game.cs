@@ -92,7 +92,7 @@ namespace GamePlayer
             foreach (string n in new[] { "cloud_line", "kwangguan_attack", "cloud_line2" }) Child(effects, n);
 
             // The game panel's widgets.
-            GameObject ui = Panels.First(p => p.name == "00_game_ui_panel");
+            GameObject ui = PanelNamed("00_game_ui_panel");
             foreach (string n in new[] { "04_score_label", "05_distance_label", "00_combo_count", "03_mission_text_title", "04_mission_text_sub", "13_mission_text_title", "14_mission_text_sub" })
                 Child(ui, n, typeof(UILabel));
             foreach (string n in new[] { "01_hp_gauge", "02_jump_gauge", "03_fever_gauge", "05_warp_gauge" }) Child(ui, n, typeof(UISlider));
@@ -110,7 +110,7 @@ namespace GamePlayer
             Child(ui, "touch_right", typeof(game_touch)).GetComponent<game_touch>().trigger = UIButtonMessage.Trigger.OnPress;
             Child(ui, "skill_warp", typeof(skill_warp)).GetComponent<skill_warp>().m_slider = GameObject.Find("05_warp_gauge").GetComponent<UISlider>();
 
-            var mission = Panels.First(p => p.name == "05_game_mission").GetComponent<menu_missionpopup>();
+            var mission = PanelNamed("05_game_mission").GetComponent<menu_missionpopup>();
             mission.m_mission_label = Enumerable.Range(0, 3).Select(i => Child(mission.gameObject, "mission_label_" + i, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
             GameObject uiRoot = GameObject.Find("UI Root");
             GameObject ready = Child(uiRoot, "00_game_ready", typeof(menu_ready));

@@ -9,7 +9,7 @@ namespace GamePlayer
     {
         static partial void MapPanels()
         {
-            GameObject map = Panels.First(p => p.name == "30_world_map");
+            GameObject map = PanelNamed("30_world_map");
             var worldmap = map.GetComponent<menu_worldmap>();
             // One button a stage (Init_WorldMap reaches index 39): a tap sends Select_StageRank to its menu_stage.
             worldmap.stage_info = new menu_stage[BaseGame.stage_max];
@@ -36,13 +36,13 @@ namespace GamePlayer
             // The gateway's item drawer is the object the code calls "menu_gateway_shop" (Menu_Control, menu_worldmap):
             // not a name of Ui_Control's list, so it stays active and slides in and out by its tween. The tabs 57-59 wait
             // active off screen too, as Util.Move_Panel leaves them, and their buttons send Set_StageNow.
-            GameObject drawer = Panels.First(p => p.name == "56_game_gateway_shop");
+            GameObject drawer = PanelNamed("56_game_gateway_shop");
             drawer.name = "menu_gateway_shop";
             drawer.GetComponent<menu_gateway_shop>().m_stage_item = Enumerable.Range(0, 7).Select(i => BlankChild(drawer, "item_" + i)).ToArray();
             foreach (string n in new[] { "menu_gateway_shop", "57_game_gateway_mission", "58_game_gateway_skill", "59_game_gateway_dungeon" })
-                Panels.First(p => p.name == n).transform.localPosition = new Vector3(-1100, 0, 0);
+                PanelNamed(n).transform.localPosition = new Vector3(-1100, 0, 0);
 
-            GameObject mission = Panels.First(p => p.name == "57_game_gateway_mission");
+            GameObject mission = PanelNamed("57_game_gateway_mission");
             mission.GetComponent<menu_gateway_mission>().m_stage_star = Enumerable.Range(0, 3).Select(s => BlankChild(mission, "star_" + s).AddComponent<UISprite>()).ToArray();
             for (int k = 0; k < 2; k++)
             {
@@ -52,7 +52,7 @@ namespace GamePlayer
             }
 
             // Four equipment items and four skills (Chr_Info's item_level and skill_count), with the box that marks the chosen one.
-            GameObject skill = Panels.First(p => p.name == "58_game_gateway_skill");
+            GameObject skill = PanelNamed("58_game_gateway_skill");
             var skills = skill.GetComponent<menu_gateway_skill>();
             skills.m_chr_item = Enumerable.Range(0, 4).Select(i => BlankChild(skill, "item_" + i)).ToArray();
             skills.m_chr_skill = Enumerable.Range(0, 4).Select(i => BlankChild(skill, "skill_" + i)).ToArray();

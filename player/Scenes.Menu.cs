@@ -6,8 +6,6 @@ namespace GamePlayer
 {
     public static partial class Scenes
     {
-        static GameObject PanelNamed(string name) { return Panels.First(p => p.name == name); }
-
         static partial void MainMenuPanels()
         {
             GameObject main = PanelNamed("12_menu_main");

@@ -59,6 +59,9 @@ namespace GamePlayer
             return g;
         }
 
+        /// <summary>The panel of the scene being built that has the given name.</summary>
+        static GameObject PanelNamed(string name) { return Panels.First(p => p.name == name); }
+
         /// <summary>Fills the named references of a script with blank objects under the given parent, as a prefab nests them.</summary>
         static void FillUnder(Component c, GameObject parent, params string[] fields)
         {
@@ -167,15 +170,15 @@ namespace GamePlayer
                 Panel(ui, p.Item1, p.Item2 == null ? new Type[0] : new[] { p.Item2 });
             GameObject top = GameObject.Find("10_menu_top");
             Child(top, "01_top_coin_num", typeof(UILabel));
-            GameObject gateway = Panels.First(p => p.name == "55_game_gateway");
+            GameObject gateway = PanelNamed("55_game_gateway");
             foreach (string n in new[] { "10_stage_info_stage", "10_stage_info_score", "00_stage_star_value", "01_stage_star_value", "02_stage_star_value" })
                 Child(gateway, n, typeof(UILabel));
-            Child(Panels.First(p => p.name == "60_menu_popup"), "popup_money_Label", typeof(UILabel));
+            Child(PanelNamed("60_menu_popup"), "popup_money_Label", typeof(UILabel));
             // The main screen keeps its own rank list; the popup named menu_rank is another one (Menu_Control hides it by name).
-            GameObject mainScreen = Panels.First(p => p.name == "12_menu_main");
+            GameObject mainScreen = PanelNamed("12_menu_main");
             var rankList = Child(mainScreen, "rank_list", typeof(menu_rank)).GetComponent<menu_rank>();
             mainScreen.GetComponent<menu_main>().menu_rank = rankList;
-            Panels.First(p => p.name == "77_NickName").GetComponent<UpDataNickName>().menu_rank = rankList;
+            PanelNamed("77_NickName").GetComponent<UpDataNickName>().menu_rank = rankList;
             MainMenuPanels();
             ShopPanels();
             MapPanels();
