@@ -85,6 +85,8 @@ namespace GamePlayer
         {
             var s = new StringBuilder();
             s.AppendLine("scene " + Application.loadedLevelName);
+            // The runner's pose, as the play screen shows it.
+            if (UnityEngine.Object.FindObjectOfType(typeof(chr_script)) is chr_script runner) s.AppendLine("runner " + runner.Chr_State);
             var shown = new HashSet<UILabel>();
             foreach (GameObject p in Scenes.Panels.Where(p => p && p.activeInHierarchy))
             {

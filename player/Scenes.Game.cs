@@ -71,6 +71,7 @@ namespace GamePlayer
             board.create_trap = new GameObject[0];
             board.create_cannon = new GameObject[0];
             board.create_event = Prefab("event", typeof(game_event));
+            board.create_event.AddComponent<BoxCollider>().isTrigger = true;
             board.MapLoad_Collier = Root("MapLoad_Collier", typeof(game_mapload_collier)).GetComponent<game_mapload_collier>();
             board.reward_hand = Child(board.gameObject, "reward_hand");
 
@@ -78,12 +79,12 @@ namespace GamePlayer
             GameObject bg = Root("Bg_Control", typeof(Bg_Control));
             bg.blank = true;
             bg.GetComponent<Bg_Control>().m_layer_sprite = Enumerable.Range(0, 12).Select(i => Child(bg, "layer_" + i, typeof(tk2dSprite)).GetComponent<tk2dSprite>()).ToArray();
-            // One lucky bag and one meteor in turn.
+            // One lucky bag, and four meteors: a wave fires two to four of them.
             GameObject luck = Root("LuckBag_Control", typeof(LuckBag_Control)), meteo = Root("Meteo_Control", typeof(Meteo_Control));
             luck.blank = meteo.blank = true;
             luck.GetComponent<LuckBag_Control>().m_luckbag_list = new[] { Child(luck, "luckbag", typeof(game_luckbag)).GetComponent<game_luckbag>() };
-            meteo.GetComponent<Meteo_Control>().m_meteo_list = new[] { Child(meteo, "meteo", typeof(game_meteo)).GetComponent<game_meteo>() };
-            luck.transform.GetChild(0).gameObject.blank = meteo.transform.GetChild(0).gameObject.blank = true;
+            meteo.GetComponent<Meteo_Control>().m_meteo_list = Enumerable.Range(0, 4).Select(i => Child(meteo, "meteo_" + i, typeof(game_meteo)).GetComponent<game_meteo>()).ToArray();
+            foreach (Transform t in new[] { luck.transform.GetChild(0) }.Concat(meteo.GetComponentsInChildren<game_meteo>().Select(m => m.transform))) t.gameObject.blank = true;
 
             GameObject effects = Root("GameEffect_Manager", typeof(effect_font), typeof(effect_sprite));
             effects.blank = true;

@@ -196,7 +196,9 @@ namespace GamePlayer
         // ---- Game_Main and Game_Tutorial ----
         static void GameScene(bool tutorial)
         {
-            GameObject control = Root("Game_Control", typeof(Game_Control), typeof(Game_Mgmt), typeof(Sound_Control), typeof(AudioSource));
+            // The guided run has Tutorial_Control in Game_Control's place: it makes the same lookups and starts its own run.
+            Type[] scripts = { typeof(Game_Control), typeof(Game_Mgmt), typeof(Sound_Control), typeof(AudioSource) };
+            GameObject control = Root("Game_Control", tutorial ? scripts.Skip(1).ToArray() : scripts);
             Child(control, "UiGame_Control", typeof(UiGame_Control));
             GameObject camera = Root("Main Camera", typeof(Camera), typeof(camera_script));
             camera.tag = "MainCamera";
@@ -208,13 +210,16 @@ namespace GamePlayer
                 .GetValue(Activator.CreateInstance(typeof(UiGame_Control))))
                 .Select(n => Panel(ui, n, gamePanels.TryGetValue(n, out Type[] s) ? s : new Type[0])).ToArray();
             GameObject.Find("UiGame_Control").GetComponent<UiGame_Control>().m_uiObj = panels;
-            foreach (string n in new[] { "50_tutorial_popup", "00_com_hand_sprite", "200_punch_btn", "201_jump_btn" })
+            foreach (string n in new[] { "00_com_hand_sprite", "200_punch_btn", "201_jump_btn" })
                 Child(ui, n).blank = true;
             GameObjects(tutorial);
+            if (tutorial) TutorialObjects();
             // The game panel is up from the start; the others wait hidden until the game shows them (Util.Check_UiPanel).
             foreach (GameObject p in panels.Where(p => p.name != "00_game_ui_panel")) p.SetActive(false);
         }
-        /// <summary>The play scenes' wiring (jobs J22-J30).</summary>
+        /// <summary>The play scenes' wiring (jobs J22-J29).</summary>
         static partial void GameObjects(bool tutorial);
+        /// <summary>The guided run's own wiring (job J30).</summary>
+        static partial void TutorialObjects();
     }
 }

@@ -5,6 +5,9 @@ using UnityEngine;
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
+    // The object told, by the method named, when the tween has run its course.
+    public GameObject eventReceiver;
+    public string callWhenFinished;
 
     float mFactor;
     int mDirection = 1;
@@ -16,7 +19,9 @@ public abstract class UITweener : MonoBehaviour
     {
         mFactor = Mathf.Clamp01(mFactor + (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection);
         Sample(mFactor);
-        if (mFactor == (mDirection > 0 ? 1f : 0f)) enabled = false;
+        if (mFactor != (mDirection > 0 ? 1f : 0f)) return;
+        enabled = false;
+        if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished)) eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
     }
 
     // Plays towards to (forward) or back towards from, from where it stands.
