@@ -82,9 +82,8 @@ namespace GamePlayer
             // One lucky bag, and four meteors: a wave fires two to four of them.
             GameObject luck = Root("LuckBag_Control", typeof(LuckBag_Control)), meteo = Root("Meteo_Control", typeof(Meteo_Control));
             luck.blank = meteo.blank = true;
-            luck.GetComponent<LuckBag_Control>().m_luckbag_list = new[] { Child(luck, "luckbag", typeof(game_luckbag)).GetComponent<game_luckbag>() };
-            meteo.GetComponent<Meteo_Control>().m_meteo_list = Enumerable.Range(0, 4).Select(i => Child(meteo, "meteo_" + i, typeof(game_meteo)).GetComponent<game_meteo>()).ToArray();
-            foreach (Transform t in new[] { luck.transform.GetChild(0) }.Concat(meteo.GetComponentsInChildren<game_meteo>().Select(m => m.transform))) t.gameObject.blank = true;
+            luck.GetComponent<LuckBag_Control>().m_luckbag_list = Blanks<game_luckbag>(luck, "luckbag", 1);
+            meteo.GetComponent<Meteo_Control>().m_meteo_list = Blanks<game_meteo>(meteo, "meteo", 4);
 
             GameObject effects = Root("GameEffect_Manager", typeof(effect_font), typeof(effect_sprite));
             effects.blank = true;

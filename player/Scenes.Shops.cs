@@ -30,10 +30,5 @@ namespace GamePlayer
             wheel.reward_sprite = Blanks<UISprite>(wheel.gameObject, "reward_sprite", 8);
             wheel.turntime = 3f;
         }
-
-        static T[] Blanks<T>(GameObject owner, string name, int count)
-        {
-            return Enumerable.Range(0, count).Select(i => (T)Blank(owner, name + "_" + i, typeof(T))).ToArray();
-        }
     }
 }

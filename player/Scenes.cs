@@ -121,6 +121,11 @@ namespace GamePlayer
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(type);
             return null;
         }
+        /// <summary>An inspector array of the given size, filled as Fill fills a reference.</summary>
+        static T[] Blanks<T>(GameObject owner, string name, int count)
+        {
+            return Enumerable.Range(0, count).Select(i => (T)Blank(owner, name + "_" + i, typeof(T))).ToArray();
+        }
         static GameObject BlankChild(GameObject owner, string name)
         {
             var g = new GameObject(name) { blank = true };

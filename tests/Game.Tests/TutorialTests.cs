@@ -5,12 +5,11 @@ public class TutorialTests
 {
     /// <summary>The guided run from its start to the closing message: each popup pressed away once it has shown.</summary>
     static readonly string[] Walk = new[] { "wait 1" }.Concat(Enumerable.Repeat(new[] { "press tutorial_touch", "wait 0.5" }, 70).SelectMany(c => c)).ToArray();
-    static string[] Then(params string[] commands) { return commands; }
 
     [Fact]
     public void J30_a_new_save_is_walked_through_the_guided_run_to_the_main_menu_and_starts_there_next_time()
     {
-        var run = new PlayerRun().Play(Walk.Concat(Then("show", "click btn_menu", "wait 2", "show")).ToArray());
+        var run = new PlayerRun().Play(Walk.Concat(new[] { "show", "click btn_menu", "wait 2", "show" }).ToArray());
         string[] shows = run.Output.Split("scene ").Skip(1).ToArray();
         Assert.StartsWith("Game_Tutorial", shows[0]);
         Assert.Contains("panel TutoMessage", shows[0]);
@@ -37,8 +36,8 @@ public class TutorialTests
     [Fact]
     public void J30_again_restarts_without_a_second_reward_and_from_the_settings_the_run_starts_at_the_rate_the_menu_set()
     {
-        var run = new PlayerRun().Play(Walk.Concat(Then("click btn_again")).Concat(Walk)
-            .Concat(Then("click btn_menu", "wait 2", "show", "click Setting", "click 15_menu_option/learn", "wait 8", "show")).ToArray());
+        var run = new PlayerRun().Play(Walk.Concat(new[] { "click btn_again" }).Concat(Walk)
+            .Concat(new[] { "click btn_menu", "wait 2", "show", "click Setting", "click 15_menu_option/learn", "wait 8", "show" }).ToArray());
         string[] shows = run.Output.Split("scene ").Skip(1).ToArray();
         Assert.Contains("01_top_coin_num: 5000", shows[0]);
         Assert.Equal(5000, run.Save().userinfo.Coin);
