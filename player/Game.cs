@@ -90,7 +90,7 @@ namespace GamePlayer
             var shown = new HashSet<UILabel>();
             foreach (GameObject p in Scenes.Panels.Where(p => p && p.activeInHierarchy))
             {
-                s.AppendLine("panel " + p.name + (Math.Abs(p.transform.localPosition.x) >= 1000 ? " (off screen)" : ""));
+                s.AppendLine("panel " + p.name + Hidden(p));
                 foreach (UILabel l in p.GetComponentsInChildren<UILabel>()) { shown.Add(l); s.AppendLine("  " + Path(l.transform, p.transform) + ": " + l.text); }
                 // A tinted sprite is how the screen marks a row or a state (e.g. the player's own rank row).
                 foreach (UISprite t in p.GetComponentsInChildren<UISprite>().Where(t => t.color != Color.white))
@@ -99,6 +99,13 @@ namespace GamePlayer
             foreach (UILabel l in PlayerLoop.Roots().Where(r => r.activeInHierarchy).SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(l => !shown.Contains(l)))
                 s.AppendLine("label " + Path(l.transform, null) + ": " + l.text);
             return s.ToString();
+        }
+        /// <summary>How an active panel waits unseen: moved off screen (Util.Move_Panel, or the world map's y), or faded out (its UIPanel's alpha).</summary>
+        static string Hidden(GameObject p)
+        {
+            Vector3 at = p.transform.localPosition;
+            if (Math.Abs(at.x) >= 1000 || Math.Abs(at.y) >= 1000) return " (off screen)";
+            return p.GetComponentsInChildren<UIPanel>().Any(f => f.alpha == 0) ? " (faded out)" : "";
         }
         static string Hex(float c) { return ((int)Math.Round(c * 255)).ToString("X2"); }
         static string Path(Transform t, Transform top)

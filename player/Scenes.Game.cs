@@ -117,6 +117,8 @@ namespace GamePlayer
             ready.blank = true;
             ready.GetComponent<menu_ready>()._animation = Animation(ready);
             Child(uiRoot, "04_result_reward", typeof(menu_resultreward)).blank = true;
+            // A 3-star clear or a high endless score turns the prize wheel.
+            PanelNamed("03_GameResult").GetComponent<GameResult>().turntable = PanelNamed("53_game_result_new").GetComponent<menu_result_new>().turntable = Wheel(uiRoot);
         }
 
         /// <summary>Each animated object plays its own clips.</summary>

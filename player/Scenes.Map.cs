@@ -24,14 +24,7 @@ namespace GamePlayer
                 worldmap.stage_info[i] = stage;
             }
             // Stages 31-40 are not open yet: the lock over each answers a tap with LockMessage.
-            worldmap.Lock = Enumerable.Range(30, 10).Select(i =>
-            {
-                GameObject lockObj = Child(worldmap.stage_info[i].gameObject, string.Format("lock_{0}", i + 1), typeof(UIButtonMessage));
-                var message = lockObj.GetComponent<UIButtonMessage>();
-                message.target = map;
-                message.functionName = "LockMessage";
-                return lockObj;
-            }).ToArray();
+            worldmap.Lock = Enumerable.Range(30, 10).Select(i => Button(worldmap.stage_info[i].gameObject, string.Format("lock_{0}", i + 1), "LockMessage", map)).ToArray();
 
             // The gateway's item drawer is the object the code calls "menu_gateway_shop" (Menu_Control, menu_worldmap):
             // not a name of Ui_Control's list, so it stays active and slides in and out by its tween. The tabs 57-59 wait

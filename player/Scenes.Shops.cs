@@ -9,26 +9,43 @@ namespace GamePlayer
     {
         static partial void ShopPanels()
         {
-            // The popup's boxes, one for each POPUP_TYPE, hidden until a message opens one.
-            GameObject popup = PanelNamed("60_menu_popup");
+            // The popup's boxes, one for each POPUP_TYPE, hidden until a message opens one: each box is a panel of its own.
+            // The upgrade box holds the one-key max level offer.
+            GameObject popup = GameObject.Find("60_menu_popup");
             var box = popup.GetComponent<menu_popup>();
             box.popup_obj = Blanks<GameObject>(popup, "popup_obj", 5);
+            Panels.AddRange(box.popup_obj);
+            box.popup_money_Label = Child(box.popup_obj[(int)POPUP_TYPE.SHOP_UPGRADE], "popup_money_Label", typeof(UILabel)).GetComponent<UILabel>();
             foreach (GameObject b in box.popup_obj) b.SetActive(false);
-            box.popup_money_Label = popup.transform.Find("popup_money_Label").GetComponent<UILabel>();
 
             // The five roles, named as their buttons are read (Role_0 .. Role_4).
             GameObject role = PanelNamed("80_menu_role");
             role.GetComponent<Menu_role>().Roles = Blanks<GameObject>(role, "Role", 5);
 
-            // The equipment and pet windows hold the item and pet shops that their Exit buttons close.
-            made.Add(PanelNamed("81_menu_equip").AddComponent<menu_chr>());
-            made.Add(PanelNamed("82_menu_pet").AddComponent<menu_pet>());
+            // The equipment and pet windows hold the item and pet shops that their Exit buttons close: the button also sends
+            // Exit_Attend, so the shop lets go of the popup's events.
+            foreach (var w in new[] { (typeof(Menu_equip), typeof(menu_chr)), (typeof(Menu_pet), typeof(menu_pet)) })
+            {
+                MonoBehaviour window = made.OfType<MonoBehaviour>().First(w.Item1.IsInstanceOfType);
+                made.Add(window.gameObject.AddComponent(w.Item2));
+                w.Item1.GetField("Exit").SetValue(window, Button(window.gameObject, "Exit", "Exit_Attend"));
+            }
 
-            // The wheel's eight prizes, and the seconds it turns.
-            var wheel = PanelNamed("turntable").GetComponent<menu_turntable>();
-            wheel.reward_num = Blanks<UILabel>(wheel.gameObject, "reward_num", 8);
-            wheel.reward_sprite = Blanks<UISprite>(wheel.gameObject, "reward_sprite", 8);
+            Wheel(GameObject.Find("UI Root"));
+        }
+
+        /// <summary>The prize wheel with its eight prizes and the seconds it turns, hidden until menu_main or a result activates it.</summary>
+        static GameObject Wheel(GameObject ui)
+        {
+            GameObject g = Panel(ui, "turntable", typeof(menu_turntable));
+            var wheel = g.GetComponent<menu_turntable>();
+            wheel.reward_num = Blanks<UILabel>(g, "reward_num", 8);
+            wheel.reward_sprite = Blanks<UISprite>(g, "reward_sprite", 8);
             wheel.turntime = 3f;
+            wheel.btn_collider = Button(g, "btn_collider", "PayTurntable").AddComponent<BoxCollider>();
+            wheel.btn_exit = Button(g, "btn_exit", "HideTurntable").AddComponent<BoxCollider>();
+            g.SetActive(false);
+            return g;
         }
     }
 }

@@ -58,12 +58,8 @@ namespace GamePlayer
 
             // The closing message: run the tutorial again, or go to the main menu.
             tutorial.TutoMessage = Panel(ui, "TutoMessage");
-            foreach (var b in new[] { ("btn_again", "TutoAgain"), ("btn_menu", "ReturnMenu_Main") })
-            {
-                var message = Child(tutorial.TutoMessage, b.Item1, typeof(UIButtonMessage)).GetComponent<UIButtonMessage>();
-                message.target = control;
-                message.functionName = b.Item2;
-            }
+            Button(tutorial.TutoMessage, "btn_again", "TutoAgain", control);
+            Button(tutorial.TutoMessage, "btn_menu", "ReturnMenu_Main", control);
             tutorial.TutoMessage.SetActive(false);
         }
 

@@ -26,8 +26,8 @@ namespace GamePlayer
                 Root("Splash", typeof(Splash_Control));
             });
             Scene("Menu_Title", () => Root("Login", typeof(Login)));
-            // Leaving the main menu, the loading screen asks its panel 51_menu_loading (no script in the first commit) to show.
-            Scene("Menu_Loading", () => { Root("Loading", typeof(Loading_Control)); Root("51_menu_loading").blank = true; });
+            // Leaving the main menu, the loading screen asks its panel 51_menu_loading to show.
+            Scene("Menu_Loading", () => { Root("Loading", typeof(Loading_Control)); Root("51_menu_loading", typeof(menu_loading)).blank = true; });
             Scene("Menu_Main", MenuMain);
             Scene("Game_Main", () => GameScene(false));
             Scene("Game_Tutorial", () => GameScene(true));
@@ -57,6 +57,15 @@ namespace GamePlayer
             g.blank = true;
             Panels.Add(g);
             return g;
+        }
+
+        /// <summary>A button of the scene: a tap sends the message to the target (else the parent), as NGUI's UIButtonMessage does.</summary>
+        static GameObject Button(GameObject parent, string name, string function, GameObject target = null)
+        {
+            var message = Child(parent, name, typeof(UIButtonMessage)).GetComponent<UIButtonMessage>();
+            message.target = target ?? parent;
+            message.functionName = function;
+            return message.gameObject;
         }
 
         /// <summary>The panel of the scene being built that has the given name.</summary>
@@ -153,6 +162,7 @@ namespace GamePlayer
                 { "24_shop_coin", new[] { typeof(menu_coin) } },
                 { "30_world_map", new[] { typeof(menu_worldmap) } },
                 { "31_world_bottom", new[] { typeof(menu_worldbottom) } },
+                { "51_menu_loading", new[] { typeof(menu_loading) } },
                 { "55_game_gateway", new[] { typeof(menu_gateway) } },
                 { "56_game_gateway_shop", new[] { typeof(menu_gateway_shop) } },
                 { "57_game_gateway_mission", new[] { typeof(menu_gateway_mission) } },
@@ -169,16 +179,24 @@ namespace GamePlayer
             made.Add(uiControl);
             string[] names = (string[])typeof(Ui_Control).GetField("_name", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(uiControl);
             uiControl.m_uiObj = names.Select(n => Panel(ui, n, panelScripts.TryGetValue(n, out Type[] s) ? s : new Type[0])).ToArray();
-            foreach (var p in new[] { ("60_menu_popup", typeof(menu_popup)), ("65_achievement_popup", typeof(menu_achievement)),
-                                      ("66_worldmap_success_popup", typeof(menu_gameclear)), ("menu_rank", typeof(menu_rank)),
-                                      ("72_menu_fight", null), ("73_match_popup", null), ("turntable", typeof(menu_turntable)) })
+            // The popups that their scripts find by name wait active: the confirm popup shows one of its boxes (ShopPanels), the
+            // achievement and stage-clear popups fade in, the rank popup and the fight panel (blank) wait off screen.
+            Child(ui, "60_menu_popup", typeof(menu_popup)).blank = true;
+            foreach (var p in new[] { ("65_achievement_popup", typeof(menu_achievement)), ("66_worldmap_success_popup", typeof(menu_gameclear)),
+                                      ("menu_rank", typeof(menu_rank)), ("72_menu_fight", null) })
                 Panel(ui, p.Item1, p.Item2 == null ? new Type[0] : new[] { p.Item2 });
+            foreach (MonoBehaviour faded in new MonoBehaviour[] { PanelNamed("65_achievement_popup").GetComponent<menu_achievement>(), PanelNamed("66_worldmap_success_popup").GetComponent<menu_gameclear>() })
+            {
+                FillUnder(faded, faded.gameObject, "popup_obj");
+                ((GameObject)faded.GetType().GetField("popup_obj").GetValue(faded)).GetComponent<UIPanel>().alpha = 0;
+            }
+            foreach (string n in new[] { "menu_rank", "72_menu_fight", "78_menu_teachpanle" })
+                PanelNamed(n).transform.localPosition = new Vector3(-1100, 0, 0);
             GameObject top = GameObject.Find("10_menu_top");
             Child(top, "01_top_coin_num", typeof(UILabel));
             GameObject gateway = PanelNamed("55_game_gateway");
             foreach (string n in new[] { "10_stage_info_stage", "10_stage_info_score", "00_stage_star_value", "01_stage_star_value", "02_stage_star_value" })
                 Child(gateway, n, typeof(UILabel));
-            Child(PanelNamed("60_menu_popup"), "popup_money_Label", typeof(UILabel));
             // The main screen keeps its own rank list; the popup named menu_rank is another one (Menu_Control hides it by name).
             GameObject mainScreen = PanelNamed("12_menu_main");
             var rankList = Child(mainScreen, "rank_list", typeof(menu_rank)).GetComponent<menu_rank>();

@@ -31,12 +31,13 @@ namespace UnityEngine
 
         class InvokeCall { public MonoBehaviour owner; public string method; public float time, repeat; }
 
-        /// <summary>Forgets every object and restarts game time, as a new start of the program.</summary>
+        /// <summary>Forgets every object and restarts game time, as a new start of the program; the random draws start anew from
+        /// a new seed, or from the setting GAME_SEED for a repeatable run.</summary>
         public static void Reset()
         {
             objects.Clear(); pendingAwake.Clear(); loads.Clear(); coroutines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear();
             quitRequested = false; frameCount = 0; building = 0;
-            Time.Reset(); Input.Reset(); Random.InitState(1);
+            Time.Reset(); Input.Reset(); Random.InitState(int.TryParse(Environment.GetEnvironmentVariable("GAME_SEED"), out int seed) ? seed : Environment.TickCount);
             Application.loadedLevelName = "";
         }
 
@@ -145,9 +146,10 @@ namespace UnityEngine
         internal static void ActivationChanged(GameObject g, bool nowActive)
         {
             if (building > 0) { if (nowActive) pendingAwake.AddRange(Walk(g.transform).SelectMany(x => x.components.Where(c => c is MonoBehaviour))); return; }
+            // The object itself and its active children: deactivating it disables their scripts, activating enables them.
             foreach (GameObject x in Walk(g.transform).ToList())
             {
-                if (!x.activeSelf) continue;
+                if (nowActive ? !x.activeInHierarchy : x != g && !x.activeSelf) continue;
                 foreach (Component c in x.components.Where(c => c is MonoBehaviour).ToList())
                 {
                     if (nowActive) Wake(c);

@@ -11,7 +11,7 @@ public class GameplayTests
 
     static PlayerRun Play(Action<UserData> edit, params string[][] parts)
     {
-        return new PlayerRun().WithSave(d =>
+        return new PlayerRun { Seed = "1" }.WithSave(d =>
         {
             d.tuto_data[0].istuto = true;
             d.userinfo.Joom = 10;
@@ -118,5 +118,17 @@ public class GameplayTests
         Assert.DoesNotContain("panel 03_GameResult", run.Output);
         Assert.Equal(Number(run.Output, "m_gameScore"), run.Save().history_data.get_max());
         Assert.Equal(Number(run.Output, "UIMoneyLabel"), run.Save().userinfo.Coin);
+    }
+
+    [Fact]
+    public void J21_a_three_star_clear_turns_the_wheel_whose_free_spin_grants_its_prize_and_the_paid_collect_all_is_refused()
+    {
+        var run = Play(d => { d.userinfo.Coin = 100; d.stage_data[0].data = new[] { 100, 5, 0, 0, 105, 500, 0, 0 }; }, Stage1, Go, Punches(12),
+                       new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 1", "click btn_collider", "wait 4", "show", "click turntable/AllBtn" });
+        Assert.Contains("TimeText: 获得铜钱  1000", Part(run, 2));
+        Assert.Contains("UnityCallAndroid_Pay 000000000022", run.Log);
+        UserData save = run.Save();
+        Assert.Equal(100 + Number(Part(run, 1), "UIMOneyCount") + 1000, save.userinfo.Coin);
+        Assert.Equal(3, save.stage_data[0].star);
     }
 }

@@ -14,6 +14,8 @@ public sealed class PlayerRun
     /// <summary>No server answers here unless a test names one.</summary>
     public string Server = "http://127.0.0.1:9";
     public string Device = "test-device";
+    /// <summary>The seed of the game's random draws, where a test needs a repeatable run.</summary>
+    public string Seed;
 
     public PlayerRun Play(params string[] commands)
     {
@@ -24,6 +26,7 @@ public sealed class PlayerRun
         start.Environment["GAME_DATA"] = DataFolder;
         start.Environment["GAME_SERVER"] = Server;
         start.Environment["GAME_DEVICE"] = Device;
+        if (Seed != null) start.Environment["GAME_SEED"] = Seed;
         using Process p = Process.Start(start);
         var log = p.StandardError.ReadToEndAsync();
         p.StandardInput.Write(string.Join("\n", commands) + (commands.Length > 0 ? "\n" : ""));

@@ -56,24 +56,26 @@ public class ShopTests
     }
 
     [Fact]
-    public void J17_a_character_bought_with_coins_is_selected_and_saved()
+    public void J17_a_character_bought_with_coins_is_selected_and_saved_and_trained_when_the_window_is_opened_again()
     {
-        var run = With(30000).Play("click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit", "show");
-        Assert.Equal(10000, run.Save().userinfo.Coin);
-        Assert.Equal(1 + 2, run.Save().pc_chrinfo[1].level);
+        var run = With(30000).Play("click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit", "show",
+                                   "click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes");
+        Assert.Equal(8800, run.Save().userinfo.Coin);
+        Assert.Equal(2 + 2, run.Save().pc_chrinfo[1].level);
         Assert.Equal(1, run.Save().selectchr);
         Assert.Contains("m_img_chr_name: 博卡", run.Output);
     }
 
     [Fact]
-    public void J18_equipment_levels_up_for_coins()
+    public void J18_equipment_levels_up_for_coins_after_the_pet_window_was_closed()
     {
-        var run = With(50000).Play("click Equip", "send 81_menu_equip Set_Item_01", "click 81_menu_equip/item_obj_1/Role/06_menu_bottom_endless",
+        var run = With(50000).Play("click Pet", "click 82_menu_pet/Exit", "click Equip", "send 81_menu_equip Set_Item_01", "click 81_menu_equip/item_obj_1/Role/06_menu_bottom_endless",
             "send 60_menu_popup Set_Yes", "wait 2", "show");
         Assert.Contains("装备强化成功", run.Output);
         Assert.Contains("item_obj_1/10_main_item_lv_value: 1", run.Output);
         Assert.Equal(48500, run.Save().userinfo.Coin);
         Assert.Equal(1, run.Save().pc_chrinfo[0].item_level[1]);
+        Assert.Equal(1 + 2, run.Save().pet_unlock[0]);
     }
 
     [Fact]
@@ -109,15 +111,5 @@ public class ShopTests
         Assert.Equal(0, save.pc_chrinfo[3].level);
         Assert.Equal(1 + 2, save.pc_chrinfo[0].level);
         Assert.Equal(-1, save.pet_unlock[5]);
-    }
-
-    [Fact]
-    public void J21_the_free_spin_grants_its_prize_and_the_paid_collect_all_is_refused()
-    {
-        var run = With(50000).Play("send turntable ShowTurntable 1", "send turntable PayTurntable", "wait 4", "show", "click turntable/AllBtn");
-        Match prize = Regex.Match(run.Output, "TimeText: 获得(\\S+)  (\\d+)");
-        Assert.True(prize.Success, run.Output);
-        if (prize.Groups[1].Value == "铜钱") Assert.Equal(50000 + int.Parse(prize.Groups[2].Value), run.Save().userinfo.Coin);
-        Assert.Contains("UnityCallAndroid_Pay 000000000022", run.Log);
     }
 }
