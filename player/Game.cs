@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -48,17 +47,20 @@ namespace GamePlayer
             {
                 case "click":
                     GameObject tapped = Named(w[1]);
-                    // A disabled button takes no tap, as NGUI turns its collider off.
-                    if (tapped.GetComponents<UIButton>().Any(b => !b.isEnabled)) return "refused: the button is disabled\n";
+                    if (!Tappable(tapped)) return "refused: the button is disabled\n";
                     tapped.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                     break;
                 case "press": Named(w[1]).SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
                 case "release": Named(w[1]).SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
                 case "send":
-                    // The phone's billing answers only from the phone: no command answers for it.
-                    if (w[2] == "CallbackGamePay") return "refused: only the phone answers a payment\n";
+                    // Only what a button of the scene sends to that object while it takes a tap, as NGUI's UIButtonMessage
+                    // does, or the text that the keyboard hands an input field.
                     GameObject target = Named(w[1]);
-                    target.SendMessage(w[2], w.Length > 3 ? Arg(target, w[2], w[3]) : null);
+                    if (w[2] == "OnInput" && target.GetComponent<UIInput>() != null) { target.SendMessage(w[2], w.Length > 3 ? w[3] : ""); break; }
+                    UIButtonMessage button = PlayerLoop.AllObjects().Where(Tappable).SelectMany(g => g.GetComponents<UIButtonMessage>())
+                        .FirstOrDefault(b => b.enabled && b.functionName == w[2] && (b.target ?? b.gameObject) == target);
+                    if (button == null || w.Length > 3) return "refused: no button here sends " + w[2] + (w.Length > 3 ? " with an argument" : "") + " to " + w[1] + "\n";
+                    target.SendMessage(w[2], button.gameObject);
                     break;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
                 case "wait": PlayerLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";
@@ -70,15 +72,8 @@ namespace GamePlayer
             return "";
         }
 
-        /// <summary>The typed argument as the receiving method takes it: an enum member or a number, else the text.</summary>
-        static object Arg(GameObject g, string method, string text)
-        {
-            Type t = g.GetComponents<MonoBehaviour>().SelectMany(c => c.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                .Where(m => m.Name == method && m.GetParameters().Length == 1).Select(m => m.GetParameters()[0].ParameterType).FirstOrDefault();
-            if (t != null && t.IsEnum) return Enum.Parse(t, text);
-            if (t == typeof(int) || t == typeof(float)) return Convert.ChangeType(text, t, CultureInfo.InvariantCulture);
-            return text;
-        }
+        /// <summary>An active object whose buttons take taps: a disabled button takes none, as NGUI turns its collider off.</summary>
+        static bool Tappable(GameObject g) { return g.activeInHierarchy && g.GetComponents<UIButton>().All(b => b.isEnabled); }
 
         /// <summary>The text stand-in for the screen: the scene, the active panels and their labels.</summary>
         public static string Show()

@@ -9,13 +9,17 @@ namespace GamePlayer
     {
         static partial void ShopPanels()
         {
-            // The popup's boxes, one for each POPUP_TYPE, hidden until a message opens one: each box is a panel of its own.
-            // The upgrade box holds the one-key max level offer.
+            // The popup's boxes, one for each POPUP_TYPE, hidden until a message opens one: each box is a panel of its own, with
+            // its Ok, Yes and No buttons. The upgrade box also holds the one-key max level offer.
             GameObject popup = GameObject.Find("60_menu_popup");
             var box = popup.GetComponent<menu_popup>();
             box.popup_obj = Blanks<GameObject>(popup, "popup_obj", 5);
             Panels.AddRange(box.popup_obj);
-            box.popup_money_Label = Child(box.popup_obj[(int)POPUP_TYPE.SHOP_UPGRADE], "popup_money_Label", typeof(UILabel)).GetComponent<UILabel>();
+            foreach (GameObject b in box.popup_obj)
+                foreach (var button in new[] { ("10_popup_ok_btn", "Set_Ok"), ("11_popup_yes_btn", "Set_Yes"), ("12_popup_no_btn", "Set_No") })
+                    Button(b, button.Item1, button.Item2, popup).AddComponent<UIButton>();
+            box.button_money = Button(box.popup_obj[(int)POPUP_TYPE.SHOP_UPGRADE], "button_money", "Set_money", popup).AddComponent<UIButton>();
+            box.popup_money_Label = Child(box.button_money.gameObject, "popup_money_Label", typeof(UILabel)).GetComponent<UILabel>();
             foreach (GameObject b in box.popup_obj) b.SetActive(false);
 
             // The five roles, named as their buttons are read (Role_0 .. Role_4).

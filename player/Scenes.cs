@@ -68,6 +68,15 @@ namespace GamePlayer
             return message.gameObject;
         }
 
+        /// <summary>The buttons of the panels that send a message to their panel by name, one a message and named after it:
+        /// each line of the table is "panel: message message ...".</summary>
+        static void Buttons(params string[] table)
+        {
+            foreach (string[] line in table.Select(l => l.Split(':')))
+                foreach (string message in line[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                    Button(PanelNamed(line[0]), message, message);
+        }
+
         /// <summary>The panel of the scene being built that has the given name.</summary>
         static GameObject PanelNamed(string name) { return Panels.First(p => p.name == name); }
 
@@ -205,6 +214,21 @@ namespace GamePlayer
             MainMenuPanels();
             ShopPanels();
             MapPanels();
+            Buttons("10_menu_top: Shop_Coin Shop_Joomuck",
+                    "11_menu_bottom: Set_Option Set_Welfare Set_Fight Set_Mission Set_Message Set_Invate Set_Main Set_Start",
+                    "15_menu_option: dealMoreGame dealAboutGame dealHelpGame dealHelpClose dealAboutClose",
+                    "23_shop_joomuck: Set_joomuckBuy_00 Set_joomuckBuy_01 Set_joomuckBuy_02 Set_joomuckBuy_03 Hide_Joomuck",
+                    "24_shop_coin: Set_CoinBuy_00 Set_CoinBuy_01 Set_CoinBuy_02 Set_CoinBuy_03 Hide_Coin",
+                    "30_world_map: Start_Endless",
+                    "31_world_bottom: Set_MainMenu Set_Start Set_Mission",
+                    "55_game_gateway: Set_GameStart",
+                    "menu_gateway_shop: Set_BuyItem_01 Set_BuyItem_02 Set_BuyItem_03 Set_BuyItem_04 Set_BuyItem_05 Set_BuyItem_06 Set_BuyItem_07 Set_BuyItem_Btn Set_StageNow",
+                    "57_game_gateway_mission: Set_StageNow",
+                    "58_game_gateway_skill: Set_StageNow Set_BuyItem_00 Set_BuyItem_01 Set_BuyItem_02 Set_BuyItem_03 Set_BuySkill_00 Set_BuySkill_01 Set_BuySkill_02 Set_BuySkill_03 Set_BuyItem_Btn",
+                    "59_game_gateway_dungeon: Set_StageNow",
+                    "78_menu_teachpanle: EnterBtnOnclick ExitBtnOnclick",
+                    "81_menu_equip: Set_Item_00 Set_Item_01 Set_Item_02 Set_Item_03",
+                    "82_menu_pet: Set_BuyPet_00 Set_BuyPet_01 Set_BuyPet_02 Set_BuyPet_03 Set_BuyPet_04 Set_BuyPet_05 Set_BuyPet_06 Set_BuyPet_07");
             // The panels wait hidden until a screen shows them (Util.Check_UiPanel), save those parked off screen (Util.Move_Panel).
             // The main screen is up from the start, so its Start sets it up before the login answers.
             foreach (GameObject p in uiControl.m_uiObj.Where(p => p.name != "12_menu_main" && Math.Abs(p.transform.localPosition.x) < 1000)) p.SetActive(false);
@@ -236,6 +260,8 @@ namespace GamePlayer
             foreach (string n in new[] { "00_com_hand_sprite", "200_punch_btn", "201_jump_btn" })
                 Child(ui, n).blank = true;
             GameObjects(tutorial);
+            Buttons("05_game_mission: Set_GameReady", "03_GameResult: Set_Result_MainMenu", "53_game_result_new: Set_Result_MainMenu",
+                    "02_game_revival: Set_RevivalBtn Set_FreeItem Set_Exit", "01_game_pause: Set_Continue Set_Exit Set_StopGame Set_Mainmneu");
             if (tutorial) TutorialObjects();
             // The game panel is up from the start; the others wait hidden until the game shows them (Util.Check_UiPanel).
             foreach (GameObject p in panels.Where(p => p.name != "00_game_ui_panel")) p.SetActive(false);

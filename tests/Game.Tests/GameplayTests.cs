@@ -56,11 +56,12 @@ public class GameplayTests
     [Fact]
     public void J25_J27_walls_cost_health_until_the_runner_dies_and_too_few_coins_revive_only_through_billing()
     {
-        var run = Play(d => d.userinfo.Coin = 500, Stage1, Go, new[] { "wait 3", "show", "send 02_game_revival Set_RevivalBtn", "show", "click Yes",
+        var run = Play(d => d.userinfo.Coin = 500, Stage1, Go, new[] { "wait 3", "show", "send 02_game_revival Set_RevivalBtn", "show", "click Yes", "send 02_game_revival Change_State ACTIVE_ITEM",
                                                                        "send 02_game_revival Set_Exit", "wait 2", "show", "send 03_GameResult Set_Result_MainMenu", "wait 8" });
         Assert.Contains("panel 02_game_revival", Part(run, 1));
         Assert.Contains("price: 10000", Part(run, 1));
         Assert.Contains("你的铜钱不足！", Part(run, 2));
+        Assert.Contains("refused: no button here sends Change_State with an argument to 02_game_revival", run.Output);
         Assert.Contains("Phone billing: payment refused (unpaid)", run.Log);
         Assert.Contains("panel 02_game_revival", Part(run, 2));
         Assert.Contains("panel 03_GameResult", Part(run, 3));
@@ -124,9 +125,10 @@ public class GameplayTests
     public void J21_a_three_star_clear_turns_the_wheel_whose_free_spin_grants_its_prize_and_the_paid_collect_all_is_refused()
     {
         var run = Play(d => { d.userinfo.Coin = 100; d.stage_data[0].data = new[] { 100, 5, 0, 0, 105, 500, 0, 0 }; }, Stage1, Go, Punches(12),
-                       new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 1", "click btn_collider", "wait 4", "show", "click turntable/AllBtn" });
+                       new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 1", "click btn_collider", "wait 4", "show", "click turntable/AllBtn", "send turntable PayTurntable" });
         Assert.Contains("TimeText: 获得铜钱  1000", Part(run, 2));
         Assert.Contains("UnityCallAndroid_Pay 000000000022", run.Log);
+        Assert.EndsWith("refused: no button here sends PayTurntable to turntable\n", run.Output);
         UserData save = run.Save();
         Assert.Equal(100 + Number(Part(run, 1), "UIMOneyCount") + 1000, save.userinfo.Coin);
         Assert.Equal(3, save.stage_data[0].star);

@@ -42,17 +42,14 @@ public class ShopTests
     }
 
     [Fact]
-    public void J16_the_popup_goes_to_the_coin_shop_and_confirms_the_exit()
+    public void J16_no_closes_the_confirm_popup_and_charges_nothing()
     {
-        var run = With(0).Play("send 60_menu_popup Set_Popup GOTO_COIN", "show", "send 60_menu_popup Set_Yes", "show",
-            "send 60_menu_popup Set_Popup GAME_EXIT", "send 60_menu_popup Set_No", "show", "send 60_menu_popup Set_Popup GAME_EXIT", "send 60_menu_popup Set_Yes", "show");
+        var run = With(50000).Play("click Role", "click 80_menu_role/Role_0/Button", "show", "send 60_menu_popup Set_No", "show");
         string[] screens = run.Output.Split("scene ");
-        Assert.Equal(4, screens.Length);
-        Assert.Contains("铜钱不足，是否前往商店购买", screens[1]);
-        Assert.Contains("panel 24_shop_coin", screens[2]);
-        Assert.DoesNotContain("退出", screens[3]);
-        Assert.Single(run.Save().LogNets);
-        Assert.Equal(3, run.Save().LogNets[0].Type);
+        Assert.Contains("panel popup_obj_2", screens[1]);
+        Assert.DoesNotContain("panel popup_obj", screens[2]);
+        Assert.Equal(50000, run.Save().userinfo.Coin);
+        Assert.Equal(1 + 2, run.Save().pc_chrinfo[0].level);
     }
 
     [Fact]
@@ -102,9 +99,11 @@ public class ShopTests
     {
         var run = With(50000).Play("send 10_menu_top Shop_Coin", "send 24_shop_coin Set_CoinBuy_03", "send 10_menu_top Shop_Joomuck", "send 23_shop_joomuck Set_joomuckBuy_01",
             "click RestrictionsBagBtn", "click 02_GifBag/Get", "click Role", "click 80_menu_role/Role_3/Button", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_money",
-            "send 60_menu_popup Set_No", "click Exit", "click Pet", "send 82_menu_pet Set_BuyPet_05", "click 82_menu_pet/Pets_5/Button", "send QQMainPanel CallbackGamePay {\"payResult\":9000}");
+            "send 60_menu_popup Set_No", "click Exit", "click Pet", "send 82_menu_pet Set_BuyPet_05", "click 82_menu_pet/Pets_5/Button", "send QQMainPanel CallbackGamePay {\"payResult\":9000}",
+            "send menu_gateway_shop Set_BuyItem 4");
         Assert.Equal(6, Regex.Matches(run.Log, "Phone billing: payment refused").Count);
-        Assert.Contains("refused: only the phone answers a payment", run.Output);
+        Assert.Contains("refused: no button here sends CallbackGamePay with an argument to QQMainPanel", run.Output);
+        Assert.Contains("refused: no button here sends Set_BuyItem with an argument to menu_gateway_shop", run.Output);
         UserData save = run.Save();
         Assert.Equal(50000, save.userinfo.Coin);
         Assert.Equal(10, save.userinfo.Joom);
