@@ -85,8 +85,9 @@ namespace GamePlayer
         {
             var s = new StringBuilder();
             s.AppendLine("scene " + Application.loadedLevelName);
-            // The runner's pose, as the play screen shows it.
+            // The runner's pose and a luck bag that is out, as the play screen shows them.
             if (UnityEngine.Object.FindObjectOfType(typeof(chr_script)) is chr_script runner) s.AppendLine("runner " + runner.Chr_State);
+            if (UnityEngine.Object.FindObjectOfType(typeof(game_luckbag)) is game_luckbag bag && !bag.Get_Idle()) s.AppendLine("luck bag out");
             var shown = new HashSet<UILabel>();
             foreach (GameObject p in Scenes.Panels.Where(p => p && p.activeInHierarchy))
             {

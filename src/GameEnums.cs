@@ -428,7 +428,7 @@ public enum LUCKBAG_STATE
 	ACTIVE,
 	HIT,
 	INACTIVE,
-	IDLE,
+	IDLE = INIT,
 }
 
 public enum LanguaeType

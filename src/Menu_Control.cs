@@ -38,6 +38,7 @@ public class Menu_Control : MonoBehaviour {
 		// whether it came from STAGE_INFO and leave the music alone.
 		BaseGame.regame_state = BaseGame.game_state;
 		BaseGame.game_state = _game_state;
+		Regame_state (BaseGame.regame_state);
 		
 		switch (_game_state)
 		{

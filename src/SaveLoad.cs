@@ -1,10 +1,10 @@
 /*
  * Keeps the player's UserData as an encrypted XML file (GameData.dat) in Globle.WriteablePath,
  * the twin of SaveLoad_Other. A first run, or a file that can't be read, starts a new save: the
- * first character and pet owned at level 1, stamina full, sound and effects on, the stage map
- * table, and the achievements of the text asset data/mission (one a line, ID = line number:
- * kind,goal,award item,award count,name,describe). The achievements' unsaved fields (their type and
- * class) are set again on every load.
+ * first character and pet owned at level 1 (the others at level 0), stamina full, sound and effects
+ * on, the stage map table and missions, and the achievements of the text asset data/mission (one a
+ * line, ID = line number: kind,goal,award item,award count,name,describe). The achievements'
+ * unsaved fields (their type and class) are set again on every load.
  */
 using UnityEngine;
 using System;
@@ -71,7 +71,7 @@ class SaveLoad
         userData = new UserData();
 
         for (int i = 0; i < userData.pc_chrinfo.Length; i++)
-            userData.pc_chrinfo[i] = new Chr_Info();
+            userData.pc_chrinfo[i] = new Chr_Info() { level = BaseGame.special_num };
         userData.pc_chrinfo[0].level = 1 + BaseGame.special_num;
 
         for (int i = 0; i < userData.pet_unlock.Length; i++)
@@ -81,8 +81,14 @@ class SaveLoad
         // Stage runs pick their map pieces by distance, in the bands that endless runs use.
         int[] rank_range = { 0, 500, 1000, 2000, 3000, 5000, int.MaxValue };
         int[][] rank_map = { Maps(0, 21), Maps(22, 29), Maps(22, 35), Maps(29, 42), Maps(36, 51), Maps(36, 51) };
+        // Each stage's two missions (type, goal, reward item, reward count) are those its result states:
+        // mission[0] the level row's GameMission and TypeNumber (star 3), mission[1] its Score (star 2).
         for (int i = 0; i < userData.stage_data.Length; i++)
-            userData.stage_data[i] = new Stage_Info() { rank_range = rank_range, rank_map = rank_map };
+        {
+            LevelData level = Util.GetLevesData(i);
+            userData.stage_data[i] = new Stage_Info() { rank_range = rank_range, rank_map = rank_map,
+                data = new int[] { level.GameMission, level.TypeNumber, 0, 0, (int)MISSION_TYPE.S_SCORE, level.Score, 0, 0 } };
+        }
 
         for (int i = 0; i < userData.tuto_data.Length; i++)
             userData.tuto_data[i] = new Tuto_Info() { id = i };

@@ -77,17 +77,17 @@ public class menu_result_new : MonoBehaviour {
             SaveLoad.instance.Get_Data().history_data.add_val(BaseGame.score_total);
         }
 
-        Globle.MissionCount[(int)MISSION_COUNT.GET_FISH] += BaseGame.game_count[0];
-        Globle.MissionCount[(int)MISSION_COUNT.GET_COIN] += BaseGame.game_count[1];
-        Globle.MissionCount[(int)MISSION_COUNT.GET_BALL] += BaseGame.game_count[13];
-        Globle.MissionCount[(int)MISSION_COUNT.GET_BONE] += BaseGame.game_count[9];
-        Globle.MissionCount[(int)MISSION_COUNT.GET_HEART] += BaseGame.game_count[10];
-        Globle.MissionCount[(int)MISSION_COUNT.GET_MAGNET] += BaseGame.game_count[4];
-        Globle.MissionCount[(int)MISSION_COUNT.GET_STAR] += BaseGame.game_count[11];
-        Globle.MissionCount[(int)MISSION_COUNT.GET_VITALITY] += BaseGame.game_count[3];
-        Globle.MissionCount[(int)MISSION_COUNT.DISTANCE] += BaseGame.game_count[2]*BaseGame.score_distance_value;
+        Globle.MissionCount[(int)MISSION_COUNT.GET_FISH] += BaseGame.game_count[(int)ITEM_COUNT.COIN_COUNT];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_COIN] += BaseGame.game_count[(int)ITEM_COUNT.COIN_COUNT_LONGBALL];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_BALL] += BaseGame.game_count[(int)ITEM_COUNT.BALL_COUNT];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_BONE] += BaseGame.game_count[(int)ITEM_COUNT.BONE_COUNT];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_HEART] += BaseGame.game_count[(int)ITEM_COUNT.HEART_COUNT];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_MAGNET] += BaseGame.game_count[(int)ITEM_COUNT.MAGNET_COUNT];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_STAR] += BaseGame.game_count[(int)ITEM_COUNT.STAR_COUNT];
+        Globle.MissionCount[(int)MISSION_COUNT.GET_VITALITY] += BaseGame.game_count[(int)ITEM_COUNT.ONTRIP_COUNT];
+        Globle.MissionCount[(int)MISSION_COUNT.DISTANCE] += BaseGame.game_count[(int)ITEM_COUNT.DISTANCE_COUNT]*BaseGame.score_distance_value;
         Globle.MissionCount[(int)MISSION_COUNT.SCORE] += BaseGame.score_total;
-        Globle.MissionCount[(int)MISSION_COUNT.USE_ITEM] += BaseGame.game_count[6];
+        Globle.MissionCount[(int)MISSION_COUNT.USE_ITEM] += BaseGame.game_count[(int)ITEM_COUNT.CHARACTER_SKILL_COUNT];
 
         m_CheckRank = false;
 

@@ -54,17 +54,19 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J25_J27_walls_cost_health_until_the_runner_dies_and_too_few_coins_revive_only_through_billing()
+    public void J25_J27_walls_cost_health_until_the_runner_dies_a_luck_bag_comes_out_and_too_few_coins_revive_only_through_billing()
     {
-        var run = Play(d => d.userinfo.Coin = 500, Stage1, Go, new[] { "wait 3", "show", "send 02_game_revival Set_RevivalBtn", "show", "click Yes",
+        var run = Play(d => d.userinfo.Coin = 500, Stage1, Go, new[] { "show", "wait 3", "show", "send 02_game_revival Set_RevivalBtn", "show", "click Yes",
                                                                        "send 02_game_revival Set_Exit", "wait 2", "show", "send 03_GameResult Set_Result_MainMenu", "wait 8" });
-        Assert.Contains("panel 02_game_revival", Part(run, 1));
-        Assert.Contains("price: 10000", Part(run, 1));
-        Assert.Contains("你的铜钱不足！", Part(run, 2));
-        Assert.Contains("Phone billing: payment refused (unpaid)", run.Log);
+        Assert.DoesNotContain("luck bag out", Part(run, 1));
         Assert.Contains("panel 02_game_revival", Part(run, 2));
-        Assert.Contains("panel 03_GameResult", Part(run, 3));
-        Assert.Equal(500 + Number(Part(run, 3), "UIMOneyCount"), run.Save().userinfo.Coin);
+        Assert.Contains("luck bag out", Part(run, 2));
+        Assert.Contains("price: 10000", Part(run, 2));
+        Assert.Contains("你的铜钱不足！", Part(run, 3));
+        Assert.Contains("Phone billing: payment refused (unpaid)", run.Log);
+        Assert.Contains("panel 02_game_revival", Part(run, 3));
+        Assert.Contains("panel 03_GameResult", Part(run, 4));
+        Assert.Equal(500 + Number(Part(run, 4), "UIMOneyCount"), run.Save().userinfo.Coin);
     }
 
     [Fact]
@@ -96,20 +98,23 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J28_J29_a_cleared_stage_saves_coins_star_best_score_and_mission_progress_and_returns_to_the_menu()
+    public void J28_J29_a_cleared_stage_saves_coins_stars_best_score_and_mission_progress_and_returns_to_the_menu()
     {
         var run = Play(d => d.userinfo.Coin = 100, Stage1, Go, Punches(12), new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 8", "show" });
         int coins = Number(Part(run, 1), "UIMOneyCount"), score = Number(Part(run, 1), "UIPresentScore");
         Assert.StartsWith("Menu_Main", Part(run, 2));
         UserData save = run.Save();
         Assert.Equal(100 + coins, save.userinfo.Coin);
-        Assert.Equal(1, save.stage_data[0].star);
+        // The distance star and the wall mission's star (5 walls); the score mission (2000) is not met.
+        Assert.Contains("04_mission_text_sub: 5/5", run.Output);
+        Assert.Equal(2, save.stage_data[0].star);
         Assert.Equal(score, save.stage_data[0].score);
         Assert.True(save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.DISTANCE).ProgessOne >= 300);
+        Assert.Equal(coins, save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.GET_FISH).ProgessOne);
     }
 
     [Fact]
-    public void J28_an_endless_run_ends_in_the_endless_result_and_saves_its_score()
+    public void J28_J29_an_endless_run_ends_in_the_endless_result_and_saves_its_score_and_coin_mission()
     {
         // An endless run skips the mission popup: the countdown starts at once.
         var run = Play(d => d.stage_data[9].star = 1, new[] { "click MissionModel", "send 30_world_map Start_Endless", "send 55_game_gateway Set_GameStart",
@@ -118,5 +123,6 @@ public class GameplayTests
         Assert.DoesNotContain("panel 03_GameResult", run.Output);
         Assert.Equal(Number(run.Output, "m_gameScore"), run.Save().history_data.get_max());
         Assert.Equal(Number(run.Output, "UIMoneyLabel"), run.Save().userinfo.Coin);
+        Assert.Equal(Number(run.Output, "UIMoneyLabel"), run.Save().pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.GET_FISH).ProgessOne);
     }
 }

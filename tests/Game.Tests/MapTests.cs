@@ -29,6 +29,16 @@ public class MapTests
     }
 
     [Fact]
+    public void J13_back_to_the_main_menu_hides_the_map_and_the_gateway()
+    {
+        var run = Menu(10, d => d.stage_data[9].star = 1)
+            .Play("click MissionModel", "key Escape", "show", "click MissionModel", "send 30_world_map Start_Endless", "key Escape", "show");
+        Assert.DoesNotContain("panel 31_world_bottom", Part(run, 1));
+        Assert.DoesNotContain("panel 31_world_bottom", Part(run, 2));
+        Assert.DoesNotContain("panel 55_game_gateway", Part(run, 2));
+    }
+
+    [Fact]
     public void J13_endless_needs_stage_10()
     {
         var run = Menu(10).Play("click MissionModel", "send 30_world_map Start_Endless", "show");
@@ -37,7 +47,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J13_J14_a_stage_opens_the_gateway_with_its_best_score_and_star_scores()
+    public void J13_J14_a_stage_opens_the_gateway_with_its_best_score_star_scores_and_missions()
     {
         var run = Menu(10, d => { d.stage_data[0].star = 3; d.stage_data[1].star = 1; d.stage_data[2].star = 2; d.stage_data[2].score = 12345; })
             .Play("click MissionModel", "click stage_03", "send 57_game_gateway_mission Set_StageNow", "show");
@@ -45,6 +55,8 @@ public class MapTests
         Assert.Contains("10_stage_info_score: 12,345", run.Output);
         Assert.Contains("00_stage_star_value: 2,000", run.Output);
         Assert.Contains("02_stage_star_value: 8,000", run.Output);
+        Assert.Contains("02_stage_mission_text: 连击 7次", run.Output);
+        Assert.Contains("12_stage_mission_text: 得分 4000分", run.Output);
         Assert.Contains("item_0/price: 500", run.Output);
     }
 

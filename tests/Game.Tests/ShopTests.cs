@@ -58,7 +58,8 @@ public class ShopTests
     [Fact]
     public void J17_a_character_bought_with_coins_is_selected_and_saved()
     {
-        var run = With(30000).Play("click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit", "show");
+        var run = With(30000).Play("click Role", "show", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit", "show");
+        Assert.DoesNotContain("LV/LV: -", run.Output);
         Assert.Equal(10000, run.Save().userinfo.Coin);
         Assert.Equal(1 + 2, run.Save().pc_chrinfo[1].level);
         Assert.Equal(1, run.Save().selectchr);
@@ -106,7 +107,7 @@ public class ShopTests
         UserData save = run.Save();
         Assert.Equal(50000, save.userinfo.Coin);
         Assert.Equal(10, save.userinfo.Joom);
-        Assert.Equal(0, save.pc_chrinfo[3].level);
+        Assert.Equal(0 + 2, save.pc_chrinfo[3].level);
         Assert.Equal(1 + 2, save.pc_chrinfo[0].level);
         Assert.Equal(-1, save.pet_unlock[5]);
     }
