@@ -43,11 +43,6 @@ namespace GamePlayer
             // The warp button's collider, which the guided run turns on and off.
             GameObject.Find("05_warp_gauge").AddComponent<BoxCollider>();
 
-            // The popup waits off screen; a press on its touch area moves the run on.
-            GameObject popup = Panel(ui, "50_tutorial_popup", typeof(tutorial_popup));
-            popup.transform.localPosition = new Vector3(-1100, 0, 0);
-            popup.GetComponent<tutorial_popup>().m_tuto_touch = Child(popup, "tutorial_touch", typeof(tutorial_touch)).GetComponent<tutorial_touch>();
-
             // The hint that fades in and out, then tells Tutorial_Control to run on.
             GameObject hint = Child(ui, "alphatuto", typeof(TweenAlpha));
             Child(hint, "alphatuto_label", typeof(UILabel));

@@ -207,7 +207,9 @@ namespace GamePlayer
             Child(control, "UiGame_Control", typeof(UiGame_Control));
             GameObject camera = Root("Main Camera", typeof(Camera), typeof(camera_script));
             camera.tag = "MainCamera";
-            if (tutorial) Root("Tutorial_Control", typeof(Tutorial_Control));
+            // Game_Main holds Tutorial_Control too, its script disabled: its Awake sets BaseGame.tutorialcontrol, through
+            // which tutorial_touch reads the popup, and it starts no guided run.
+            Root("Tutorial_Control", typeof(Tutorial_Control)).GetComponent<Tutorial_Control>().enabled = tutorial;
             GameObject ui = Root("UI Root", typeof(UIRoot));
             ui.blank = true;
             MessageBox();
@@ -217,6 +219,12 @@ namespace GamePlayer
             GameObject.Find("UiGame_Control").GetComponent<UiGame_Control>().m_uiObj = panels;
             foreach (string n in new[] { "00_com_hand_sprite", "200_punch_btn", "201_jump_btn" })
                 Child(ui, n).blank = true;
+            // The tutorial popup waits off screen; a press on its touch area moves the guided run or the stage lesson on.
+            GameObject popup = Panel(ui, "50_tutorial_popup", typeof(tutorial_popup));
+            popup.transform.localPosition = new Vector3(-1100, 0, 0);
+            popup.GetComponent<tutorial_popup>().m_tuto_touch = Child(popup, "tutorial_touch", typeof(tutorial_touch)).GetComponent<tutorial_touch>();
+            // The stage lessons (J31): GameTutorial shows them in the popup.
+            if (!tutorial) Root("GameTutorial", typeof(GameTutorial));
             GameObjects(tutorial);
             if (tutorial) TutorialObjects();
             // The game panel is up from the start; the others wait hidden until the game shows them (Util.Check_UiPanel).

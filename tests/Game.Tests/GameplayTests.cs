@@ -119,4 +119,17 @@ public class GameplayTests
         Assert.Equal(Number(run.Output, "m_gameScore"), run.Save().history_data.get_max());
         Assert.Equal(Number(run.Output, "UIMoneyLabel"), run.Save().userinfo.Coin);
     }
+
+    [Fact]
+    public void J31_stage_7_pauses_at_its_event_box_for_the_jump_lesson_then_runs_on_to_its_clear()
+    {
+        var run = Play(d => { for (int i = 0; i < 6; i++) d.stage_data[i].star = 2; },
+                       new[] { "click MissionModel", "click stage_07", "send 55_game_gateway Set_GameStart", "wait 8" }, Go, Punches(4),
+                       new[] { "show", "press tutorial_touch", "wait 0.5", "show", "press tutorial_touch" }, Punches(30), new[] { "wait 6", "show" });
+        Assert.Contains("m_text_sub: 前方有障碍，点击[ff0000]跳跃[-]越过去吧！", Part(run, 1));
+        Assert.Contains("m_text_sub: [ff0000]长按[-]跳跃，就能跳得更高更远！", Part(run, 2));
+        Assert.Equal(Number(Part(run, 1), "05_distance_label"), Number(Part(run, 2), "05_distance_label"));
+        Assert.Contains("panel 03_GameResult", Part(run, 3));
+        Assert.True(Number(Part(run, 3), "UIDistanceCount") >= 600);
+    }
 }
