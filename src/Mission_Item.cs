@@ -110,7 +110,7 @@ public class Mission_Item : MonoBehaviour {
         switch (this.mission.Mission_Class)
         {
             case 1://分数
-                Util.SendMessage_UiPanel("10_menu_top", "Shop_Joomuck");
+                Util.SendMessage_UiPanel("10_menu_top", "Shop_DragonBall");
                 Util.SendMessage_UiPanel("17_menu_wmission", "Hide_Mission");
                 break;
             case 2://等级

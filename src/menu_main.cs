@@ -450,7 +450,7 @@ public class menu_main : MonoBehaviour {
 					if(Data_NetWork.Instance.logindata.isTutorialMenu == false)
 					{
 						print("isturorial2");
-						Util.SendMessage_UiPanel ("74_menu_toturial" , "Show_Tutorial_Menu" , "TUTORIALMENU_1");
+						Util.SendMessage_UiPanel ("74_menu_toturial" , "Show_Tutorial_Menu");
 					}
 					Util.SendMessage_UiPanel ("20_menu_attend" , "Init_Attend");
 				}

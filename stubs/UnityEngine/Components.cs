@@ -99,7 +99,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material = new Material();
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
     public class MeshRenderer : Renderer { }
 
@@ -107,7 +106,6 @@ namespace UnityEngine
     {
         public float orthographicSize = 1;
         public bool orthographic = true;
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
         public static Camera main
         {
             get { return PlayerLoop.AllObjects().Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null); }
@@ -130,7 +128,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
-        public bool loop, mute;
+        public bool loop;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }

@@ -192,7 +192,7 @@ namespace UnityEngine
             try
             {
                 object[] args = m.GetParameters().Length == 0 ? null : new[] { value ?? DefaultOf(m.GetParameters()[0].ParameterType) };
-                if (m.Invoke(c, args) is IEnumerator routine) StartCoroutine((MonoBehaviour)c, routine, name);
+                if (m.Invoke(c, args) is IEnumerator routine) StartCoroutine((MonoBehaviour)c, routine);
             }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             return true;
@@ -213,11 +213,10 @@ namespace UnityEngine
             invokes.Add(new InvokeCall { owner = owner, method = method, time = Time.time + delay, repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == owner && (method == null || i.method == method)); }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, root = routine, methodName = methodName };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             coroutines.Add(co);
             Advance(co);
@@ -267,7 +266,7 @@ namespace UnityEngine
             if (ReferenceEquals(obj, null) || obj.destroyed) return;
             if (!doomed.Contains(obj)) doomed.Add(obj);
         }
-        internal static void DestroyLater(Object obj, float t) { StartCoroutine(Destroyer, DestroyAfter(obj, t), null); }
+        internal static void DestroyLater(Object obj, float t) { StartCoroutine(Destroyer, DestroyAfter(obj, t)); }
         static MonoBehaviour destroyer;
         static MonoBehaviour Destroyer { get { return destroyer ?? (destroyer = new MonoBehaviour()); } }
         static IEnumerator DestroyAfter(Object obj, float t) { yield return new WaitForSeconds(t); Destroy(obj); }

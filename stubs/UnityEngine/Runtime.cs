@@ -11,7 +11,6 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float time { get; private set; }
         public static float deltaTime { get { return PlayerLoop.Step * timeScale; } }
-        public static float unscaledDeltaTime { get { return PlayerLoop.Step; } }
         public static float fixedDeltaTime { get { return PlayerLoop.Step; } }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get { return PlayerLoop.frameCount; } }
@@ -27,7 +26,6 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         public static void PressKey(KeyCode key) { down.Add(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return down.Contains(key); }
         internal static void EndFrame() { down.Clear(); }
         internal static void Reset() { down.Clear(); }
     }
@@ -120,8 +118,6 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal System.Collections.IEnumerator root;
-        internal string methodName;
         internal readonly Stack<System.Collections.IEnumerator> stack = new Stack<System.Collections.IEnumerator>();
         internal object waitingFor;
         internal float resumeAt;

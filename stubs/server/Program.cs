@@ -14,8 +14,6 @@ public static class Program
     static readonly Dictionary<string, string> idByMac = new Dictionary<string, string>();
     static readonly Dictionary<string, string> nickname = new Dictionary<string, string>();
     static readonly Dictionary<string, int> best = new Dictionary<string, int>();
-    static readonly Dictionary<string, Dictionary<string, string>> extra = new Dictionary<string, Dictionary<string, string>>();
-    static readonly string[] extraKeys = { "CLV", "CHID", "PID", "PNDT", "PUSH", "IMGURL" };
 
     public static void Main(string[] args)
     {
@@ -65,12 +63,8 @@ public static class Program
                         user_account_id = p.Key,
                         nickname = Nick(p.Key),
                         score = p.Value,
-                        CLV = Extra(p.Key, "CLV"),
-                        CHID = Extra(p.Key, "CHID"),
-                        PID = Extra(p.Key, "PID"),
-                        PNDT = Extra(p.Key, "PNDT"),
-                        PUSH = Extra(p.Key, "PUSH"),
-                        IMGURL = extra.TryGetValue(p.Key, out var e) && e.TryGetValue("IMGURL", out var u) ? u : ""
+                        // The game sends none of the row's other fields: they answer as they always are.
+                        CLV = 0, CHID = 0, PID = 0, PNDT = 0, PUSH = 0, IMGURL = ""
                     });
                     return Json(new { RC = 0, rank_list = list.ToList() });
                 }
@@ -79,32 +73,14 @@ public static class Program
                     int score;
                     if (id == "" || !int.TryParse(form["score"], out score)) return Json(new { RC = 1 });
                     best[id] = best.TryGetValue(id, out int old) ? Math.Max(old, score) : score;
-                    Keep(id, form);
                     return Json(new { RC = 0 });
                 }
             case "1005.gy":
                 if (id == "" || form["nickname"] == null) return Json(new { RC = 1 });
                 nickname[id] = form["nickname"];
-                Keep(id, form);
                 return Json(new { RC = 0 });
         }
         return null;
-    }
-
-    // Keeps the rank row fields (CLV, CHID, PID, PNDT, PUSH, IMGURL) that a post carries.
-    static void Keep(string id, NameValueCollection form)
-    {
-        foreach (string key in extraKeys)
-        {
-            if (form[key] == null) continue;
-            if (!extra.ContainsKey(id)) extra[id] = new Dictionary<string, string>();
-            extra[id][key] = form[key];
-        }
-    }
-
-    static int Extra(string id, string key)
-    {
-        return extra.TryGetValue(id, out var e) && e.TryGetValue(key, out var v) && int.TryParse(v, out int n) ? n : 0;
     }
 
     static string Nick(string id) { return nickname.TryGetValue(id, out var n) ? n : ""; }

@@ -26,7 +26,9 @@ public class BootTests
         var run = new PlayerRun().TutorialDone().Play("key Escape", "show", "click No", "show");
         Assert.Contains("您确定要退出游戏吗", run.Output);
         Assert.DoesNotContain("Application.Quit", run.Log);
-        Assert.EndsWith("scene Menu_Main", run.Output.Split("scene Menu_Main")[0] + "scene Menu_Main");
+        string after = run.Output.Substring(run.Output.LastIndexOf("scene "));
+        Assert.StartsWith("scene Menu_Main", after);
+        Assert.DoesNotContain("您确定要退出游戏吗", after);
     }
 
     [Fact]

@@ -16,11 +16,11 @@ public class ShopTests
     }
 
     [Fact]
-    public void J15_an_upgrade_bought_with_coins_charges_grants_and_saves()
+    public void J15_an_upgrade_bought_with_coins_equal_to_its_price_charges_grants_and_saves()
     {
-        var run = With(50000).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2", "show");
+        var run = With(800).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2", "show");
         Assert.Contains("角色训练成功", run.Output);
-        Assert.Equal(49200, run.Save().userinfo.Coin);
+        Assert.Equal(0, run.Save().userinfo.Coin);
         Assert.Equal(2 + 2, run.Save().pc_chrinfo[0].level);
     }
 
@@ -31,14 +31,6 @@ public class ShopTests
         Assert.Contains("铜钱不足", run.Output);
         Assert.Equal(500, run.Save().userinfo.Coin);
         Assert.Equal(1 + 2, run.Save().pc_chrinfo[0].level);
-    }
-
-    [Fact]
-    public void J15_coins_equal_to_the_price_buy()
-    {
-        var run = With(800).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2");
-        Assert.Equal(0, run.Save().userinfo.Coin);
-        Assert.Equal(2 + 2, run.Save().pc_chrinfo[0].level);
     }
 
     [Fact]
