@@ -28,12 +28,11 @@ namespace GamePlayer
 
             // The equipment and pet windows hold the item and pet shops that their Exit buttons close: the button also sends
             // Exit_Attend, so the shop lets go of the popup's events.
-            foreach (var w in new[] { (typeof(Menu_equip), typeof(menu_chr)), (typeof(Menu_pet), typeof(menu_pet)) })
-            {
-                MonoBehaviour window = made.OfType<MonoBehaviour>().First(w.Item1.IsInstanceOfType);
-                made.Add(window.gameObject.AddComponent(w.Item2));
-                w.Item1.GetField("Exit").SetValue(window, Button(window.gameObject, "Exit", "Exit_Attend"));
-            }
+            GameObject equip = PanelNamed("81_menu_equip"), pet = PanelNamed("82_menu_pet");
+            made.Add(equip.AddComponent<menu_chr>());
+            made.Add(pet.AddComponent<menu_pet>());
+            equip.GetComponent<Menu_equip>().Exit = Button(equip, "Exit", "Exit_Attend");
+            pet.GetComponent<Menu_pet>().Exit = Button(pet, "Exit", "Exit_Attend");
 
             Wheel(GameObject.Find("UI Root"));
         }
