@@ -47,7 +47,7 @@ namespace GamePlayer
             {
                 case "click":
                     GameObject tapped = Named(w[1]);
-                    if (!Tappable(tapped)) return "refused: the button is disabled\n";
+                    if (!Tappable(tapped)) return "refused: the button is disabled or out of sight\n";
                     tapped.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                     break;
                 case "press": Named(w[1]).SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver); break;
@@ -72,8 +72,14 @@ namespace GamePlayer
             return "";
         }
 
-        /// <summary>An active object whose buttons take taps: a disabled button takes none, as NGUI turns its collider off.</summary>
-        static bool Tappable(GameObject g) { return g.activeInHierarchy && g.GetComponents<UIButton>().All(b => b.isEnabled); }
+        /// <summary>An active object whose buttons take taps: a disabled button takes none, as NGUI turns its collider off,
+        /// and no one taps what waits off screen or faded out in its panel.</summary>
+        static bool Tappable(GameObject g)
+        {
+            for (Transform t = g.transform; t != null; t = t.parent)
+                if (Scenes.Panels.Contains(t.gameObject) && Hidden(t.gameObject) != "") return false;
+            return g.activeInHierarchy && g.GetComponents<UIButton>().All(b => b.isEnabled);
+        }
 
         /// <summary>The text stand-in for the screen: the scene, the active panels and their labels.</summary>
         public static string Show()

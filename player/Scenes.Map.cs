@@ -28,12 +28,14 @@ namespace GamePlayer
 
             // The gateway's item drawer is the object the code calls "menu_gateway_shop" (Menu_Control, menu_worldmap):
             // not a name of Ui_Control's list, so it stays active and slides in and out by its tween. The tabs 57-59 wait
-            // active off screen too, as Util.Move_Panel leaves them, and their buttons send Set_StageNow.
+            // active off screen too, as Util.Move_Panel leaves them; the gateway's tab buttons send them Set_StageNow.
             GameObject drawer = PanelNamed("56_game_gateway_shop");
             drawer.name = "menu_gateway_shop";
             drawer.GetComponent<menu_gateway_shop>().m_stage_item = Enumerable.Range(0, 7).Select(i => BlankChild(drawer, "item_" + i)).ToArray();
             foreach (string n in new[] { "menu_gateway_shop", "57_game_gateway_mission", "58_game_gateway_skill", "59_game_gateway_dungeon" })
                 PanelNamed(n).transform.localPosition = new Vector3(-1100, 0, 0);
+            foreach (string n in new[] { "mission", "skill", "dungeon" })
+                Button(PanelNamed("55_game_gateway"), n + "_tab", "Set_StageNow", Panels.First(p => p.name.EndsWith("_gateway_" + n)));
 
             GameObject mission = PanelNamed("57_game_gateway_mission");
             mission.GetComponent<menu_gateway_mission>().m_stage_star = Enumerable.Range(0, 3).Select(s => BlankChild(mission, "star_" + s).AddComponent<UISprite>()).ToArray();

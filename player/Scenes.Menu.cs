@@ -48,6 +48,20 @@ namespace GamePlayer
             item.btnAward = get.AddComponent<UIButton>();
             PanelNamed("17_menu_wmission").GetComponent<menu_wmission>().multiPrefab = row;
 
+            // The main screen's button brings the teaching panel on screen; its Exit hides it.
+            GameObject teach = PanelNamed("78_menu_teachpanle");
+            teach.GetComponent<menu_teachpanle>().teachPanle = teach;
+            Button(main, "show_teachPanle", "show_teachPanle", teach);
+
+            // The main screen's rank list holds each list's grid and a tab button a list.
+            GameObject ranks = menu.menu_rank.gameObject;
+            menu.menu_rank.allrank_list = BlankChild(ranks, "allrank_list");
+            menu.menu_rank.selfrank_list = BlankChild(ranks, "selfrank_list");
+            menu.menu_rank.allrank_grid = Child(menu.menu_rank.allrank_list, "allrank_grid", typeof(UIGrid)).GetComponent<UIGrid>();
+            menu.menu_rank.selfrank_grid = Child(menu.menu_rank.selfrank_list, "selfrank_grid", typeof(UIGrid)).GetComponent<UIGrid>();
+            Button(ranks, "ALLRanklist", "ALLRanklist");
+            Button(ranks, "SelfRanklist", "SelfRanklist");
+
             // The overlay's button steps the menu tutorial on; its text sits on a box that the steps move.
             GameObject tuto = PanelNamed("74_menu_toturial");
             var steps = tuto.GetComponent<Tutorial_Menu_Control>();

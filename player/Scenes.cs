@@ -216,16 +216,16 @@ namespace GamePlayer
             MapPanels();
             Buttons("10_menu_top: Shop_Coin Shop_Joomuck",
                     "11_menu_bottom: Set_Option Set_Welfare Set_Fight Set_Mission Set_Message Set_Invate Set_Main Set_Start",
+                    "12_menu_main: StartTeaching",
                     "15_menu_option: dealMoreGame dealAboutGame dealHelpGame dealHelpClose dealAboutClose",
+                    "17_menu_wmission: Hide_Mission",
                     "23_shop_joomuck: Set_joomuckBuy_00 Set_joomuckBuy_01 Set_joomuckBuy_02 Set_joomuckBuy_03 Hide_Joomuck",
                     "24_shop_coin: Set_CoinBuy_00 Set_CoinBuy_01 Set_CoinBuy_02 Set_CoinBuy_03 Hide_Coin",
                     "30_world_map: Start_Endless",
-                    "31_world_bottom: Set_MainMenu Set_Start Set_Mission",
+                    "31_world_bottom: Set_MainMenu Set_Start Set_Mission Quick_Select_StageRank",
                     "55_game_gateway: Set_GameStart",
                     "menu_gateway_shop: Set_BuyItem_01 Set_BuyItem_02 Set_BuyItem_03 Set_BuyItem_04 Set_BuyItem_05 Set_BuyItem_06 Set_BuyItem_07 Set_BuyItem_Btn Set_StageNow",
-                    "57_game_gateway_mission: Set_StageNow",
-                    "58_game_gateway_skill: Set_StageNow Set_BuyItem_00 Set_BuyItem_01 Set_BuyItem_02 Set_BuyItem_03 Set_BuySkill_00 Set_BuySkill_01 Set_BuySkill_02 Set_BuySkill_03 Set_BuyItem_Btn",
-                    "59_game_gateway_dungeon: Set_StageNow",
+                    "58_game_gateway_skill: Set_BuyItem_00 Set_BuyItem_01 Set_BuyItem_02 Set_BuyItem_03 Set_BuySkill_00 Set_BuySkill_01 Set_BuySkill_02 Set_BuySkill_03 Set_BuyItem_Btn",
                     "78_menu_teachpanle: EnterBtnOnclick ExitBtnOnclick",
                     "81_menu_equip: Set_Item_00 Set_Item_01 Set_Item_02 Set_Item_03",
                     "82_menu_pet: Set_BuyPet_00 Set_BuyPet_01 Set_BuyPet_02 Set_BuyPet_03 Set_BuyPet_04 Set_BuyPet_05 Set_BuyPet_06 Set_BuyPet_07");
@@ -269,7 +269,7 @@ namespace GamePlayer
             if (!tutorial) Root("GameTutorial", typeof(GameTutorial));
             GameObjects(tutorial);
             Buttons("05_game_mission: Set_GameReady", "03_GameResult: Set_Result_MainMenu", "53_game_result_new: Set_Result_MainMenu",
-                    "02_game_revival: Set_RevivalBtn Set_FreeItem Set_Exit", "01_game_pause: Set_Continue Set_Exit Set_StopGame Set_Mainmneu");
+                    "02_game_revival: Set_RevivalBtn Set_FreeItem Set_Exit", "01_game_pause: Set_Exit Set_StopGame Set_Mainmneu");
             if (tutorial) TutorialObjects();
             // The game panel is up from the start; the others wait hidden until the game shows them (Util.Check_UiPanel).
             foreach (GameObject p in panels.Where(p => p.name != "00_game_ui_panel")) p.SetActive(false);

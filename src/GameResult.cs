@@ -83,9 +83,6 @@ public class GameResult : MonoBehaviour
         BaseGame.result_coin = (int)Util_Game.Get_SCount(SGAME_DATA.COIN);
         BaseGame.result_orb = (int)Util_Game.Get_SCount(SGAME_DATA.ORB);
 
-        Globle.MissionCount[(int)MISSION_COUNT.SCORE] += BaseGame.score_total;
-        Globle.MissionCount[(int)MISSION_COUNT.USE_ITEM] += BaseGame.game_count[(int)ITEM_COUNT.CHARACTER_SKILL_COUNT];
-
         UIHistoryScore.text = string.Format("{0}", SaveLoad.instance.Get_Data().history_data.get_max());
         Debug.Log(SaveLoad.instance.Get_Data().history_data.get_max());
 

@@ -84,8 +84,10 @@ public class GameplayTests
     [Fact]
     public void J26_pause_stops_the_run_and_continue_counts_down_and_runs_on()
     {
-        var run = Play(null, Stage1, Go, new[] { "key Escape", "show", "wait 2", "show", "send 01_game_pause Set_Exit", "wait 4", "show" });
+        var run = Play(null, Stage1, Go, new[] { "key Escape", "show", "wait 2", "show", "send 01_game_pause Set_Continue", "send 01_game_pause Set_Exit", "wait 4", "show" });
         Assert.Contains("panel 01_game_pause", Part(run, 1));
+        // Set_Continue is the helper that the resume calls: alone it would leave the run paused, and no button sends it.
+        Assert.Contains("refused: no button here sends Set_Continue to 01_game_pause", run.Output);
         string distance = System.Text.RegularExpressions.Regex.Match(Part(run, 1), "05_distance_label: .*").Value;
         Assert.Contains(distance, Part(run, 2));
         Assert.DoesNotContain("panel 01_game_pause", Part(run, 3));
@@ -102,17 +104,20 @@ public class GameplayTests
     [Fact]
     public void J28_J29_a_cleared_stage_saves_coins_stars_best_score_and_mission_progress_and_returns_to_the_menu()
     {
-        var run = Play(d => d.userinfo.Coin = 100, Stage1, Go, Punches(12), new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 8", "show" });
+        var run = Play(d => d.userinfo.Coin = 100, Stage1, Go, Punches(8), new[] { "press skill_warp" }, Punches(4),
+                       new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 1", "send turntable HideTurntable", "wait 8", "show" });
         int coins = Number(Part(run, 1), "UIMOneyCount"), score = Number(Part(run, 1), "UIPresentScore");
         Assert.StartsWith("Menu_Main", Part(run, 2));
         UserData save = run.Save();
         Assert.Equal(100 + coins, save.userinfo.Coin);
-        // The distance star and the wall mission's star (5 walls); the score mission (2000) is not met.
+        // The distance star, the wall mission's (5 walls) and the score mission's (600): the third brings the wheel, whose exit goes on.
         Assert.Contains("04_mission_text_sub: 5/5", run.Output);
-        Assert.Equal(2, save.stage_data[0].star);
+        Assert.Contains("14_mission_text_sub: 600/600", run.Output);
+        Assert.Equal(3, save.stage_data[0].star);
         Assert.Equal(score, save.stage_data[0].score);
         Assert.True(save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.DISTANCE).ProgessOne >= 300);
         Assert.Equal(coins, save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.GET_FISH).ProgessOne);
+        Assert.Equal(1, save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.USE_ITEM).ProgessOne);
     }
 
     [Fact]
@@ -131,7 +136,7 @@ public class GameplayTests
     [Fact]
     public void J21_a_three_star_clear_turns_the_wheel_whose_free_spin_grants_its_prize_and_the_paid_collect_all_is_refused()
     {
-        var run = Play(d => { d.userinfo.Coin = 100; d.stage_data[0].data = new[] { 100, 5, 0, 0, 105, 500, 0, 0 }; }, Stage1, Go, Punches(12),
+        var run = Play(d => d.userinfo.Coin = 100, Stage1, Go, Punches(12),
                        new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 1", "click btn_collider", "wait 4", "show", "click turntable/AllBtn", "send turntable PayTurntable" });
         Assert.Contains("TimeText: 获得铜钱  1000", Part(run, 2));
         Assert.Contains("UnityCallAndroid_Pay 000000000022", run.Log);

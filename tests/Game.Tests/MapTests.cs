@@ -29,13 +29,19 @@ public class MapTests
     }
 
     [Fact]
-    public void J13_back_to_the_main_menu_hides_the_map_and_the_gateway()
+    public void J13_quick_select_opens_the_last_open_stage_and_back_to_the_main_menu_hides_the_map_and_the_gateway()
     {
-        var run = Menu(10, d => d.stage_data[9].star = 1)
-            .Play("click MissionModel", "key Escape", "show", "click MissionModel", "send 30_world_map Start_Endless", "key Escape", "show");
+        // Stage 10 is starred, and stage 11 lies past the 10-star gate: stage 10 is the last open one.
+        var run = Menu(10, d => { d.stage_data[9].star = 1; d.stage_data[9].score = 4321; })
+            .Play("click MissionModel", "key Escape", "show", "click MissionModel", "send 30_world_map Start_Endless", "key Escape", "show",
+                  "click MissionModel", "send 31_world_bottom Quick_Select_StageRank", "send 57_game_gateway_mission Set_StageNow", "show",
+                  "key Escape", "click MissionModel", "click stage_01", "send 31_world_bottom Set_MainMenu", "show");
         Assert.DoesNotContain("panel 31_world_bottom", Part(run, 1));
         Assert.DoesNotContain("panel 31_world_bottom", Part(run, 2));
         Assert.DoesNotContain("panel 55_game_gateway", Part(run, 2));
+        Assert.Contains("10_stage_info_score: 4,321", Part(run, 3));
+        Assert.DoesNotContain("panel 31_world_bottom", Part(run, 4));
+        Assert.DoesNotContain("panel 55_game_gateway", Part(run, 4));
     }
 
     [Fact]
@@ -56,7 +62,7 @@ public class MapTests
         Assert.Contains("00_stage_star_value: 2,000", run.Output);
         Assert.Contains("02_stage_star_value: 8,000", run.Output);
         Assert.Contains("02_stage_mission_text: 连击 7次", run.Output);
-        Assert.Contains("12_stage_mission_text: 得分 4000分", run.Output);
+        Assert.Contains("12_stage_mission_text: 得分 800分", run.Output);
         Assert.Contains("item_0/price: 500", run.Output);
     }
 

@@ -102,20 +102,39 @@ public class MenuTests
     }
 
     [Fact]
+    public void J9_the_teaching_panel_and_the_tutorial_question_start_the_guided_run_once_shown()
+    {
+        var run = new PlayerRun().TutorialDone().Play("send 78_menu_teachpanle EnterBtnOnclick", "send 12_menu_main StartTeaching", "click No",
+                                                      "send 78_menu_teachpanle show_teachPanle", "show", "send 78_menu_teachpanle ExitBtnOnclick", "show",
+                                                      "send 12_menu_main StartTeaching", "click Yes", "wait 6", "show");
+        string[] shows = run.Output.Split("scene ").Skip(1).ToArray();
+        Assert.StartsWith("refused: no button here sends EnterBtnOnclick to 78_menu_teachpanle", run.Output);
+        Assert.Contains("panel 78_menu_teachpanle\n", shows[0]);
+        Assert.DoesNotContain("panel 78_menu_teachpanle", shows[1]);
+        Assert.StartsWith("Menu_Main", shows[1]);
+        Assert.StartsWith("Game_Tutorial", shows[2]);
+        run.Play("send 78_menu_teachpanle show_teachPanle", "send 78_menu_teachpanle EnterBtnOnclick", "wait 6", "show");
+        Assert.StartsWith("scene Game_Tutorial", run.Output);
+    }
+
+    [Fact]
     public void J11_an_award_is_taken_once_and_saved()
     {
         var run = new PlayerRun().WithSave(d =>
         {
             d.tuto_data[0].istuto = true; d.userinfo.Coin = 100;
             d.pc_mission[0].ProgessOne = 1000; d.pc_mission[2].ProgessOne = 100000;
-        }).Play("send 11_menu_bottom Set_Mission", "show", "click b2/BtnGet", "click a1/BtnGet", "click a3/BtnGet", "show", "click c1/BtnGet");
+        }).Play("send 11_menu_bottom Set_Mission", "show", "click b2/BtnGet", "click a1/BtnGet", "click a3/BtnGet", "show", "click c1/BtnGet",
+                "send 17_menu_wmission Hide_Mission", "show");
         Assert.Contains("achievementGrid/a1/prosessText: 1000/1000", run.Output);
         Assert.Contains("achievementGrid/b2/prosessText: 0/10000", run.Output);
         Assert.Contains("refused: the button is disabled", run.Output);
-        Assert.Contains("01_top_coin_num: 600", Last(run));
-        Assert.Contains("m_joomuck_plus: [33ff00]13[-]/10", Last(run));
-        Assert.Contains("achievementGrid/c1/name: 奔跑I", Last(run));
-        Assert.EndsWith("refused: the button is disabled\n", run.Output);
+        string taken = run.Output.Split("scene ")[2];
+        Assert.Contains("01_top_coin_num: 600", taken);
+        Assert.Contains("m_joomuck_plus: [33ff00]13[-]/10", taken);
+        Assert.Contains("achievementGrid/c1/name: 奔跑I", taken);
+        Assert.Equal(2, Regex.Matches(run.Output, "refused: the button is disabled").Count);
+        Assert.DoesNotContain("panel 17_menu_wmission", Last(run));
         UserData save = run.Save();
         Assert.Equal(600, save.userinfo.Coin);
         Assert.Equal(13, save.userinfo.Joom);

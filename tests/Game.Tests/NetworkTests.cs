@@ -41,7 +41,12 @@ public class NetworkTests
         Assert.Contains(run.Save().rank_data, r => r.id == "900001" && r.score == 99999999);
 
         run.Server = "http://127.0.0.1:9";
-        run.Play("show");
-        Assert.Contains("001_item_rank_list/m_nickname: 高手", run.Output);
+        run.Play("show", "send rank_list ALLRanklist", "send rank_list SelfRanklist", "show");
+        string[] shows = run.Output.Split("scene ");
+        Assert.Contains("001_item_rank_list/m_nickname: 高手", shows[1]);
+        // The tabs: the server list is to come; the own list hides the server rows and keeps the saved best scores.
+        Assert.Contains("TimeText: 敬请期待！", shows[2]);
+        Assert.DoesNotContain("高手", shows[2]);
+        Assert.Contains("selfrank_list/selfrank_grid/001_item_rank_list/m_nickname: 小红", shows[2]);
     }
 }
