@@ -57,8 +57,8 @@ namespace GamePlayer
                     // does, or the text that the keyboard hands an input field.
                     GameObject target = Named(w[1]);
                     if (w[2] == "OnInput" && target.GetComponent<UIInput>() != null) { target.SendMessage(w[2], w.Length > 3 ? w[3] : ""); break; }
-                    UIButtonMessage button = PlayerLoop.AllObjects().Where(Tappable).SelectMany(g => g.GetComponents<UIButtonMessage>())
-                        .FirstOrDefault(b => b.enabled && b.functionName == w[2] && (b.target ?? b.gameObject) == target);
+                    UIButtonMessage button = PlayerLoop.AllObjects().SelectMany(g => g.GetComponents<UIButtonMessage>())
+                        .FirstOrDefault(b => b.enabled && b.functionName == w[2] && (b.target ?? b.gameObject) == target && Tappable(b.gameObject));
                     if (button == null || w.Length > 3) return "refused: no button here sends " + w[2] + (w.Length > 3 ? " with an argument" : "") + " to " + w[1] + "\n";
                     target.SendMessage(w[2], button.gameObject);
                     break;

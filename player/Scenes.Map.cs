@@ -32,10 +32,11 @@ namespace GamePlayer
             GameObject drawer = PanelNamed("56_game_gateway_shop");
             drawer.name = "menu_gateway_shop";
             drawer.GetComponent<menu_gateway_shop>().m_stage_item = Enumerable.Range(0, 7).Select(i => BlankChild(drawer, "item_" + i)).ToArray();
-            foreach (string n in new[] { "menu_gateway_shop", "57_game_gateway_mission", "58_game_gateway_skill", "59_game_gateway_dungeon" })
+            string[] tabs = { "57_game_gateway_mission", "58_game_gateway_skill", "59_game_gateway_dungeon" };
+            foreach (string n in tabs.Prepend("menu_gateway_shop"))
                 PanelNamed(n).transform.localPosition = new Vector3(-1100, 0, 0);
-            foreach (string n in new[] { "mission", "skill", "dungeon" })
-                Button(PanelNamed("55_game_gateway"), n + "_tab", "Set_StageNow", Panels.First(p => p.name.EndsWith("_gateway_" + n)));
+            foreach (string n in tabs)
+                Button(PanelNamed("55_game_gateway"), n + "_tab", "Set_StageNow", PanelNamed(n));
 
             GameObject mission = PanelNamed("57_game_gateway_mission");
             mission.GetComponent<menu_gateway_mission>().m_stage_star = Enumerable.Range(0, 3).Select(s => BlankChild(mission, "star_" + s).AddComponent<UISprite>()).ToArray();

@@ -54,13 +54,13 @@ namespace GamePlayer
             Button(main, "show_teachPanle", "show_teachPanle", teach);
 
             // The main screen's rank list holds each list's grid and a tab button a list.
-            GameObject ranks = menu.menu_rank.gameObject;
-            menu.menu_rank.allrank_list = BlankChild(ranks, "allrank_list");
-            menu.menu_rank.selfrank_list = BlankChild(ranks, "selfrank_list");
-            menu.menu_rank.allrank_grid = Child(menu.menu_rank.allrank_list, "allrank_grid", typeof(UIGrid)).GetComponent<UIGrid>();
-            menu.menu_rank.selfrank_grid = Child(menu.menu_rank.selfrank_list, "selfrank_grid", typeof(UIGrid)).GetComponent<UIGrid>();
-            Button(ranks, "ALLRanklist", "ALLRanklist");
-            Button(ranks, "SelfRanklist", "SelfRanklist");
+            menu_rank ranks = menu.menu_rank;
+            ranks.allrank_list = BlankChild(ranks.gameObject, "allrank_list");
+            ranks.selfrank_list = BlankChild(ranks.gameObject, "selfrank_list");
+            ranks.allrank_grid = Child(ranks.allrank_list, "allrank_grid", typeof(UIGrid)).GetComponent<UIGrid>();
+            ranks.selfrank_grid = Child(ranks.selfrank_list, "selfrank_grid", typeof(UIGrid)).GetComponent<UIGrid>();
+            Button(ranks.gameObject, "ALLRanklist", "ALLRanklist");
+            Button(ranks.gameObject, "SelfRanklist", "SelfRanklist");
 
             // The overlay's button steps the menu tutorial on; its text sits on a box that the steps move.
             GameObject tuto = PanelNamed("74_menu_toturial");
