@@ -54,13 +54,15 @@ namespace GamePlayer
                 case "release": Named(w[1]).SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver); break;
                 case "send":
                     // Only what a button of the scene sends to that object while it takes a tap, as NGUI's UIButtonMessage
-                    // does, or the text that the keyboard hands an input field.
-                    GameObject target = Named(w[1]);
+                    // does, or the text that the keyboard hands an input field. A tab's panel is reached while it is down,
+                    // as the tab's tap brings it back.
+                    GameObject target = GameObject.Find(w[1]) ?? PlayerLoop.AllObjects().SelectMany(g => g.GetComponents<Scenes.TabToggle>())
+                        .Select(t => t.GetComponent<UIButtonMessage>().target).FirstOrDefault(g => g.name == w[1]) ?? Named(w[1]);
                     if (w[2] == "OnInput" && target.GetComponent<UIInput>() != null) { target.SendMessage(w[2], w.Length > 3 ? w[3] : ""); break; }
                     UIButtonMessage button = PlayerLoop.AllObjects().SelectMany(g => g.GetComponents<UIButtonMessage>())
                         .FirstOrDefault(b => b.enabled && b.functionName == w[2] && (b.target ?? b.gameObject) == target && Tappable(b.gameObject));
                     if (button == null || w.Length > 3) return "refused: no button here sends " + w[2] + (w.Length > 3 ? " with an argument" : "") + " to " + w[1] + "\n";
-                    target.SendMessage(w[2], button.gameObject);
+                    button.SendMessage("OnClick");
                     break;
                 case "key": Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
                 case "wait": PlayerLoop.Run(float.Parse(w[1], CultureInfo.InvariantCulture)); return "";
@@ -93,21 +95,29 @@ namespace GamePlayer
             foreach (GameObject p in Scenes.Panels.Where(p => p && p.activeInHierarchy))
             {
                 s.AppendLine("panel " + p.name + Hidden(p));
-                foreach (UILabel l in p.GetComponentsInChildren<UILabel>()) { shown.Add(l); s.AppendLine("  " + Path(l.transform, p.transform) + ": " + l.text); }
+                foreach (UILabel l in p.GetComponentsInChildren<UILabel>().Where(l => PanelOf(l) == p)) { shown.Add(l); s.AppendLine("  " + Path(l.transform, p.transform) + ": " + l.text); }
                 // A tinted sprite is how the screen marks a row or a state (e.g. the player's own rank row).
-                foreach (UISprite t in p.GetComponentsInChildren<UISprite>().Where(t => t.color != Color.white))
+                foreach (UISprite t in p.GetComponentsInChildren<UISprite>().Where(t => t.color != Color.white && PanelOf(t) == p))
                     s.AppendLine("  " + Path(t.transform, p.transform) + ": tint " + Hex(t.color.r) + Hex(t.color.g) + Hex(t.color.b));
             }
             foreach (UILabel l in PlayerLoop.Roots().Where(r => r.activeInHierarchy).SelectMany(r => r.GetComponentsInChildren<UILabel>()).Where(l => !shown.Contains(l)))
                 s.AppendLine("label " + Path(l.transform, null) + ": " + l.text);
             return s.ToString();
         }
-        /// <summary>How an active panel waits unseen: moved off screen (Util.Move_Panel, or the world map's y), or faded out (its UIPanel's alpha).</summary>
+        /// <summary>How an active panel waits unseen: moved off screen, itself or a panel it lies in (Util.Move_Panel, or the
+        /// world map's y), or faded out (its UIPanel's alpha).</summary>
         static string Hidden(GameObject p)
         {
-            Vector3 at = p.transform.localPosition;
+            Vector3 at = p.transform.position;
             if (Math.Abs(at.x) >= 1000 || Math.Abs(at.y) >= 1000) return " (off screen)";
             return p.GetComponentsInChildren<UIPanel>().Any(f => f.alpha == 0) ? " (faded out)" : "";
+        }
+        /// <summary>The panel that a widget shows in: the nearest of its own panels, where one panel lies in another.</summary>
+        static GameObject PanelOf(Component c)
+        {
+            Transform t = c.transform;
+            while (!Scenes.Panels.Contains(t.gameObject)) t = t.parent;
+            return t.gameObject;
         }
         static string Hex(float c) { return ((int)Math.Round(c * 255)).ToString("X2"); }
         static string Path(Transform t, Transform top)

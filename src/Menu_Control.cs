@@ -126,6 +126,7 @@ public class Menu_Control : MonoBehaviour {
 			case GAME_STATE.WORLD_MAP:
 				if ((BaseGame.game_state == GAME_STATE.MENU_MAIN)) {
 					Util.SendMessage_UiPanel ("30_world_map", "Hide_WorldMap");
+					Util.SendMessage_UiPanel ("55_game_gateway", "Set_HideStageRank");
 					Util.SendMessage_UiPanel ("55_game_gateway", "Hide_GateWay");
 				}
 			break;

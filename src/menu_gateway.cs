@@ -35,6 +35,13 @@ public class menu_gateway : MonoBehaviour {
         menu_bottom.mark = true;
     }
 
+    void Set_HideStageRank()
+    {
+        Util.SendMessage_UiPanel("57_game_gateway_mission", "Hide_StageRank");
+        Util.SendMessage_UiPanel("58_game_gateway_skill", "Hide_StageRank");
+        Util.SendMessage_UiPanel("59_game_gateway_dungeon", "Hide_StageRank");
+    }
+
     void Start_Endless()
     {
         BaseGame.game_stage = 9999;

@@ -32,16 +32,25 @@ public class MapTests
     public void J13_quick_select_opens_the_last_open_stage_and_back_to_the_main_menu_hides_the_map_and_the_gateway()
     {
         // Stage 10 is starred, and stage 11 lies past the 10-star gate: stage 10 is the last open one.
-        var run = Menu(10, d => { d.stage_data[9].star = 1; d.stage_data[9].score = 4321; })
+        // The gateway's tab and item drawer leave with it, by the back key or the bar, and come back with the next stage.
+        var run = Menu(10, d => { d.stage_data[9].star = 1; d.stage_data[9].score = 4321; d.userinfo.Coin = 5000; })
             .Play("click MissionModel", "key Escape", "show", "click MissionModel", "send 30_world_map Start_Endless", "key Escape", "show",
                   "click MissionModel", "send 31_world_bottom Quick_Select_StageRank", "send 57_game_gateway_mission Set_StageNow", "show",
-                  "key Escape", "click MissionModel", "click stage_01", "send 31_world_bottom Set_MainMenu", "show");
+                  "key Escape", "send menu_gateway_shop Set_BuyItem_01", "click MissionModel", "click stage_01",
+                  "send 57_game_gateway_mission Set_StageNow", "show", "send 31_world_bottom Set_MainMenu", "show");
         Assert.DoesNotContain("panel 31_world_bottom", Part(run, 1));
         Assert.DoesNotContain("panel 31_world_bottom", Part(run, 2));
         Assert.DoesNotContain("panel 55_game_gateway", Part(run, 2));
         Assert.Contains("10_stage_info_score: 4,321", Part(run, 3));
-        Assert.DoesNotContain("panel 31_world_bottom", Part(run, 4));
-        Assert.DoesNotContain("panel 55_game_gateway", Part(run, 4));
+        Assert.Contains("refused: no button here sends Set_BuyItem_01 to menu_gateway_shop", Part(run, 3));
+        Assert.Contains("panel 57_game_gateway_mission\n", Part(run, 4));
+        Assert.Contains("panel menu_gateway_shop\n", Part(run, 4));
+        Assert.DoesNotContain("panel 31_world_bottom", Part(run, 5));
+        Assert.DoesNotContain("panel 55_game_gateway", Part(run, 5));
+        Assert.DoesNotContain("panel 57_game_gateway_mission", Part(run, 5));
+        Assert.Contains("panel menu_gateway_shop (off screen)", Part(run, 5));
+        Assert.DoesNotContain("has no receiver", run.Log);
+        Assert.Equal(5000, run.Save().userinfo.Coin);
     }
 
     [Fact]
