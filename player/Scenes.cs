@@ -229,9 +229,10 @@ namespace GamePlayer
                     "78_menu_teachpanle: EnterBtnOnclick ExitBtnOnclick",
                     "81_menu_equip: Set_Item_00 Set_Item_01 Set_Item_02 Set_Item_03",
                     "82_menu_pet: Set_BuyPet_00 Set_BuyPet_01 Set_BuyPet_02 Set_BuyPet_03 Set_BuyPet_04 Set_BuyPet_05 Set_BuyPet_06 Set_BuyPet_07");
-            // The panels wait hidden until a screen shows them (Util.Check_UiPanel), save those parked off screen (Util.Move_Panel).
+            // The panels wait hidden until a screen shows them (Util.Check_UiPanel), save those parked off screen (Util.Move_Panel),
+            // by the rule that `show` marks them with.
             // The main screen is up from the start, so its Start sets it up before the login answers.
-            foreach (GameObject p in uiControl.m_uiObj.Where(p => p.name != "12_menu_main" && p.transform.localPosition.magnitude < 1000)) p.SetActive(false);
+            foreach (GameObject p in uiControl.m_uiObj.Where(p => p.name != "12_menu_main" && Math.Abs(p.transform.localPosition.x) < 1000 && Math.Abs(p.transform.localPosition.y) < 1000)) p.SetActive(false);
         }
         /// <summary>The main menu's own wiring (jobs J4-J12).</summary>
         static partial void MainMenuPanels();
