@@ -67,11 +67,11 @@ public class Bird_Upper : MonoBehaviour
                 jiShu++;
             if (level > 0 && level < 20)
             {
-                price[i] = Util_Game.Get_Upgrade_ItemPrice(500 + i, 1);
+                price[i] = Util_Game.Get_Upgrade_ItemPrice(500 + i, level);
             }
             else
             {
-                price[i] = Util_Game.Get_ItemPrice(500 + i);
+                price[i] = level == 20 ? GameParms.GetCoin() + 100 : Util_Game.Get_ItemPrice(500 + i);
             }
         }
         for (int i = 1; i < 4; i++)

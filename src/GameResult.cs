@@ -56,7 +56,7 @@ public class GameResult : MonoBehaviour
         GameParms.Plus_Coin((int)Util_Game.Get_SCount(SGAME_DATA.COIN));
         UIMOneyCount.text = string.Format("{0}", (int)Util_Game.Get_SCount(SGAME_DATA.COIN));
 
-        UIDistanceCount.text = string.Format("{0:###,###,###}", BaseGame.score_distance);
+        UIDistanceCount.text = string.Format("{0:###,###,##0}", BaseGame.score_distance);
 
         CountScore();
         if (BaseGame.game_type == GAME_TYPE.ENDLESS)

@@ -74,6 +74,7 @@ public class UIMessage : MonoBehaviour {
         Yes.SetActive(false);
         No.SetActive(false);
         ok.SetActive(true);
+        this.title.gameObject.SetActive(true);
         this.title.text = title;
 
         this.text.text = text;

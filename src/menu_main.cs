@@ -126,6 +126,7 @@ public class menu_main : MonoBehaviour {
 			WWW www = new WWW(url,form);
 			yield return www;
 			callback(www);
+			www.Dispose();
 			
 			mLoginNum++;
 		}
@@ -455,11 +456,11 @@ public class menu_main : MonoBehaviour {
 					Util.SendMessage_UiPanel ("20_menu_attend" , "Init_Attend");
 				}
 			
-				else if(Globle.TutorialRate == 207 && SaveLoad.instance.Get_Data().stage_data[BaseGame.lockScoreNum[0]].star >= 0)
+				else if(Globle.TutorialRate == 207 && SaveLoad.instance.Get_Data().stage_data[BaseGame.lockScoreNum[0]-1].star > 0)
 				{
 					Util.SendMessage_UiPanel ("74_menu_toturial" , "Show_Tutorial_Menu");
 				}
-				else if(Globle.TutorialRate == 210 && SaveLoad.instance.Get_Data().stage_data[BaseGame.lockScoreNum[1]].star >= 0)
+				else if(Globle.TutorialRate == 210 && SaveLoad.instance.Get_Data().stage_data[BaseGame.lockScoreNum[1]-1].star > 0)
 				{
 					Util.SendMessage_UiPanel ("74_menu_toturial" , "Show_Tutorial_Menu");
 				}

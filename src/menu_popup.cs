@@ -206,6 +206,10 @@ public class menu_popup : MonoBehaviour
 
 	public void Set_Popup(Message_State _state)
 	{
+		if (popup_type != POPUP_TYPE.INIT && message_state == Message_State.CONFORM_MESSAGE && _state == Message_State.GAME_EXIT)
+		{
+			Set_No();
+		}
 		message_state = _state;
 		POPUP_TYPE pOPUP_TYPE = POPUP_TYPE.MESSAGE;
 		switch (_state)
@@ -238,10 +242,6 @@ public class menu_popup : MonoBehaviour
 			break;
 		}
 		Set_UiPopupActive(pOPUP_TYPE, true);
-		if (popup_type != POPUP_TYPE.INIT && message_state == Message_State.CONFORM_MESSAGE && _state == Message_State.GAME_EXIT)
-		{
-			Set_No();
-		}
 		Init_TypePopup(pOPUP_TYPE);
 		Set_PopupType(_state);
 		if (_state == Message_State.CHR_UP_PROCESS || _state == Message_State.ITEM_UP_PROCESS || _state == Message_State.PET_UP_PROCESS)
@@ -598,7 +598,7 @@ public class menu_popup : MonoBehaviour
 			}
 			popup_item_sprite.spriteName = Util_Game.Get_ItemSpriteName(num2, m_item_level);
 			popup_item_sprite.MakePixelPerfect();
-			if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.GAME_PAY && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK)
+			if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.GAME_PAY && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK && message_state != Message_State.ITEM_BUY_ASK)
 			{
 				popup_item_sprite_next.spriteName = Util_Game.Get_ItemSpriteName(num2, m_item_level + 1);
 				popup_item_sprite_next.MakePixelPerfect();
@@ -611,7 +611,7 @@ public class menu_popup : MonoBehaviour
 			{
 				Util.Ngui_ChildAlpha(popup_hp_obj, true);
 				popup_hp_value_label.text = $"{m_item_value}";
-				if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.GAME_PAY && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK)
+				if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.GAME_PAY && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK && message_state != Message_State.ITEM_BUY_ASK)
 				{
 					print(BaseGame.buyinfo[BaseGame.buy_select].buy_item_type);
 					Util.Ngui_ChildAlpha(popup_hp_obj_next, true);
@@ -621,7 +621,7 @@ public class menu_popup : MonoBehaviour
 			else
 			{
 				Util.Ngui_ChildAlpha(popup_hp_obj, false);
-				if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK)
+				if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK && message_state != Message_State.ITEM_BUY_ASK)
 				{
 					Util.Ngui_ChildAlpha(popup_hp_obj_next, false);
 				}
@@ -647,7 +647,7 @@ public class menu_popup : MonoBehaviour
 				{
 					popup_lv_label.text = "0";
 				}
-				if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.GAME_PAY && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK)
+				if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.GAME_PAY && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK && message_state != Message_State.ITEM_BUY_ASK)
 				{
 					SetSub();
 				}

@@ -52,15 +52,6 @@ public class menu_rank : MonoBehaviour {
 	/// </summary>
 	public void Refresh_SelfRank()
 	{
-		if(Data_NetWork.Instance.SelfRankinfo.Count < 6)
-		{
-			uiDraggable.enabled = false;
-		}
-		else
-		{
-			uiDraggable.enabled = true;
-		}
-
 		// 本地实现功能
 		int history_size = SaveLoad.instance.Get_Data().history_data.SaveCnt();
 		
@@ -100,6 +91,15 @@ public class menu_rank : MonoBehaviour {
 		}
 
 		Data_NetWork.Instance.SelfRankinfo = m_list;
+
+		if(Data_NetWork.Instance.SelfRankinfo.Count < 6)
+		{
+			uiDraggable.enabled = false;
+		}
+		else
+		{
+			uiDraggable.enabled = true;
+		}
 
 		Create_SelfRank();
 	}
@@ -297,7 +297,7 @@ public class menu_rank : MonoBehaviour {
 					
 					save.id = rank.ID = tmp["user_account_id"].Value.ToString();
 					
-					save.name = rank.NickName = tmp["nickname"].ToString();
+					save.name = rank.NickName = tmp["nickname"].Value;
 					
 					rank.Rank = i + 1;
 					rank.Score = tmp["score"].AsInt;

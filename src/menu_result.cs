@@ -102,7 +102,7 @@ public class menu_result : MonoBehaviour {
 
 		UILabel text;
 		text = GameObject.Find ("13_result_text_score").GetComponent<UILabel> ();
-		text.text = string.Format ("{0:###,###,###,###}", BaseGame.score_total);
+		text.text = string.Format ("{0:###,###,###,##0}", BaseGame.score_total);
 
 		text = GameObject.Find ("12_result_text_stage").GetComponent<UILabel> ();
 		text.text = string.Format ("{0}", (BaseGame.game_stage + 1));
@@ -661,6 +661,7 @@ public class menu_result : MonoBehaviour {
 			break;
 		case RESLUT_STATE.SERVER_START:
 			if (m_isNextStage) {
+				m_isNextStage = false;
 				BaseGame.game_stage++;
 				if(BaseGame.game_stage > BaseGame.stage_index)
 				{

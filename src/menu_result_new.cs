@@ -113,7 +113,7 @@ public class menu_result_new : MonoBehaviour {
         UIRewardMoneyLabel.text = BaseGame.boardcontrol.m_rewardcoin.ToString();
         UIPassScoreLabel.text = string.Format("{0}", SaveLoad.instance.Get_Data().history_data.get_max());
 
-        UIDistanceLabel.text = string.Format("{0:###,###,###}", BaseGame.score_distance);
+        UIDistanceLabel.text = string.Format("{0:###,###,##0}", BaseGame.score_distance);
 
         GameParms.Plus_Coin((int)Util_Game.Get_SCount(SGAME_DATA.COIN));
         Network_Mgmt.Instance._nmrequest.AddMission((int)MISSION_COUNT.Play_acquire_coin, (int)Util_Game.Get_SCount(SGAME_DATA.COIN));
@@ -148,7 +148,7 @@ public class menu_result_new : MonoBehaviour {
             }
             if (BaseGame.score_total > turntable_score[2])
             {
-                BaseGame.TurntableNum = 2;
+                BaseGame.TurntableNum = 3;
             }
             turntable.SetActive(true);
             turntable.GetComponent<menu_turntable>().ShowTurntable(BaseGame.TurntableNum);

@@ -381,6 +381,7 @@ public class menu_result_shop : MonoBehaviour {
             if (m_use_item[_index].buy_state == BUY_STATE.SALE_30)
             {
                 BaseGame.buyinfo[BaseGame.buy_select].buy_dc_percent = 30;
+                BaseGame.buyinfo[BaseGame.buy_select].buy_price = Util_Game.Get_ItemPrice((int)BaseGame.buyinfo[BaseGame.buy_select].buy_item) * 7 / 10 / 10 * 10;
             }
             else if (m_use_item[_index].buy_state == BUY_STATE.SALE_20)
             {

@@ -119,6 +119,7 @@ public class menu_stage : MonoBehaviour
         {
             print(www.error);
             _obj.mainTexture = Resources.Load("img/kb_icon") as Texture2D;
+            www.Dispose();
             yield break;
         }
         _obj.mainTexture = www.texture;
@@ -152,7 +153,7 @@ public class menu_stage : MonoBehaviour
     public void Select_StageRank()
     {
         int All_star = 0;
-        for (int i = 0; i < BaseGame.stage_index; i++)
+        for (int i = 0; i < SaveLoad.instance.Get_Data().stage_data.Length; i++)
         {
             All_star += SaveLoad.instance.Get_Data().stage_data[i].star;
         }

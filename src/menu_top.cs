@@ -21,7 +21,7 @@ public class menu_top : MonoBehaviour
 
     void Awake()
     {
-        for (int i=0;i<m_Joomuck.Length-1;i++)
+        for (int i=0;i<m_Joomuck.Length;i++)
         {
             m_Joomuck[i].GetComponent<TweenPosition>().Play(false);
             m_Joomuck[i].GetComponent<TweenScale>().Play(false);

@@ -175,7 +175,7 @@ public class menu_wmission : MonoBehaviour
                 if (Data_NetWork.Instance.achrwdata.SHOPDATA.ITID > 0)
                 {
                     string _msg = string.Format(Text_Game.Get_text(TestType.Common, "TEXT_004", 0), Util_Game.Get_ItemName(Data_NetWork.Instance.achrwdata.SHOPDATA.ITID), Data_NetWork.Instance.achrwdata.SHOPDATA.ITCNT, Text_Game.Get_Unit(Data_NetWork.Instance.achrwdata.SHOPDATA.ITID)); //$DespText$ $Name$獲得 $NUM$$Unit$_獲得道具;
-                    menu_popup.instance.Set_PopupText(Message_State.ONLY_MESSAGE, "");
+                    menu_popup.instance.Set_PopupText(Message_State.ONLY_MESSAGE, _msg);
                     Init_Mission();
                     Util.SendMessage_UiPanel("10_menu_top", "Init_Top");
                 }

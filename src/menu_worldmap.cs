@@ -315,9 +315,9 @@ public class menu_worldmap : MonoBehaviour
         }
 
         // Star gates: going past stage 4, 9, 14, 19 or 24 needs 10, 25, 35, 45 or 55 stars. For
-        // example, stage_index 10 with 20 stars fails the 25 gate and steps back to 9. The step
-        // happens at most once, and only after the buttons and the star label were already set.
-        if (BaseGame.stage_index > 4 && star_num < 10 ||
+        // example, stage_index 12 with 20 stars fails the 25 gate and steps back to 9. The buttons
+        // past the gate stay enabled: menu_stage's tap shows the stars that the gate needs.
+        while (BaseGame.stage_index > 4 && star_num < 10 ||
          BaseGame.stage_index > 9 && star_num < 25 ||
             BaseGame.stage_index > 14 && star_num < 35 ||
             BaseGame.stage_index > 19 && star_num < 45 ||

@@ -31,9 +31,9 @@ public class MapTests
     [Fact]
     public void J13_quick_select_opens_the_last_open_stage_and_back_to_the_main_menu_hides_the_map_and_the_gateway()
     {
-        // Stage 10 is starred, and stage 11 lies past the 10-star gate: stage 10 is the last open one.
+        // Stages 1 to 10 are starred once, and stage 11 lies past the 25-star gate: stage 10 is the last open one.
         // The gateway's tab and item drawer leave with it, by the back key or the bar, and come back with the next stage.
-        var run = Menu(10, d => { d.stage_data[9].star = 1; d.stage_data[9].score = 4321; d.userinfo.Coin = 5000; })
+        var run = Menu(10, d => { for (int i = 0; i < 10; i++) d.stage_data[i].star = 1; d.stage_data[9].score = 4321; d.userinfo.Coin = 5000; })
             .Play("click MissionModel", "key Escape", "show", "click MissionModel", "send 30_world_map Start_Endless", "key Escape", "show",
                   "click MissionModel", "send 31_world_bottom Quick_Select_StageRank", "send 57_game_gateway_mission Set_StageNow", "show",
                   "key Escape", "send menu_gateway_shop Set_BuyItem_01", "click MissionModel", "click stage_01",
@@ -51,6 +51,18 @@ public class MapTests
         Assert.Contains("panel menu_gateway_shop (off screen)", Part(run, 5));
         Assert.DoesNotContain("has no receiver", run.Log);
         Assert.Equal(5000, run.Save().userinfo.Coin);
+    }
+
+    [Fact]
+    public void J13_quick_select_steps_back_past_every_star_gate_that_the_stars_do_not_open()
+    {
+        // Twelve stages starred once: twelve stars open the 10-star gate but not the 25-star one, so stage 10 is the last open stage.
+        var run = Menu(10, d => { for (int i = 0; i < 12; i++) d.stage_data[i].star = 1; d.stage_data[9].score = 4321; d.stage_data[11].score = 1234; })
+            .Play("click MissionModel", "click stage_12", "send 31_world_bottom Quick_Select_StageRank", "send 57_game_gateway_mission Set_StageNow", "show",
+                  "key Escape", "click MissionModel", "click stage_10", "show");
+        Assert.Contains("TimeText: 25颗星解锁", Part(run, 1));
+        Assert.Contains("10_stage_info_score: 4,321", Part(run, 1));
+        Assert.Contains("panel 55_game_gateway\n", Part(run, 2));
     }
 
     [Fact]

@@ -38,7 +38,7 @@ public class NetworkTests
         Assert.Contains("001_item_rank_list/m_scorevalue: 99,999,999", rank);
         Assert.Matches(@"0\d\d_item_rank_list/m_nickname: 小红", rank);
         Assert.Matches(@"0\d\d_item_rank_list/m_backimg: tint 09E4F0", rank);
-        Assert.Contains(run.Save().rank_data, r => r.id == "900001" && r.score == 99999999);
+        Assert.Contains(run.Save().rank_data, r => r.id == "900001" && r.score == 99999999 && r.name == "高手");
 
         run.Server = "http://127.0.0.1:9";
         run.Play("show", "send rank_list ALLRanklist", "send rank_list SelfRanklist", "show");
