@@ -3,7 +3,6 @@ using UnityEngine;
 public enum NetProcess
 {
 	Null,
-	Empty = Null,
 	Start,
 	Success,
 	DataError,

@@ -3,7 +3,6 @@ using UnityEngine;
 public enum NetState
 {
 	NULL = -1,
-	Empty = NULL,
 	ACC_LOGIN,
 	TotalRank,
 	SHOP_BUY,

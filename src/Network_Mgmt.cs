@@ -95,9 +95,9 @@ public class Network_Mgmt : MonoBehaviour {
 
     //변수
     [HideInInspector]
-    public NetState net_state = NetState.Empty;
+    public NetState net_state = NetState.NULL;
     [HideInInspector]
-    public NetProcess net_process = NetProcess.Empty;
+    public NetProcess net_process = NetProcess.Null;
     /// <summary>
     /// Callbacks accumulate: each Request_Process adds one, and only Event_Empty or OnDestroy
     /// removes them, so earlier callers are called again on later requests.

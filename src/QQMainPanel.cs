@@ -91,7 +91,7 @@ public class QQMainPanel : MonoBehaviour
             {
                 if (isStatic)
                 {
-                    AndroidJavaClass jc2 = new AndroidJavaClass("com.zenterix.kfb.kfb.UnityMainActivity");
+                    using (AndroidJavaClass jc2 = new AndroidJavaClass("com.zenterix.kfb.kfb.UnityMainActivity"))
                     jc2.CallStatic(methodName, jo, str1);
 
                 }

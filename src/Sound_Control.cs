@@ -107,30 +107,6 @@ public class Sound_Control : MonoBehaviour {
 	}
 
 	void Awake () {
-		if( isClosedMusic == true )
-		{
-			for (int i = 0; i < audio_effect.Length; i++) {
-				audio_effect[i].volume = 0.0f;
-			}
-			audio_music.volume = 0.0f;
-			audio_music2.volume = 0.0f;
-			
-			audio_loop.volume = 0.0f;
-			
-			audio_oneshot.volume = 0.0f;
-		}
-		else
-		{
-			for (int i = 0; i < audio_effect.Length; i++) {
-				audio_effect[i].volume = 1.0f;
-			}
-			audio_music.volume = 1.0f;
-			audio_music2.volume = 1.0f;
-			
-			audio_loop.volume = 1.0f;
-			
-			audio_oneshot.volume = 1.0f;		
-		}
 					
 		audio_index = 0;
 		audio_Maxindex = audio_effect.Length;
@@ -155,6 +131,30 @@ public class Sound_Control : MonoBehaviour {
 
 		if (!audio_music2 && GetComponent <AudioSource> ()) { //audio_music2가 설정되지 않았으면
 			audio_music2 = GetComponent <AudioSource> (); //본인의 AudioSource를 연결한다.
+		}
+		if( isClosedMusic == true )
+		{
+			for (int i = 0; i < audio_effect.Length; i++) {
+				audio_effect[i].volume = 0.0f;
+			}
+			audio_music.volume = 0.0f;
+			audio_music2.volume = 0.0f;
+			
+			audio_loop.volume = 0.0f;
+			
+			audio_oneshot.volume = 0.0f;
+		}
+		else
+		{
+			for (int i = 0; i < audio_effect.Length; i++) {
+				audio_effect[i].volume = 1.0f;
+			}
+			audio_music.volume = 1.0f;
+			audio_music2.volume = 1.0f;
+			
+			audio_loop.volume = 1.0f;
+			
+			audio_oneshot.volume = 1.0f;		
 		}
 		audio_music_main = audio_music;
 		

@@ -495,7 +495,7 @@ public class Text_Game
                 {
                     try
                     {
-                        pack.AddNewString(line.Split(new string[] { " = " }, StringSplitOptions.None)[0], line.Split(new string[] { " = " }, StringSplitOptions.None)[1]);
+                        pack.AddNewString(line.Split(new string[] { " = " }, StringSplitOptions.None)[0], line.Split(new string[] { " = " }, 2, StringSplitOptions.None)[1]);
                     }
                     catch {
                         if (line.Length > 0)

@@ -23,10 +23,11 @@ public class TimerPool : SingletonUnity<TimerPool> {
         if (Pause)
             return;
 
-        foreach (TimerUnity tmg in Timers)
+        foreach (TimerUnity tmg in Timers.ToArray())
         {
             tmg.Update();
         }
+        Timers.RemoveAll(tmg => tmg.Done);
     }
 }
 
@@ -79,7 +80,7 @@ public class TimerUnity {
 		
 		TimeSpan p = EndTime - DateTime.UtcNow;
 		// The end time is in UTC, so time still passes while the pool is paused. A done timer
-		// stays in the list, and m_bDone is never reset.
+		// leaves the pool after the tick, and m_bDone is never reset.
 		if (p < TimeSpan.Zero) {
 			if (DoneAction != null)
 				DoneAction();

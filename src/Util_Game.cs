@@ -677,6 +677,7 @@ public class Util_Game : MonoBehaviour
             case (int)ITEM.ORB03:
             case (int)ITEM.ORB04:
             case (int)ITEM.ORB05:
+            case (int)ITEM.ORB06:
                 GameParms.Plus_Coin(_count);
                 break;
 
@@ -971,7 +972,7 @@ public class Util_Game : MonoBehaviour
             if (total > BaseGame.pet_maxlevel)
             {
                 total = BaseGame.pet_maxlevel;
-                Data_NetWork.Instance.pet_level[_index] = BaseGame.pet_maxlevel;
+                Data_NetWork.Instance.pet_level[_index] = BaseGame.pet_maxlevel + BaseGame.special_num;
             }
         }
         else
@@ -1003,7 +1004,7 @@ public class Util_Game : MonoBehaviour
         if (total > BaseGame.item_lv_max)
         {
             total = BaseGame.item_lv_max;
-            Data_NetWork.Instance.chr_data[_selchr].level = BaseGame.item_lv_max;
+            Data_NetWork.Instance.chr_data[_selchr].level = BaseGame.item_lv_max + BaseGame.special_num;
         }
         return total;
     }
@@ -1085,7 +1086,7 @@ public class Util_Game : MonoBehaviour
         int petindex = _itemindex - (int)ITEM.PET;
         float usetime = Get_UseTime(_itemindex);
 
-        if (petindex == (int)ITEM.PET)
+        if (_itemindex == (int)ITEM.PET)
         {
             usetime = Util_Game.Get_Ability(_itemindex, Util_Game.Get_PetLevel(petindex));
         }
@@ -1457,7 +1458,7 @@ public class Util_Game : MonoBehaviour
         {
             Data_NetWork.Instance.popupmessagetext = string.Format(Text_Game.Get_text(TestType.Common, "KAKAO_MESSAGE_POP", 0), _nickname);
 
-            string _messagetext = string.Format(Text_Game.Get_text(TestType.Common, "KAKAO_MESSAGE_TEXT00", UnityEngine.Random.Range(0, 3)), "好友xxx");
+            string _messagetext = string.Format(Text_Game.Get_text(TestType.Common, "KAKAO_MESSAGE_TEXT00", UnityEngine.Random.Range(0, 3)), _nickname);
 
             // 문자 메세지.
             Data_NetWork.Instance.sendmessagetext = string.Format(_messagetext, SaveLoad.instance.Get_UserInfo().username);
@@ -1500,7 +1501,7 @@ public class Util_Game : MonoBehaviour
         Int64 _timestamp = Util.Get_NowTime();
 
         Invate_Info _mylist;
-        for (int i = 0; i < _info.Count; ++i)
+        for (int i = _info.Count; i > 0; --i)
         {
             // 시간이 갱신 안된거 없애기.            
             _mylist = _info.Find(_invateinfo => _timestamp > _invateinfo.time);
@@ -1679,7 +1680,7 @@ public class Util_Game : MonoBehaviour
     public static void Check_MyRankInfo()
     {
         // 내 랭크 정보 가져오기.
-        string _myid = string.Empty;
+        string _myid = Util_Setting.Get_UserId();
 
         List<RankFriendInfo> mylist = Data_NetWork.Instance.MainFriendsinfo;
         RankFriendInfo _myinfo = mylist.Find(_data => _data.ID == _myid);

@@ -148,8 +148,8 @@ public class Util_Map : MonoBehaviour
 		float[,,] _subscale = new float[_loadObjectCnt,3,3];
 
 		
-		// A read that runs past the end of the data is swallowed here, leaving the remaining
-		// entries at zero while isload is still set to true.
+		// A read that runs past the end of the data gives back the info unloaded: isload false,
+		// count 0.
 		try
 		{
 			for(int i=0; i<_loadObjectCnt; i++)
@@ -185,6 +185,8 @@ public class Util_Map : MonoBehaviour
 		}
 		catch
 		{
+			_reader.Close();
+			return _loadInfo;
 		}
 
 		_reader.Close();

@@ -70,17 +70,18 @@ public class item_activity_rank : MonoBehaviour {
         if (!www.isDone || !string.IsNullOrEmpty(www.error))
         {
             _obj.mainTexture = Util_Game.Get_NormalImg();
+            www.Dispose();
             yield break;
         }
 
         Texture2D _Texture = www.texture;
 
+        byte[] pngData = _Texture.EncodeToPNG();
 
         _Texture.Compress(true);
 
         _obj.mainTexture = _Texture;
 
-        byte[] pngData = www.texture.EncodeToPNG();
         File.WriteAllBytes(Globle.WriteablePath + "/ImageCache_" + _img_url.GetHashCode(), pngData);
 
         www.Dispose();

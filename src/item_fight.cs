@@ -62,15 +62,16 @@ public class item_fight : MonoBehaviour
         if (!www.isDone || !string.IsNullOrEmpty(www.error))
         {
             _obj.mainTexture = Util_Game.Get_NormalImg();
+            www.Dispose();
             yield break;
         }
 
         Texture2D _Texture = www.texture;
+        //Save the current texture
+        byte[] pngData = _Texture.EncodeToPNG();
         _Texture.Compress(true);
         _obj.mainTexture = _Texture;
 
-        //Save the current texture
-        byte[] pngData = www.texture.EncodeToPNG();
         System.IO.File.WriteAllBytes(Globle.WriteablePath + "/ImageCache_" + _img_url.GetHashCode(), pngData);
 
         www.Dispose();
@@ -82,6 +83,7 @@ public class item_fight : MonoBehaviour
     {
         string filePath = "file:///" + Globle.WriteablePath + "/ImageCache_" + _img_url.GetHashCode();
         WWW www = new WWW(filePath);
+        yield return www;
         _obj.mainTexture = www.texture;
         www.Dispose();
         www = null;

@@ -54,7 +54,7 @@ public class item_person : MonoBehaviour
         }
 
         _obj.mainTexture = www.texture;
-        _obj2 = www.texture;
+        m_data.texture = _obj.mainTexture;
         //Save the current texture
         byte[] pngData = www.texture.EncodeToPNG();
         System.IO.File.WriteAllBytes(path + _img_url.GetHashCode(), pngData);
@@ -68,8 +68,10 @@ public class item_person : MonoBehaviour
     {
         string filePath = "file:///" + path + _img_url.GetHashCode();
         WWW www = new WWW(filePath);
+        yield return www;
         _obj.mainTexture = www.texture;
-        _obj2 = www.texture;
+        m_data.texture = _obj.mainTexture;
+        www.Dispose();
         www = null;
         yield return null;
     }
