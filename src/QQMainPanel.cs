@@ -92,7 +92,7 @@ public class QQMainPanel : MonoBehaviour
                 if (isStatic)
                 {
                     using (AndroidJavaClass jc2 = new AndroidJavaClass("com.zenterix.kfb.kfb.UnityMainActivity"))
-                    jc2.CallStatic(methodName, jo, str1);
+                        jc2.CallStatic(methodName, jo, str1);
 
                 }
                 else

@@ -148,7 +148,7 @@ public class menu_result_new : MonoBehaviour {
             }
             if (BaseGame.score_total > turntable_score[2])
             {
-                BaseGame.TurntableNum = 3;
+                BaseGame.TurntableNum = 2;
             }
             turntable.SetActive(true);
             turntable.GetComponent<menu_turntable>().ShowTurntable(BaseGame.TurntableNum);
