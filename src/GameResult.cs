@@ -20,6 +20,7 @@ public class GameResult : MonoBehaviour
     public GameObject BtnResult;
 
     private int starNumber;
+    private int savedStar;
 
     void Start()
     {
@@ -148,6 +149,7 @@ public class GameResult : MonoBehaviour
         }
         if (SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].score < BaseGame.score)
             SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].score = BaseGame.score;
+        savedStar = SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].star;
         if (SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].star > 0)
         {
             if (SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].star < starNumber)
@@ -234,7 +236,7 @@ public class GameResult : MonoBehaviour
                 if (_process == NetProcess.Success)
                 {
                     Hide_Result();
-                    if (starNumber == 3 && SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].star<3)
+                    if (starNumber == 3 && savedStar < 3)
                     {
                         BaseGame.TurntableNum = 1;
                         turntable.SetActive(true);

@@ -71,7 +71,7 @@ public class Tutorial_Control : MonoBehaviour {
 		else if( Globle.TutorialRate == 4 ) {
 			map0.transform.position = new Vector3(-68f,0,0);
 		}
-		else if( Globle.TutorialRate == 6 ) {
+		else if( Globle.TutorialRate == 5 ) {
 			map0.transform.position = new Vector3(-80f,0,0);
 		}
 	}

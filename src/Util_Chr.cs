@@ -39,7 +39,6 @@ public class Util_Chr : MonoBehaviour {
 		if(BaseGame.game_state == GAME_STATE.GAME)
 		{
 			Uset_GameSkill(_index);
-			Globle.MissionCount[35]+=1;
 		}
 	}
 	
@@ -55,6 +54,7 @@ public class Util_Chr : MonoBehaviour {
 		{
 			return;
 		}
+		Globle.MissionCount[35]+=1;
 		
 		if(Data_NetWork.Instance.chr_data[BaseGame.sel_chr].skill_count[_index]>0)
 		{

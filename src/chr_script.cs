@@ -1006,7 +1006,7 @@ public class chr_script : MonoBehaviour {
 				|| m_state == CHR_STATE.SKILL_WIDEPUNCH
 				|| (Util.Check_TutorialAction(CHR_STATE.JUMP_UP) 
 					&& (m_state == CHR_STATE.RUN || m_state == CHR_STATE.READY))
-				|| m_multyjumpstate == JUMP_MULTYSTATE.READY) {
+				|| (m_multyjumpstate == JUMP_MULTYSTATE.READY && m_state != CHR_STATE.DIE && m_state != CHR_STATE.DIE_IDLE)) {
 				this.Change_ChrState (CHR_STATE.JUMP_UP);
 			} else if (m_state == CHR_STATE.JUMP_LAND) {
 				if (m_jumpstate != JUMP_STATE.SLOW_DOWN) {

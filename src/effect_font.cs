@@ -219,7 +219,7 @@ public class effect_font : MonoBehaviour {
 			m_isActiveEffect = false;
 			return;
 		default:
-			if (_effect != m_saveEffect) {
+			if (_effect != m_saveEffect || !m_isActiveEffect) {
 				if (m_isActiveEffect && (int)m_saveEffect > -1) {
 					m_effect[(int)m_saveEffect].SetActive(false);
 				}

@@ -23,7 +23,7 @@ public class game_touch : UIButtonMessage {
 		}
 	}
 	
-	void update()
+	void Update()
 	{		
 		if(m_press == true && m_isleft == true)
 		{ 

@@ -237,7 +237,7 @@ public class game_trap : MonoBehaviour {
 			 
 			if(triggerEvent.boneName == "ball"  && triggerEvent.triggerType == SmoothMoves.ColliderTriggerEvent.TRIGGER_TYPE.ENTER)
 			{
-				if(m_state == TRAP_STATE.INIT)
+				if(m_state == TRAP_STATE.INIT || m_state == TRAP_STATE.DROP)
 				{
 					if(m_isPedal)
 					{

@@ -144,6 +144,10 @@ public class GameplayTests
         UserData save = run.Save();
         Assert.Equal(100 + Number(Part(run, 1), "UIMOneyCount") + 1000, save.userinfo.Coin);
         Assert.Equal(3, save.stage_data[0].star);
+        // A replay that raises one saved star to three brings the wheel too.
+        run = Play(d => d.stage_data[0].star = 1, Stage1, Go, Punches(12), new[] { "wait 6", "send 03_GameResult Set_Result_MainMenu", "wait 1", "show" });
+        Assert.Contains("panel turntable", run.Output);
+        Assert.Equal(3, run.Save().stage_data[0].star);
     }
 
     [Fact]
