@@ -75,7 +75,7 @@ public class GameResult : MonoBehaviour
         Globle.MissionCount[(int)MISSION_COUNT.GET_STAR] += BaseGame.game_count[(int)ITEM_COUNT.STAR_COUNT];
         Globle.MissionCount[(int)MISSION_COUNT.GET_VITALITY] += BaseGame.game_count[(int)ITEM_COUNT.ONTRIP_COUNT];
         Globle.MissionCount[(int)MISSION_COUNT.DISTANCE] += BaseGame.game_count[(int)ITEM_COUNT.DISTANCE_COUNT] * BaseGame.score_distance_value;
-        Globle.MissionCount[(int)MISSION_COUNT.SCORE] += BaseGame.score_total;
+        Globle.MissionCount[(int)MISSION_COUNT.SCORE] += BaseGame.score;
         Globle.MissionCount[(int)MISSION_COUNT.USE_ITEM] += BaseGame.game_count[(int)ITEM_COUNT.CHARACTER_SKILL_COUNT];
 
         

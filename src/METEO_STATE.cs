@@ -4,5 +4,5 @@ public enum METEO_STATE
 	ACTIVE,
 	HIT,
 	INACTIVE,
-	IDLE
+	IDLE = INIT
 }

@@ -1173,7 +1173,7 @@ public class chr_script : MonoBehaviour {
 				BaseGame.effectfont.Set_ChrEachEffect(CHR_EFFECT.KWANG_ATTACK, false);
 			}
 			this.power_collider.enabled = _isActive;
-			this.m_isAutoAttack = _isActive;
+			this.m_isAutoAttack = m_chrSkill [(int)CHR_SKILL.NEAR_ATTACK] || m_chrSkill [(int)CHR_SKILL.FAR_ATTACK];
 
 			break;
 		case CHR_SKILL.CALL:
@@ -1192,7 +1192,7 @@ public class chr_script : MonoBehaviour {
 			} else {
 				effect_sprite.Instance.Set_FixedEffect(FIXED_EFFEC.SKILL_HAND1, false);
 			}
-			this.m_isAutoAttack = _isActive;
+			this.m_isAutoAttack = m_chrSkill [(int)CHR_SKILL.NEAR_ATTACK] || m_chrSkill [(int)CHR_SKILL.FAR_ATTACK];
 			this.break_collider.enabled = _isActive;
 			break;
 		case CHR_SKILL.BIG:

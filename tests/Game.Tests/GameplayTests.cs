@@ -118,6 +118,7 @@ public class GameplayTests
         Assert.True(save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.DISTANCE).ProgessOne >= 300);
         Assert.Equal(coins, save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.GET_FISH).ProgessOne);
         Assert.Equal(1, save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.USE_ITEM).ProgessOne);
+        Assert.Equal(score, save.pc_mission.First(m => m.Mission_kind == (int)MISSION_COUNT.SCORE).ProgessOne);
     }
 
     [Fact]
