@@ -1,4 +1,4 @@
-// The play scenes' wiring (jobs J22-J29): the runner, its pet, the board with its prefabs, the effects and the
+// The play scenes' wiring: the runner, its pet, the board with its prefabs, the effects and the
 // game panels' widgets that the scripts look up by name, and the user triggers the missing animation clips raise.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The world map's and the gateway's wiring (jobs J13-J14): the stage buttons, the locks over the stages not yet
+// The world map's and the gateway's wiring: the stage buttons, the locks over the stages not yet
 // open, the gateway's item drawer and tabs, and the objects that the gateway looks up by name.
 using System.Linq;
 using UnityEngine;

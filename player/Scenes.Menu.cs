@@ -1,4 +1,4 @@
-// The main menu's own wiring (jobs J4-J12): the references between its panels that the scene would have saved.
+// The main menu's own wiring: the references between its panels that the scene would have saved.
 using System.Linq;
 using UnityEngine;
 

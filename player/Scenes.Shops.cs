@@ -1,4 +1,4 @@
-// The shops' wiring (jobs J15-J21): the confirm popup, the character, equipment and pet windows and the prize
+// The shops' wiring: the confirm popup, the character, equipment and pet windows and the prize
 // wheel, as the scene would have saved them.
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// The guided run's wiring (job J30): the tutorial map the scene holds under map0 (a flat road and the event boxes
+// The guided run's wiring: the tutorial map the scene holds under map0 (a flat road and the event boxes
 // whose names Tutorial_Control.Set_ChaneEvnet takes), the popup and its touch area, the fading hint and the closing
 // message with its two buttons.
 using UnityEngine;

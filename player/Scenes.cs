@@ -234,11 +234,11 @@ namespace GamePlayer
             // The main screen is up from the start, so its Start sets it up before the login answers.
             foreach (GameObject p in uiControl.m_uiObj.Where(p => p.name != "12_menu_main" && Math.Abs(p.transform.localPosition.x) < 1000 && Math.Abs(p.transform.localPosition.y) < 1000)) p.SetActive(false);
         }
-        /// <summary>The main menu's own wiring (jobs J4-J12).</summary>
+        /// <summary>The main menu's own wiring.</summary>
         static partial void MainMenuPanels();
-        /// <summary>The shops' wiring (jobs J15-J21).</summary>
+        /// <summary>The shops' wiring.</summary>
         static partial void ShopPanels();
-        /// <summary>The world map's and gateway's wiring (jobs J13-J14).</summary>
+        /// <summary>The world map's and gateway's wiring.</summary>
         static partial void MapPanels();
     
         // ---- Game_Main and Game_Tutorial ----
@@ -266,7 +266,7 @@ namespace GamePlayer
             GameObject popup = Panel(ui, "50_tutorial_popup", typeof(tutorial_popup));
             popup.transform.localPosition = new Vector3(-1100, 0, 0);
             popup.GetComponent<tutorial_popup>().m_tuto_touch = Child(popup, "tutorial_touch", typeof(tutorial_touch)).GetComponent<tutorial_touch>();
-            // The stage lessons (J31): GameTutorial shows them in the popup.
+            // The stage lessons: GameTutorial shows them in the popup.
             if (!tutorial) Root("GameTutorial", typeof(GameTutorial));
             GameObjects(tutorial);
             Buttons("05_game_mission: Set_GameReady", "03_GameResult: Set_Result_MainMenu", "53_game_result_new: Set_Result_MainMenu",
@@ -275,9 +275,9 @@ namespace GamePlayer
             // The game panel is up from the start; the others wait hidden until the game shows them (Util.Check_UiPanel).
             foreach (GameObject p in panels.Where(p => p.name != "00_game_ui_panel")) p.SetActive(false);
         }
-        /// <summary>The play scenes' wiring (jobs J22-J29).</summary>
+        /// <summary>The play scenes' wiring.</summary>
         static partial void GameObjects(bool tutorial);
-        /// <summary>The guided run's own wiring (job J30).</summary>
+        /// <summary>The guided run's own wiring.</summary>
         static partial void TutorialObjects();
     }
 }
