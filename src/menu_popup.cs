@@ -211,7 +211,7 @@ public class menu_popup : MonoBehaviour
 			Set_No();
 		}
 		message_state = _state;
-		POPUP_TYPE pOPUP_TYPE = POPUP_TYPE.MESSAGE;
+		POPUP_TYPE type = POPUP_TYPE.MESSAGE;
 		switch (_state)
 		{
 		case Message_State.CHR_BUY_ASK:
@@ -220,7 +220,7 @@ public class menu_popup : MonoBehaviour
 		case Message_State.ITEM_BUY_SUCCESS:
 		case Message_State.PET_BUY_ASK:
 		case Message_State.PET_BUY_SUCCESS:
-			pOPUP_TYPE = POPUP_TYPE.SHOP_BUY;
+			type = POPUP_TYPE.SHOP_BUY;
 			break;
 		case Message_State.CHR_UP_ASK:
 		case Message_State.CHR_UP_PROCESS:
@@ -231,18 +231,18 @@ public class menu_popup : MonoBehaviour
 		case Message_State.PET_UP_ASK:
 		case Message_State.PET_UP_PROCESS:
 		case Message_State.PET_UP_SUCCESS:
-			pOPUP_TYPE = POPUP_TYPE.SHOP_UPGRADE;
+			type = POPUP_TYPE.SHOP_UPGRADE;
 			break;
 		case Message_State.PAY_BUY_ASK:
 		case Message_State.PAY_BUY_SUCCESS:
-			pOPUP_TYPE = POPUP_TYPE.PAY_ITEM;
+			type = POPUP_TYPE.PAY_ITEM;
 			break;
 		default:
-			pOPUP_TYPE = POPUP_TYPE.MESSAGE;
+			type = POPUP_TYPE.MESSAGE;
 			break;
 		}
-		Set_UiPopupActive(pOPUP_TYPE, true);
-		Init_TypePopup(pOPUP_TYPE);
+		Set_UiPopupActive(type, true);
+		Init_TypePopup(type);
 		Set_PopupType(_state);
 		if (_state == Message_State.CHR_UP_PROCESS || _state == Message_State.ITEM_UP_PROCESS || _state == Message_State.PET_UP_PROCESS)
 		{
@@ -552,12 +552,12 @@ public class menu_popup : MonoBehaviour
 
 	private void Set_PopupParts(POPUP_PARTS _parts, bool _isActive)
 	{
-		int num = (_isActive ? 1 : 0);
+		int alpha = (_isActive ? 1 : 0);
 		switch (_parts)
 		{
 		case POPUP_PARTS.BASIC:
 		{
-			int num2 = (int)BaseGame.buyinfo[BaseGame.buy_select].buy_item;
+			int itemId = (int)BaseGame.buyinfo[BaseGame.buy_select].buy_item;
 			if (message_state == Message_State.CHR_BUY_ASK)
 			{
 				popup_title_sprite.spriteName = "main_font_chabuy";
@@ -584,23 +584,23 @@ public class menu_popup : MonoBehaviour
 			}
 			else if (message_state == Message_State.PAY_BUY_ASK)
 			{
-				popup_title_sprite.spriteName = Util_Game.Get_TitleItemName(num2);
+				popup_title_sprite.spriteName = Util_Game.Get_TitleItemName(itemId);
 			}
 			if (popup_type == POPUP_TYPE.PAY_ITEM)
 			{
 				popup_mark_value_label.text = $"{m_item_value}";
-				popup_label_explain.text = $"{Util_Game.Get_ItemName(num2)}";
+				popup_label_explain.text = Util_Game.Get_ItemName(itemId);
 			}
 			else
 			{
-				popup_itemname_label.text = Util_Game.Get_ItemName(num2);
-				popup_label_explain.text = Text_Game.Get_ItemDecoExplain(num2);
+				popup_itemname_label.text = Util_Game.Get_ItemName(itemId);
+				popup_label_explain.text = Text_Game.Get_ItemDecoExplain(itemId);
 			}
-			popup_item_sprite.spriteName = Util_Game.Get_ItemSpriteName(num2, m_item_level);
+			popup_item_sprite.spriteName = Util_Game.Get_ItemSpriteName(itemId, m_item_level);
 			popup_item_sprite.MakePixelPerfect();
 			if (BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.CHR_SKILL && BaseGame.buyinfo[BaseGame.buy_select].buy_item_type != SHOP_TYPE.GAME_PAY && message_state != Message_State.PET_BUY_ASK && message_state != Message_State.CHR_BUY_ASK && message_state != Message_State.ITEM_BUY_ASK)
 			{
-				popup_item_sprite_next.spriteName = Util_Game.Get_ItemSpriteName(num2, m_item_level + 1);
+				popup_item_sprite_next.spriteName = Util_Game.Get_ItemSpriteName(itemId, m_item_level + 1);
 				popup_item_sprite_next.MakePixelPerfect();
 			}
 			popup_title_sprite.MakePixelPerfect();
@@ -631,7 +631,7 @@ public class menu_popup : MonoBehaviour
 			if (_isActive)
 			{
 				Util.Ngui_ChildAlpha(popup_mark_obj, true);
-				popup_mark_text_label.text = $"{Text_Game.Get_ChrMark(m_item_number)}";
+				popup_mark_text_label.text = Text_Game.Get_ChrMark(m_item_number);
 			}
 			else
 			{
@@ -662,26 +662,26 @@ public class menu_popup : MonoBehaviour
 			}
 			break;
 		case POPUP_PARTS.EFFECT:
-			popup_effect_font.alpha = num;
+			popup_effect_font.alpha = alpha;
 			break;
 		case POPUP_PARTS.PRICE:
-			popup_pay_sprite.alpha = num;
-			popup_price_text_label.alpha = num;
-			popup_price_label.alpha = num;
+			popup_pay_sprite.alpha = alpha;
+			popup_price_text_label.alpha = alpha;
+			popup_price_label.alpha = alpha;
 			if (_isActive)
 			{
 				popup_pay_sprite.spriteName = Util_Game.Get_ItemSpriteName((int)BaseGame.buyinfo[BaseGame.buy_select].buy_pay);
 				if (message_state == Message_State.CHR_UP_ASK)
 				{
-					popup_price_text_label.text = $"{Text_Game.Get_text(TestType.Common, "POPUP_10", 0)}";
+					popup_price_text_label.text = Text_Game.Get_text(TestType.Common, "POPUP_10", 0);
 				}
 				else if (message_state == Message_State.ITEM_UP_ASK || message_state == Message_State.PET_UP_ASK)
 				{
-					popup_price_text_label.text = $"{Text_Game.Get_text(TestType.Common, "POPUP_11", 0)}";
+					popup_price_text_label.text = Text_Game.Get_text(TestType.Common, "POPUP_11", 0);
 				}
 				else
 				{
-					popup_price_text_label.text = $"{Text_Game.Get_text(TestType.Common, "POPUP_09", 0)}";
+					popup_price_text_label.text = Text_Game.Get_text(TestType.Common, "POPUP_09", 0);
 				}
 				popup_price_label.text = $"{BaseGame.buyinfo[BaseGame.buy_select].buy_price}";
 			}
@@ -692,23 +692,23 @@ public class menu_popup : MonoBehaviour
 				popup_process_bar.sliderValue = 0f;
 			}
 			Util.Ngui_ChildAlpha(popup_process_bar.gameObject, _isActive);
-			popup_lock_text_sprite.alpha = num;
+			popup_lock_text_sprite.alpha = alpha;
 			break;
 		case POPUP_PARTS.TEXT_SUB:
-			popup_text_sub.alpha = num;
+			popup_text_sub.alpha = alpha;
 			if (_isActive)
 			{
 				if (message_state == Message_State.CHR_UP_SUCCESS)
 				{
-					popup_text_sub.text = $"{Text_Game.Get_text(TestType.Common, "POPUP_07", 0)}";
+					popup_text_sub.text = Text_Game.Get_text(TestType.Common, "POPUP_07", 0);
 				}
 				else if (message_state == Message_State.ITEM_UP_SUCCESS)
 				{
-					popup_text_sub.text = $"{Text_Game.Get_text(TestType.Common, "POPUP_08", 0)}";
+					popup_text_sub.text = Text_Game.Get_text(TestType.Common, "POPUP_08", 0);
 				}
 				else if (message_state == Message_State.CHR_BUY_SUCCESS || message_state == Message_State.ITEM_BUY_SUCCESS)
 				{
-					popup_text_sub.text = $"{Text_Game.Get_text(TestType.Common, "POPUP_BUY_FINISH", 0)}";
+					popup_text_sub.text = Text_Game.Get_text(TestType.Common, "POPUP_BUY_FINISH", 0);
 				}
 			}
 			break;
@@ -797,8 +797,7 @@ public class menu_popup : MonoBehaviour
 
 	private void Set_Ok()
 	{
-		Message_State pOPUP_TYPE = message_state;
-		if (pOPUP_TYPE == Message_State.EVENT_MESSAGE)
+		if (message_state == Message_State.EVENT_MESSAGE)
 		{
 			successEvent(message_state, true, 0);
 		}
@@ -978,21 +977,21 @@ public class menu_popup : MonoBehaviour
 
 	private void SetSub()
 	{
-		int num = (int)BaseGame.buyinfo[BaseGame.buy_select].buy_item;
-		if (num >= 500 && num <= 503)
+		int itemId = (int)BaseGame.buyinfo[BaseGame.buy_select].buy_item;
+		if (itemId >= 500 && itemId <= 503)
 		{
-			popup_sub_label.text = $"[ffff00]{Text_Game.Get_ItemSub(num)} +{Util_Game.Get_ItemUseTime(num, m_item_level)}{Text_Game.Get_AblityUnit(num)}[-]";
+			popup_sub_label.text = $"[ffff00]{Text_Game.Get_ItemSub(itemId)} +{Util_Game.Get_ItemUseTime(itemId, m_item_level)}{Text_Game.Get_AblityUnit(itemId)}[-]";
 			if (m_item_level < 20)
 			{
 				popup_lv_label_next.text = $"{m_item_level + 1}";
-				popup_sub_label_next.text = $"[ffff00]{Text_Game.Get_ItemSub(num)} +{Util_Game.Get_ItemUseTime(num, m_item_level + 1)}{Text_Game.Get_AblityUnit(num)}[-]";
+				popup_sub_label_next.text = $"[ffff00]{Text_Game.Get_ItemSub(itemId)} +{Util_Game.Get_ItemUseTime(itemId, m_item_level + 1)}{Text_Game.Get_AblityUnit(itemId)}[-]";
 			}
 			else
 			{
 				popup_lv_label_next.text = $"{m_item_level}";
-				popup_sub_label_next.text = $"[ffff00]{Text_Game.Get_ItemSub(num)} +{Util_Game.Get_ItemUseTime(num, m_item_level)}{Text_Game.Get_AblityUnit(num)}[-]";
+				popup_sub_label_next.text = $"[ffff00]{Text_Game.Get_ItemSub(itemId)} +{Util_Game.Get_ItemUseTime(itemId, m_item_level)}{Text_Game.Get_AblityUnit(itemId)}[-]";
 			}
-			switch (num)
+			switch (itemId)
 			{
 			case 500:
 				DCEvent.onEvent("装备升级（面具）");
@@ -1008,7 +1007,7 @@ public class menu_popup : MonoBehaviour
 				break;
 			}
 		}
-		else if (num >= 600 && num <= 604)
+		else if (itemId >= 600 && itemId <= 604)
 		{
 			popup_sub_label.text = string.Empty;
 			if (m_item_level < 20)
@@ -1022,9 +1021,9 @@ public class menu_popup : MonoBehaviour
 				popup_sub_label_next.text = string.Empty;
 			}
 		}
-		else if (num >= 700 && num <= 706)
+		else if (itemId >= 700 && itemId <= 706)
 		{
-			string pet_Sub = Text_Game.Get_PetSub(num - 700, m_item_level);
+			string pet_Sub = Text_Game.Get_PetSub(itemId - 700, m_item_level);
 			popup_sub_label.text = string.Format(pet_Sub, Util_Game.Get_Ability((int)BaseGame.buyinfo[BaseGame.buy_select].buy_item, m_item_level));
 			if (m_item_level < 10)
 			{
