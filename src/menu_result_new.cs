@@ -207,8 +207,8 @@ public class menu_result_new : MonoBehaviour {
             case RESLUTNEW_STATE.CHECK_RESULTDATA:
                 {
                     bool _check = true;
-                    if (Util_Game.Get_SCount(SGAME_DATA.COIN) == BaseGame.game_count[7]
-                        && Util_Game.Get_SCount(SGAME_DATA.ORB) == BaseGame.game_count[17])
+                    if (Util_Game.Get_SCount(SGAME_DATA.COIN) == BaseGame.game_count[(int)GCOUNT_TYPE.MONEY]
+                        && Util_Game.Get_SCount(SGAME_DATA.ORB) == BaseGame.game_count[(int)GCOUNT_TYPE.DRAGONBALL])
                     {
                         if (Check_Sdata(SGAME_DATA.COIN) && Check_Sdata(SGAME_DATA.ORB))
                             _check = true;
