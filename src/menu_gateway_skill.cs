@@ -239,7 +239,7 @@ public class menu_gateway_skill : MonoBehaviour
 
     void Set_BuyItem_Btn()
     {
-        if ((int)BaseGame.gateway_state == (int)GATEWAY_STATE.INIT)
+        if (BaseGame.gateway_state == GATEWAY_STATE.INIT)
         {
             BaseGame.buy_select = 0;
             Change_State(GATEWAY_STATE.NET_BUY);

@@ -45,7 +45,7 @@ public class menu_mainchreye : MonoBehaviour
 			m_chr_eye_countMax = Random.Range(50, 400);
 		}
 		
-		m_img_chr_eye.alpha = (byte)(_isactive == true ? 1 : 0);
+		m_img_chr_eye.alpha = _isactive == true ? 1 : 0;
 		
 		return;
 	}

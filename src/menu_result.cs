@@ -432,11 +432,11 @@ public class menu_result : MonoBehaviour {
 		// 보유량
 		
 		if (item_code >= (int)SHOP_ITEM.BUY_COIN_1 && item_code <= (int)SHOP_ITEM.RESURRECTION) {
-			item_index = (int)item_code - (int)SHOP_ITEM.BUY_COIN_1;
+			item_index = item_code - (int)SHOP_ITEM.BUY_COIN_1;
 			have_item = Data_NetWork.Instance.menuitem_buy[item_index];			
 		} else if (item_code >= (int)SHOP_ITEM.SPEEDUP && item_code <= (int)SHOP_ITEM.INVINCIBLE) {
 			Chr_Info chrinfo = Util_Game.Get_Chr(BaseGame.sel_chr);
-			item_index = (int)item_code - (int)SHOP_ITEM.SPEEDUP;
+			item_index = item_code - (int)SHOP_ITEM.SPEEDUP;
 			have_item = chrinfo.skill_count[item_index];
 		}
 			

@@ -108,7 +108,7 @@ public class menu_top : MonoBehaviour
 
         if (differ_joom >= 0)
         {
-            m_ViewTimeCount = (int)1000;
+            m_ViewTimeCount = 1000;
 
             if (Util_Game.Get_Joomuck() > SaveLoad.instance.Get_Data().UpperLimit)
             {
@@ -125,7 +125,7 @@ public class menu_top : MonoBehaviour
         else
         {
             Time();
-            m_ViewTimeCount = (int)50;
+            m_ViewTimeCount = 50;
         }
 
     }

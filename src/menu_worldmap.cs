@@ -237,11 +237,10 @@ public class menu_worldmap : MonoBehaviour
             // Example: a dungeon_time of 10060 at a current time of 10000 leaves 60 seconds for
             // Convert_HourText.
             long remainseconds = nextseconds - currentseconds;
-            long d = (long)remainseconds;
 
-            if (d > 0)
+            if (remainseconds > 0)
             {
-                dungeon_time.text = Util.Convert_HourText(d);
+                dungeon_time.text = Util.Convert_HourText(remainseconds);
 
             }
             else
