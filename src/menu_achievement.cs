@@ -144,16 +144,16 @@ public class menu_achievement : UnityEngine.MonoBehaviour
         {
             popup_item_sprite.spriteName = Util_Game.Get_ItemSpriteName(_index + 700);
             popup_label_explain.text = Util_Game.Get_ItemName(_index + 700);
-            popup_text_title.text = string.Format(Text_Game.Get_text(TestType.Common, "TEXT_014", 0));
-            popup_label_mark.text = string.Format(Text_Game.Get_text(TestType.Common, "TEXT_015", 0));
+            popup_text_title.text = Text_Game.Get_text(TestType.Common, "TEXT_014", 0);
+            popup_label_mark.text = Text_Game.Get_text(TestType.Common, "TEXT_015", 0);
         }
         else
         {
             Weekms_Info[] _info = SaveLoad.instance.Get_Data().weekms;
             popup_item_sprite.spriteName = "reward_emblem";
             popup_label_explain.text = Text_Game.Get_WeekMissionTitle(_info[_index].data[0]);
-            popup_text_title.text = string.Format(Text_Game.Get_text(TestType.Common, "TEXT_016", 0));
-            popup_label_mark.text = string.Format(Text_Game.Get_text(TestType.Common, "TEXT_017", 0));
+            popup_text_title.text = Text_Game.Get_text(TestType.Common, "TEXT_016", 0);
+            popup_label_mark.text = Text_Game.Get_text(TestType.Common, "TEXT_017", 0);
         }
 
         Show_PopupAchievement();
