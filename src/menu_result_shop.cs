@@ -480,20 +480,20 @@ public class menu_result_shop : MonoBehaviour {
     {
         System.Collections.Generic.List<int> _recomitemlist = new System.Collections.Generic.List<int>();
 
-        bool _underscore = false;
+        bool _isSame = false;
         for (int i = 510; i < 516; ++i)
         {            
-            _underscore = false;
+            _isSame = false;
             for (int j = 0; j < m_useitem_count; ++j)
             {
                 if (i == m_use_item[j].use_item)
                 {
-                    _underscore = true;
+                    _isSame = true;
                     break;
                 }                
             }
 
-            if (!_underscore)
+            if (!_isSame)
                 _recomitemlist.Add(i);
         }
         return _recomitemlist;

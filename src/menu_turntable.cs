@@ -190,16 +190,16 @@ public class menu_turntable : MonoBehaviour
            TurntableText= Text_Game.Get_text(TestType.Common, "TURNTABLE_LEVEL"+(BaseGame.game_stage+1));
         }
         string[] turntable_new=TurntableText.Split(',');
-        int num = 0;
+        int field = 0;
         for (int i = 0; i < reward_num.Length; i++)
         {
-            reward_sprite[i].spriteName = Util_Game.Get_ItemSpriteName(int.Parse(turntable_new[num]));
-            turntable_rewardID[i] = turntable_new[num];
-            reward_num[i].text = turntable_new[num + 1];
-            probability[i] = turntable_new[num + 2];
-            num++;
-            num++;
-            num++;
+            reward_sprite[i].spriteName = Util_Game.Get_ItemSpriteName(int.Parse(turntable_new[field]));
+            turntable_rewardID[i] = turntable_new[field];
+            reward_num[i].text = turntable_new[field + 1];
+            probability[i] = turntable_new[field + 2];
+            field++;
+            field++;
+            field++;
         }
     }
 
