@@ -289,13 +289,13 @@ public class menu_main : MonoBehaviour {
 	}
 	
 	void SetShake(GameObject go , int index){
-		GameObject fuck = go.transform.FindChild("Lock").gameObject;
+		GameObject lockObj = go.transform.FindChild("Lock").gameObject;
 		GameObject box = go.transform.FindChild("Background").gameObject;
 		if(SaveLoad.instance.Get_Data().stage_data[BaseGame.lockScoreNum[index]-1].star>0&&!(SaveLoad.instance.Get_Data().LockUI[index])){
 			//为抖动打开赋值
 			
-			iTween.ShakePosition( fuck , new Vector3(0.1f , 0 , 0) , 1);
-			StartCoroutine(WaitAndPrint(1f, fuck));
+			iTween.ShakePosition( lockObj , new Vector3(0.1f , 0 , 0) , 1);
+			StartCoroutine(WaitAndPrint(1f, lockObj));
 			SaveLoad.instance.Get_Data().LockUI[index] = true;
 			box.GetComponent<UISprite>().spriteName = BtnBackgroundSprite[index*2] ;
 			switch(index){
@@ -315,10 +315,10 @@ public class menu_main : MonoBehaviour {
 			
 			
 		}else if(SaveLoad.instance.Get_Data().stage_data[BaseGame.lockScoreNum[index]-1].star>0){
-			fuck.SetActive(false);
+			lockObj.SetActive(false);
 			box.GetComponent<UISprite>().spriteName = BtnBackgroundSprite[index*2] ;
 		}else{
-			fuck.SetActive(true);
+			lockObj.SetActive(true);
 			box.GetComponent<UISprite>().spriteName = BtnBackgroundSprite[index*2 + 1] ;
 		}
 	}
