@@ -3,7 +3,7 @@ using Xunit;
 public class BootTests
 {
     [Fact]
-    public void J1_a_new_save_starts_with_the_guided_run()
+    public void A_new_save_starts_with_the_guided_run()
     {
         var run = new PlayerRun().Play();
         Assert.Contains("Loaded scene Menu_Title", run.Log);
@@ -11,7 +11,7 @@ public class BootTests
     }
 
     [Fact]
-    public void J1_J2_with_the_guided_run_done_and_no_server_the_main_menu_shows_and_the_saved_user_stays()
+    public void With_the_guided_run_done_and_no_server_the_main_menu_shows_and_the_saved_user_stays()
     {
         var run = new PlayerRun().WithSave(d => { d.tuto_data[0].istuto = true; d.userinfo.userid = "77"; d.userinfo.nickname = "老王"; }).Play();
         Assert.StartsWith("scene Menu_Main", run.Output);
@@ -21,7 +21,7 @@ public class BootTests
     }
 
     [Fact]
-    public void J3_Escape_on_the_main_menu_asks_and_No_stays()
+    public void Escape_on_the_main_menu_asks_and_No_stays()
     {
         var run = new PlayerRun().TutorialDone().Play("key Escape", "show", "click No", "show");
         Assert.Contains("您确定要退出游戏吗", run.Output);
@@ -32,7 +32,7 @@ public class BootTests
     }
 
     [Fact]
-    public void J3_Escape_then_Yes_quits()
+    public void Escape_then_Yes_quits()
     {
         var run = new PlayerRun().TutorialDone().Play("key Escape", "click Yes", "show");
         Assert.Contains("DCAccount.logout", run.Log);

@@ -26,7 +26,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J22_J23_the_stage_shows_its_level_row_then_the_countdown_then_the_run()
+    public void The_stage_shows_its_level_row_then_the_countdown_then_the_run()
     {
         var run = Play(null, Stage1, new[] { "show", "send 05_game_mission Set_GameReady", "wait 1", "show", "wait 2", "show" });
         Assert.Contains("mission_label_0: 击碎墙壁*5面", Part(run, 1));
@@ -38,7 +38,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J24_J25_punching_breaks_the_walls_picks_up_coins_and_clears_the_stage()
+    public void Punching_breaks_the_walls_picks_up_coins_and_clears_the_stage()
     {
         var run = Play(null, Stage1, Go, Punches(12), new[] { "wait 6", "show" });
         Assert.Contains("panel 03_GameResult", run.Output);
@@ -47,14 +47,14 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J24_holding_jump_floats_over_the_walls_and_a_warp_leaves_them_behind()
+    public void Holding_jump_floats_over_the_walls_and_a_warp_leaves_them_behind()
     {
         Assert.Contains("panel 03_GameResult", Play(null, Stage1, Go, new[] { "press touch_left", "wait 8", "show" }).Output);
         Assert.Contains("panel 03_GameResult", Play(null, Stage1, Go, new[] { "press skill_warp", "press skill_warp", "wait 8", "show" }).Output);
     }
 
     [Fact]
-    public void J25_J27_walls_cost_health_until_the_runner_dies_a_luck_bag_comes_out_and_too_few_coins_revive_only_through_billing()
+    public void Walls_cost_health_until_the_runner_dies_a_luck_bag_comes_out_and_too_few_coins_revive_only_through_billing()
     {
         var run = Play(d => d.userinfo.Coin = 500, Stage1, Go, new[] { "show", "wait 3", "show", "send 02_game_revival Set_RevivalBtn", "show", "click Yes",
                                                                        "send 02_game_revival Change_State ACTIVE_ITEM", "send 02_game_revival Set_Exit", "wait 2", "show",
@@ -72,7 +72,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J27_ten_thousand_coins_revive_the_runner()
+    public void Ten_thousand_coins_revive_the_runner()
     {
         var run = Play(d => d.userinfo.Coin = 12000, Stage1, Go, new[] { "wait 3", "send 02_game_revival Set_RevivalBtn", "show" }, Punches(12),
                        new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 8" });
@@ -82,7 +82,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J26_pause_stops_the_run_and_continue_counts_down_and_runs_on()
+    public void Pause_stops_the_run_and_continue_counts_down_and_runs_on()
     {
         var run = Play(null, Stage1, Go, new[] { "key Escape", "show", "wait 2", "show", "send 01_game_pause Set_Continue", "send 01_game_pause Set_Exit", "wait 4", "show" });
         Assert.Contains("panel 01_game_pause", Part(run, 1));
@@ -95,14 +95,14 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J26_stop_game_goes_to_the_result_and_main_menu_leaves_the_stage()
+    public void Stop_game_goes_to_the_result_and_main_menu_leaves_the_stage()
     {
         Assert.Contains("panel 03_GameResult", Play(null, Stage1, Go, new[] { "key Escape", "send 01_game_pause Set_StopGame", "wait 2", "show" }).Output);
         Assert.StartsWith("Menu_Main", Part(Play(null, Stage1, Go, new[] { "key Escape", "send 01_game_pause Set_Mainmneu", "wait 8", "show" }), 1));
     }
 
     [Fact]
-    public void J28_J29_a_cleared_stage_saves_coins_stars_best_score_and_mission_progress_and_returns_to_the_menu()
+    public void A_cleared_stage_saves_coins_stars_best_score_and_mission_progress_and_returns_to_the_menu()
     {
         var run = Play(d => d.userinfo.Coin = 100, Stage1, Go, Punches(8), new[] { "press skill_warp" }, Punches(4),
                        new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 1", "send turntable HideTurntable", "wait 8", "show" });
@@ -122,7 +122,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J28_J29_an_endless_run_ends_in_the_endless_result_and_saves_its_score_and_coin_mission()
+    public void An_endless_run_ends_in_the_endless_result_and_saves_its_score_and_coin_mission()
     {
         // An endless run skips the mission popup: the countdown starts at once.
         var run = Play(d => d.stage_data[9].star = 1, new[] { "click MissionModel", "send 30_world_map Start_Endless", "send 55_game_gateway Set_GameStart",
@@ -135,7 +135,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J21_a_three_star_clear_turns_the_wheel_whose_free_spin_grants_its_prize_and_the_paid_collect_all_is_refused()
+    public void A_three_star_clear_turns_the_wheel_whose_free_spin_grants_its_prize_and_the_paid_collect_all_is_refused()
     {
         var run = Play(d => d.userinfo.Coin = 100, Stage1, Go, Punches(12),
                        new[] { "wait 6", "show", "send 03_GameResult Set_Result_MainMenu", "wait 1", "click btn_collider", "wait 4", "show", "click turntable/AllBtn", "send turntable PayTurntable" });
@@ -152,7 +152,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J31_stage_7_pauses_at_its_event_box_for_the_jump_lesson_then_runs_on_to_its_clear()
+    public void Stage_7_pauses_at_its_event_box_for_the_jump_lesson_then_runs_on_to_its_clear()
     {
         var run = Play(d => { for (int i = 0; i < 6; i++) d.stage_data[i].star = 2; },
                        new[] { "click MissionModel", "click stage_07", "send 55_game_gateway Set_GameStart", "wait 8" }, Go, Punches(4),

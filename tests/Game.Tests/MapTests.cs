@@ -17,7 +17,7 @@ public class MapTests
     static string Part(PlayerRun run, int show) { return run.Output.Split("scene ")[show]; }
 
     [Fact]
-    public void J13_the_world_map_counts_the_saved_stars_and_gates_and_locks_stages()
+    public void The_world_map_counts_the_saved_stars_and_gates_and_locks_stages()
     {
         var run = Menu(10, d => { for (int i = 0; i < 5; i++) d.stage_data[i].star = 1; })
             .Play("click MissionModel", "show", "click stage_06", "show", "click stage_07", "click lock_31", "show");
@@ -29,7 +29,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J13_quick_select_opens_the_last_open_stage_and_back_to_the_main_menu_hides_the_map_and_the_gateway()
+    public void Quick_select_opens_the_last_open_stage_and_back_to_the_main_menu_hides_the_map_and_the_gateway()
     {
         // Stages 1 to 10 are starred once, and stage 11 lies past the 25-star gate: stage 10 is the last open one.
         // The gateway's tab and item drawer leave with it, by the back key or the bar, and come back with the next stage.
@@ -54,7 +54,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J13_quick_select_steps_back_past_every_star_gate_that_the_stars_do_not_open()
+    public void Quick_select_steps_back_past_every_star_gate_that_the_stars_do_not_open()
     {
         // Twelve stages starred once: twelve stars open the 10-star gate but not the 25-star one, so stage 10 is the last open stage.
         var run = Menu(10, d => { for (int i = 0; i < 12; i++) d.stage_data[i].star = 1; d.stage_data[9].score = 4321; d.stage_data[11].score = 1234; })
@@ -66,7 +66,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J13_endless_needs_stage_10()
+    public void Endless_needs_stage_10()
     {
         var run = Menu(10).Play("click MissionModel", "send 30_world_map Start_Endless", "show");
         Assert.Contains("TimeText: 该功能需要闯关模式通过第10关后才能开启哦！", run.Output);
@@ -74,7 +74,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J13_J14_a_stage_opens_the_gateway_with_its_best_score_star_scores_and_missions()
+    public void A_stage_opens_the_gateway_with_its_best_score_star_scores_and_missions()
     {
         var run = Menu(10, d => { d.stage_data[0].star = 3; d.stage_data[1].star = 1; d.stage_data[2].star = 2; d.stage_data[2].score = 12345; })
             .Play("click MissionModel", "click stage_03", "send 57_game_gateway_mission Set_StageNow", "show");
@@ -88,7 +88,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J14_a_pre_run_item_is_bought_with_coins_and_too_few_coins_buy_nothing()
+    public void A_pre_run_item_is_bought_with_coins_and_too_few_coins_buy_nothing()
     {
         var run = Menu(10, d => d.userinfo.Coin = 700)
             .Play("click MissionModel", "click stage_01", "send menu_gateway_shop Set_BuyItem_01", "send menu_gateway_shop Set_BuyItem_01", "show");
@@ -99,7 +99,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J14_a_skill_is_bought_with_coins_through_SHOP_BUY()
+    public void A_skill_is_bought_with_coins_through_SHOP_BUY()
     {
         var run = Menu(10, d => d.userinfo.Coin = 1000)
             .Play("click MissionModel", "click stage_01", "send 58_game_gateway_skill Set_StageNow", "send 58_game_gateway_skill Set_BuySkill_00",
@@ -110,7 +110,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J14_the_start_takes_one_stamina_and_loads_Game_Main_through_Menu_Loading()
+    public void The_start_takes_one_stamina_and_loads_Game_Main_through_Menu_Loading()
     {
         var run = Menu(5).Play("click MissionModel", "click stage_01", "send 55_game_gateway Set_GameStart", "wait 8", "show");
         Assert.Contains("Loaded scene Menu_Loading", run.Log);
@@ -119,7 +119,7 @@ public class MapTests
     }
 
     [Fact]
-    public void J14_with_no_stamina_the_start_is_refused()
+    public void With_no_stamina_the_start_is_refused()
     {
         var run = Menu(0).Play("click MissionModel", "click stage_01", "send 55_game_gateway Set_GameStart", "wait 3", "show");
         Assert.Contains("TimeText: 当前拳头不足，请到商店购买！", run.Output);

@@ -10,7 +10,7 @@ public class MenuTests
     static string Last(PlayerRun run) { return run.Output.Substring(run.Output.LastIndexOf("scene ")); }
 
     [Fact]
-    public void J4_the_main_screen_shows_the_saved_game_gives_an_empty_nickname_a_random_name_and_posts_the_time()
+    public void The_main_screen_shows_the_saved_game_gives_an_empty_nickname_a_random_name_and_posts_the_time()
     {
         var run = new PlayerRun { Server = ServerStandIn.Url, Device = Guid.NewGuid().ToString() }
             .WithSave(d => { d.tuto_data[0].istuto = true; d.userinfo.Coin = 1234; d.pc_chrinfo[0].level = 3 + BaseGame.special_num; }).Play("show");
@@ -26,7 +26,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_feature_buttons_open_their_panels_or_show_the_star_lock()
+    public void Feature_buttons_open_their_panels_or_show_the_star_lock()
     {
         var run = new PlayerRun().WithSave(d => { d.tuto_data[0].istuto = true; d.stage_data[1].star = 2; })
             .Play("click Pet", "show", "click ok", "click Role", "click MissionModel", "click RestrictionsBagBtn", "show");
@@ -39,7 +39,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_an_empty_or_banned_nickname_is_refused_and_a_good_one_is_saved_and_shown()
+    public void An_empty_or_banned_nickname_is_refused_and_a_good_one_is_saved_and_shown()
     {
         var run = new PlayerRun().TutorialDone().Play("click nickname", "send nickName OnInput", "click Ok", "show", "click ok",
                                                       "click nickname", "send nickName OnInput admin", "click Ok", "show", "click ok",
@@ -54,7 +54,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_top_bar_gives_back_one_stamina_each_five_minutes_with_its_timer_and_opens_its_panels()
+    public void Top_bar_gives_back_one_stamina_each_five_minutes_with_its_timer_and_opens_its_panels()
     {
         // Three short when saved five minutes and ten seconds ago: one is back, the next in 4:50.
         var run = new PlayerRun().WithSave(d => { d.tuto_data[0].istuto = true; d.userinfo.Joom = 7; d.endTime = Now() + 590; })
@@ -67,7 +67,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_stamina_refills_no_further_than_the_limit()
+    public void Stamina_refills_no_further_than_the_limit()
     {
         var run = new PlayerRun().WithSave(d => { d.tuto_data[0].istuto = true; d.userinfo.Joom = 2; d.endTime = Now() - 3600; }).Play("show");
         Assert.Contains("m_joomuck_plus: 10/10", run.Output);
@@ -75,7 +75,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J8_bottom_bar_buttons_open_their_panels_and_those_without_a_script_show_blank()
+    public void Bottom_bar_buttons_open_their_panels_and_those_without_a_script_show_blank()
     {
         var run = new PlayerRun().TutorialDone().Play("send 11_menu_bottom Set_Mission", "send 11_menu_bottom Set_Welfare", "show",
                                                       "send 11_menu_bottom Set_Main", "show");
@@ -86,7 +86,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_settings_switch_the_sound_open_about_and_help_and_the_more_games_link_then_the_tutorial_again()
+    public void Settings_switch_the_sound_open_about_and_help_and_the_more_games_link_then_the_tutorial_again()
     {
         var run = new PlayerRun().TutorialDone().Play("click Setting", "show", "click 15_menu_option/sound",
             "send 15_menu_option dealAboutGame", "send 15_menu_option dealHelpGame", "send 15_menu_option dealMoreGame", "show",
@@ -102,7 +102,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_the_teaching_panel_and_the_tutorial_question_start_the_guided_run_once_shown()
+    public void The_teaching_panel_and_the_tutorial_question_start_the_guided_run_once_shown()
     {
         var run = new PlayerRun().TutorialDone().Play("send 78_menu_teachpanle EnterBtnOnclick", "send 12_menu_main StartTeaching", "click No",
                                                       "send 78_menu_teachpanle show_teachPanle", "show", "send 78_menu_teachpanle ExitBtnOnclick", "show",
@@ -118,7 +118,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J11_an_award_is_taken_once_and_saved()
+    public void An_award_is_taken_once_and_saved()
     {
         var run = new PlayerRun().WithSave(d =>
         {
@@ -142,7 +142,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J12_the_menu_tutorial_steps_are_marked_done_and_not_shown_again()
+    public void The_menu_tutorial_steps_are_marked_done_and_not_shown_again()
     {
         var run = new PlayerRun().TutorialDone().Play("click tutorial_btn", "show", "click tutorial_btn", "click tutorial_btn", "show");
         Assert.Contains("tutorialexplane: 准备,商店可购买道具哦", run.Output);

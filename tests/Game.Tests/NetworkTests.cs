@@ -14,7 +14,7 @@ public class NetworkTests
     }
 
     [Fact]
-    public void J2_login_gets_an_id_saves_the_user_and_posts_the_best_score_and_nickname()
+    public void Login_gets_an_id_saves_the_user_and_posts_the_best_score_and_nickname()
     {
         var run = new PlayerRun { Server = ServerStandIn.Url, Device = Guid.NewGuid().ToString() }
             .WithSave(d => { d.tuto_data[0].istuto = true; d.userinfo.nickname = "小明"; d.history_data.list.Add(4321); }).Play();
@@ -27,7 +27,7 @@ public class NetworkTests
     }
 
     [Fact]
-    public void J10_the_rank_list_shows_the_server_rows_marks_the_own_row_and_is_kept_for_offline()
+    public void The_rank_list_shows_the_server_rows_marks_the_own_row_and_is_kept_for_offline()
     {
         Post("kungfu_rank/app/1004.gy", ("id", "900001"), ("score", "99999999"));
         Post("kungfu_rank/app/1005.gy", ("id", "900001"), ("nickname", "高手"));

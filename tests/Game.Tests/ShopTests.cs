@@ -16,7 +16,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J15_an_upgrade_bought_with_coins_equal_to_its_price_charges_grants_and_saves()
+    public void An_upgrade_bought_with_coins_equal_to_its_price_charges_grants_and_saves()
     {
         var run = With(800).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2", "show");
         Assert.Contains("角色训练成功", run.Output);
@@ -25,7 +25,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J15_too_few_coins_charge_nothing()
+    public void Too_few_coins_charge_nothing()
     {
         var run = With(500).Play("click Role", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_Yes", "wait 2", "show");
         Assert.Contains("铜钱不足", run.Output);
@@ -34,7 +34,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J16_no_closes_the_confirm_popup_and_charges_nothing()
+    public void No_closes_the_confirm_popup_and_charges_nothing()
     {
         var run = With(50000).Play("click Role", "click 80_menu_role/Role_0/Button", "show", "send 60_menu_popup Set_No", "show");
         string[] screens = run.Output.Split("scene ");
@@ -45,7 +45,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J17_a_character_bought_with_coins_is_selected_and_saved_and_trained_when_the_window_is_opened_again()
+    public void A_character_bought_with_coins_is_selected_and_saved_and_trained_when_the_window_is_opened_again()
     {
         var run = With(30000).Play("click Role", "show", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes", "click Role_1", "click Exit", "show",
                                    "click Role", "click 80_menu_role/Role_1/Button", "send 60_menu_popup Set_Yes");
@@ -57,7 +57,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J18_equipment_levels_up_for_coins_after_the_pet_window_was_closed()
+    public void Equipment_levels_up_for_coins_after_the_pet_window_was_closed()
     {
         var run = With(50000).Play("click Pet", "click 82_menu_pet/Exit", "click Equip", "send 81_menu_equip Set_Item_01", "click 81_menu_equip/item_obj_1/Role/06_menu_bottom_endless",
             "send 60_menu_popup Set_Yes", "wait 2", "show");
@@ -69,7 +69,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J18_equipment_stops_at_level_20()
+    public void Equipment_stops_at_level_20()
     {
         var run = With(50000, d => { foreach (var c in d.pc_chrinfo) c.item_level[1] = 20; })
             .Play("click Equip", "send 81_menu_equip Set_Item_01", "click 81_menu_equip/item_obj_1/Role/06_menu_bottom_endless", "send 60_menu_popup Set_Yes", "wait 2", "show");
@@ -79,7 +79,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J19_a_pet_bought_with_coins_is_selected_and_saved()
+    public void A_pet_bought_with_coins_is_selected_and_saved()
     {
         var run = With(20000).Play("click Pet", "send 82_menu_pet Set_BuyPet_01", "click 82_menu_pet/Pets_1/Button", "send 60_menu_popup Set_Yes");
         Assert.Equal(5000, run.Save().userinfo.Coin);
@@ -88,7 +88,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J20_real_money_offers_are_refused_and_grant_nothing()
+    public void Real_money_offers_are_refused_and_grant_nothing()
     {
         var run = With(50000).Play("send 10_menu_top Shop_Coin", "send 24_shop_coin Set_CoinBuy_03", "send 10_menu_top Shop_Joomuck", "send 23_shop_joomuck Set_joomuckBuy_01",
             "click RestrictionsBagBtn", "click 02_GifBag/Get", "click Role", "click 80_menu_role/Role_3/Button", "click 80_menu_role/Role_0/Button", "send 60_menu_popup Set_money",

@@ -7,7 +7,7 @@ public class TutorialTests
     static readonly string[] Walk = new[] { "wait 1" }.Concat(Enumerable.Repeat(new[] { "press tutorial_touch", "wait 0.5" }, 70).SelectMany(c => c)).ToArray();
 
     [Fact]
-    public void J30_a_new_save_is_walked_through_the_guided_run_to_the_main_menu_and_starts_there_next_time()
+    public void A_new_save_is_walked_through_the_guided_run_to_the_main_menu_and_starts_there_next_time()
     {
         var run = new PlayerRun().Play(Walk.Concat(new[] { "show", "click btn_menu", "wait 2", "show" }).ToArray());
         string[] shows = run.Output.Split("scene ").Skip(1).ToArray();
@@ -21,7 +21,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void J30_a_step_holds_back_the_input_it_does_not_teach()
+    public void A_step_holds_back_the_input_it_does_not_teach()
     {
         var run = new PlayerRun().Play("wait 1", "press touch_right", "press touch_left", "show", "release touch_left",
             "press tutorial_touch", "wait 0.5", "press tutorial_touch", "wait 2", "press tutorial_touch", "wait 0.5", "show", "press touch_left", "show");
@@ -34,7 +34,7 @@ public class TutorialTests
     }
 
     [Fact]
-    public void J30_again_restarts_without_a_second_reward_and_from_the_settings_the_run_starts_at_the_rate_the_menu_set()
+    public void Again_restarts_without_a_second_reward_and_from_the_settings_the_run_starts_at_the_rate_the_menu_set()
     {
         var run = new PlayerRun().Play(Walk.Concat(new[] { "click btn_again" }).Concat(Walk)
             .Concat(new[] { "click btn_menu", "wait 2", "show", "click Setting", "click 15_menu_option/learn", "wait 8", "show" }).ToArray());
