@@ -47,8 +47,8 @@ public class Sound_Control : MonoBehaviour {
 	public bool _testSoundList;
 
 	/// <summary>
-	/// Each Re_Sound value picks the entry at its numeric position. The fixed size 34 used for the
-	/// cache and loops must equal this table's length.
+	/// Each Re_Sound value picks the entry at its numeric position. The cache and loops are sized by
+	/// Re_Sound.SOUND_MAX, which must equal this table's length.
 	/// </summary>
 	private string[] _audioClipNames = {
 		"sound/bgm_menu",
@@ -95,7 +95,7 @@ public class Sound_Control : MonoBehaviour {
 
 	public void Clear()
 	{
-		for( int i = 0; i < 34; ++i )
+		for( int i = 0; i < (int)Re_Sound.SOUND_MAX; ++i )
 		{
 			audio_clips[i] = null;
 		}
@@ -158,8 +158,8 @@ public class Sound_Control : MonoBehaviour {
 		}
 		audio_music_main = audio_music;
 		
-		audio_clips = new AudioClip[34];
-		for( int i = 0; i < 34; ++i )
+		audio_clips = new AudioClip[(int)Re_Sound.SOUND_MAX];
+		for( int i = 0; i < (int)Re_Sound.SOUND_MAX; ++i )
 		{
 			audio_clips[i] = null;
 		}
@@ -169,7 +169,7 @@ public class Sound_Control : MonoBehaviour {
 		{
 			// Only checks that each path loads, stopping at the first missing one; nothing is
 			// stored in the cache.
-			for( int i = 0; i < 34; ++i )
+			for( int i = 0; i < (int)Re_Sound.SOUND_MAX; ++i )
 			{
 				if( Resources.Load( _audioClipNames[i] ) == null )
 				{
@@ -270,9 +270,8 @@ public class Sound_Control : MonoBehaviour {
 	{
 		AudioClip audioClip = GetAudioClip( (int)_index );
 
-		// option[1] acts as the effects switch and option[0] as the music switch throughout. The
-		// clip is loaded even when effects are off.
-		if (SaveLoad.instance.Get_Data ().option[1]) {
+		// The clip is loaded even when effects are off.
+		if (SaveLoad.instance.Get_Data ().option[(int)OPTION_STATE.EFFECT]) {
 
 			audio_effect[_audioindex].loop = _isloop;
 
@@ -285,7 +284,7 @@ public class Sound_Control : MonoBehaviour {
 	{
 		AudioClip audioClip = GetAudioClip( (int)_index );
 
-		if (SaveLoad.instance.Get_Data ().option[1]) {
+		if (SaveLoad.instance.Get_Data ().option[(int)OPTION_STATE.EFFECT]) {
 			audio_oneshot.PlayOneShot(audioClip);
 		}
 	}
@@ -309,7 +308,7 @@ public class Sound_Control : MonoBehaviour {
 	
 	void Play_Music(Re_Sound _index, bool _isloop, AudioSource source)
 	{
-		if (SaveLoad.instance.Get_Data ().option[0]) {
+		if (SaveLoad.instance.Get_Data ().option[(int)OPTION_STATE.SOUND]) {
 			AudioClip audioClip = GetAudioClip( (int)_index );
 
 			source.loop = _isloop;
@@ -346,7 +345,7 @@ public class Sound_Control : MonoBehaviour {
 	기능	: 반복 되는 소리
 	----------------------------------------------------------- */
 	public void Play_Loop (Re_Sound _index) {
-		if (SaveLoad.instance.Get_Data ().option[0]) {
+		if (SaveLoad.instance.Get_Data ().option[(int)OPTION_STATE.SOUND]) {
 			Play_Music (_index, true, audio_loop);
 		}
 	}
@@ -472,14 +471,14 @@ public class Sound_Control : MonoBehaviour {
 		// Mutes the main music instead of pausing it, so its position keeps advancing.
 		// Reaume_MainPlay restores the volume only when both the global switch and the music
 		// option are on.
-		if (SaveLoad.instance.Get_Data ().option[0]) {
+		if (SaveLoad.instance.Get_Data ().option[(int)OPTION_STATE.SOUND]) {
 			audio_music_main.volume = 0.0f;
 		}
 	}
 	
 	public void Reaume_MainPlay() {
 		if( BaseGame.soundOnOff == true &&
-			SaveLoad.instance.Get_Data ().option[0] == true ) {
+			SaveLoad.instance.Get_Data ().option[(int)OPTION_STATE.SOUND] == true ) {
 			audio_music_main.volume = 1.0f;
 		}
 	}
