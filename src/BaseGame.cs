@@ -200,9 +200,9 @@ class BaseGame
 
         if(game_sdata == null)
         {
-            game_sdata = new float[16];
+            game_sdata = new float[(int)SGAME_DATA.TOTAL];
 
-            for (int i = 0; i < 16; ++i)
+            for (int i = 0; i < (int)SGAME_DATA.TOTAL; ++i)
             {
                 game_sdata[i] = 0;
             }

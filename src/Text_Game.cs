@@ -9,7 +9,7 @@ public class Text_Game
 
     public static void Init_text(TestType _type)
     {
-        if (text == null) { text = new LanguagePack[7]; }
+        if (text == null) { text = new LanguagePack[(int)TestType.Total]; }
         if (text[(int)_type] == null ) { text[(int)_type] = _LoadToPack(string.Format("{0}_{1}", _type.ToString().ToLower(), langeage_type.ToString().ToLower()) ); }
         else if(!text[(int)_type].PackLoaded)
         {

@@ -215,12 +215,12 @@ public class Util : MonoBehaviour {
 	//미션인덱스 찾기
 	public static int Index_Mission(MISSION_TYPE _type)
 	{
-		return (int)_type-(int)100;
+		return (int)_type-(int)MISSION_TYPE.S_WALL;
 	}
 	
 	public static int Index_WeekMission(WEEKMISSION_TYPE _type)
 	{
-		return (int)_type-(int)200;
+		return (int)_type-(int)WEEKMISSION_TYPE.W_WALL;
 	}
 	
 	//시간텍스트

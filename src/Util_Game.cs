@@ -1141,7 +1141,7 @@ public class Util_Game : MonoBehaviour
         }
         else if (rand == 7)
         {
-            if ((int)BaseGame.game_count[17] > 0 || BaseGame.game_vieworb > 1)
+            if ((int)BaseGame.game_count[(int)GCOUNT_TYPE.DRAGONBALL] > 0 || BaseGame.game_vieworb > 1)
             {
                 rand = UnityEngine.Random.Range(0, 6);
             }

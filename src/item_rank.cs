@@ -62,13 +62,13 @@ public class item_rank : MonoBehaviour
         {
             m_nickname.text = Util_Game.Get_NickName(SaveLoad.instance.Get_UserInfo().nickname.Trim('"'));
             m_backimg.color = Util.Get_Color(9, 228, 240);
-            m_chrimg.spriteName = Util_Game.Get_ItemSpriteName(SaveLoad.instance.Get_Data().selectchr + 600); ;
+            m_chrimg.spriteName = Util_Game.Get_ItemSpriteName(SaveLoad.instance.Get_Data().selectchr + (int)ITEM.CHAR_0);
         }
         else
         {
             m_nickname.text = Util_Game.Get_NickName(data.NickName.Trim('"'));
             m_backimg.color = Util.Get_Color(225, 224, 168);
-            m_chrimg.spriteName = Util_Game.Get_ItemSpriteName(Random.Range(0, 4) + 600);
+            m_chrimg.spriteName = Util_Game.Get_ItemSpriteName(Random.Range(0, 4) + (int)ITEM.CHAR_0);
         }
     }
 
