@@ -200,7 +200,7 @@ public class Network_Mgmt : MonoBehaviour {
 
                 // Only the server id is used; both name fields keep the locally saved nickname.
                 userinfo.userid = N["id"].AsInt.ToString();
-                string servernickname = N["nickname"].Value.ToString();
+                string servernickname = N["nickname"].Value;
                 userinfo.username = SaveLoad.instance.Get_UserInfo().nickname;
                 userinfo.nickname = SaveLoad.instance.Get_UserInfo().nickname;
 

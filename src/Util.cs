@@ -307,7 +307,7 @@ public class Util : MonoBehaviour {
 		string[] splitStrings = _string.Split(strings,StringSplitOptions.None);
 		int[] ReturnInt = new int[splitStrings.Length];
 		
-		for(int i=0; i<(int)splitStrings.Length; ++i)
+		for(int i=0; i<splitStrings.Length; ++i)
 		{
 			ReturnInt[i] = int.Parse(splitStrings[i]);
 		}

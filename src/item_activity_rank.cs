@@ -42,11 +42,11 @@ public class item_activity_rank : MonoBehaviour {
         {
             if (!File.Exists(Globle.WriteablePath + "/ImageCache_" + _data.IMG.GetHashCode()))
             {
-                StartCoroutine(load_Image(m_uitexture, string.Format("{0}", _data.IMG)));
+                StartCoroutine(load_Image(m_uitexture, _data.IMG));
             }
             else 
             {
-                StartCoroutine(load_local_Image(m_uitexture, string.Format("{0}", _data.IMG)));
+                StartCoroutine(load_local_Image(m_uitexture, _data.IMG));
             }
         }
     }

@@ -26,7 +26,7 @@ public class item_lastrank : MonoBehaviour
         }
         else
         {
-            m_ranktext.text = string.Format("-");
+            m_ranktext.text = "-";
             m_scorevalue.text = string.Format("{0}", _data.Score);
         }
         
