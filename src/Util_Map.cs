@@ -257,8 +257,8 @@ public class Util_Map : MonoBehaviour
 
 	public static Transform Get_RootTransform(string _tag)
 	{
-		string[] array = Get_ObjectArrayTag();
-		int _index = System.Array.IndexOf(array, _tag);
+		string[] tags = Get_ObjectArrayTag();
+		int _index = System.Array.IndexOf(tags, _tag);
 		
 		return root_object[_index].transform;
 	}
@@ -272,11 +272,11 @@ public class Util_Map : MonoBehaviour
 	/// </summary>
 	public static int Get_ObjectTagindex(string _tag)
 	{
-		string[] array = Get_ObjectArrayTag();
+		string[] tags = Get_ObjectArrayTag();
 		
-		for(int i=0; i<array.Length; ++i)
+		for(int i=0; i<tags.Length; ++i)
 		{
-			if(_tag.Equals(array[i]))
+			if(_tag.Equals(tags[i]))
 			{
 				return i;
 			}
