@@ -118,7 +118,7 @@ class SaveLoad_Other
 
         string _data = LoadXmlFromEncryptFile(fileTotalPath, mCryptoProvider);
         OtherData _loaded = null;
-        if (_data.ToString() != "NULL")
+        if (_data != "NULL")
         {
             _loaded = (OtherData)DeserializeObject(_data);
         }

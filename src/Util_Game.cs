@@ -740,7 +740,7 @@ public class Util_Game : MonoBehaviour
                 {
                     BaseGame.sound.Play_MultySound(Re_Sound.EFF_LEVELUP);
                 }
-                break; ;
+                break;
 
             // 프로모션 아이템 증가.    => 가지고 이따는 표시만.
             case (int)ITEM.CHARGE:
