@@ -215,12 +215,12 @@ public class Util : MonoBehaviour {
 	//미션인덱스 찾기
 	public static int Index_Mission(MISSION_TYPE _type)
 	{
-		return (int)_type-(int)100;
+		return (int)_type-(int)MISSION_TYPE.S_WALL;
 	}
 	
 	public static int Index_WeekMission(WEEKMISSION_TYPE _type)
 	{
-		return (int)_type-(int)200;
+		return (int)_type-(int)WEEKMISSION_TYPE.W_WALL;
 	}
 	
 	//시간텍스트
@@ -307,7 +307,7 @@ public class Util : MonoBehaviour {
 		string[] splitStrings = _string.Split(strings,StringSplitOptions.None);
 		int[] ReturnInt = new int[splitStrings.Length];
 		
-		for(int i=0; i<(int)splitStrings.Length; ++i)
+		for(int i=0; i<splitStrings.Length; ++i)
 		{
 			ReturnInt[i] = int.Parse(splitStrings[i]);
 		}

@@ -740,7 +740,7 @@ public class Util_Game : MonoBehaviour
                 {
                     BaseGame.sound.Play_MultySound(Re_Sound.EFF_LEVELUP);
                 }
-                break; ;
+                break;
 
             // 프로모션 아이템 증가.    => 가지고 이따는 표시만.
             case (int)ITEM.CHARGE:
@@ -1141,7 +1141,7 @@ public class Util_Game : MonoBehaviour
         }
         else if (rand == 7)
         {
-            if ((int)BaseGame.game_count[17] > 0 || BaseGame.game_vieworb > 1)
+            if ((int)BaseGame.game_count[(int)GCOUNT_TYPE.DRAGONBALL] > 0 || BaseGame.game_vieworb > 1)
             {
                 rand = UnityEngine.Random.Range(0, 6);
             }
