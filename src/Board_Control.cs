@@ -536,8 +536,7 @@ public class Board_Control : MonoBehaviour
 					this._index = SaveLoad.instance.Get_Data().stage_data[BaseGame.game_stage].rank_map[0][firstPick];
 				}
 			}
-			int game_stage = BaseGame.game_stage;
-			switch (game_stage)
+			switch (BaseGame.game_stage)
 			{
 			case 4:
 				this._index = int.Parse(this.tutorial_05[this.mark]);
@@ -717,8 +716,7 @@ public class Board_Control : MonoBehaviour
 
 	public void Resist_BoardGameobject(GameObject _gameobject)
 	{
-		string tag = _gameobject.tag;
-		switch (tag)
+		switch (_gameobject.tag)
 		{
 		case "wall":
 			this.list_wall.Add((game_wall)Util_Map.Get_GameScript(_gameobject));
@@ -877,8 +875,7 @@ public class Board_Control : MonoBehaviour
 
 	public void Clear_GameObject(GameObject _gameobj)
 	{
-		string tag = _gameobj.tag;
-		switch (tag)
+		switch (_gameobj.tag)
 		{
 		case "road":
 		{

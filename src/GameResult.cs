@@ -219,7 +219,7 @@ public class GameResult : MonoBehaviour
         Util.Move_Panel(this.gameObject, false, false);
         if (Application.loadedLevelName == Scene_Type.Game_Main.ToString())
         {
-            BaseGame.uigamecontrol.Set_UiActive(this.gameObject.name.ToString(), false);
+            BaseGame.uigamecontrol.Set_UiActive(this.gameObject.name, false);
         }
     }
 

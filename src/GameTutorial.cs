@@ -79,8 +79,7 @@ public class GameTutorial : MonoBehaviour
 
 	public void SetChangeEvent()
 	{
-		int game_stage = BaseGame.game_stage;
-		switch (game_stage)
+		switch (BaseGame.game_stage)
 		{
 		case 4:
 			this.ChangeTutorialState(GameTutorialState.Tutorial_3);

@@ -725,8 +725,7 @@ public class Game_Mgmt : MonoBehaviour
         if (BaseGame.isfever && (BaseGame.sel_pet == PET_TYPE.TURTLE))
         {
             int petlevel = Util_Game.Get_PetLevel((int)BaseGame.sel_pet);
-            float abilityScore = Util_Game.Get_Ability((int)(BaseGame.sel_pet) + 700, petlevel);
-            score = abilityScore;
+            score = Util_Game.Get_Ability((int)(BaseGame.sel_pet) + 700, petlevel);
 
             if (BaseGame.sel_chr == (int)CHR_TYPE.RIA)
                 score *= 2;

@@ -73,7 +73,7 @@ public class game_pet : MonoBehaviour {
 	
 	private string Get_AnimationName(PET_TYPE _type, PET_STATE _state)
 	{
-		return string.Format("{0}_{1}", type_name[(int)_type].ToString(),  state_name[(int)_state].ToString());	
+		return string.Format("{0}_{1}", type_name[(int)_type],  state_name[(int)_state]);	
 	}
 	
 	//--------------------------------------------------------------------------

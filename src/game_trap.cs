@@ -214,7 +214,7 @@ public class game_trap : MonoBehaviour {
 	public void Handle_CollderEvent( SmoothMoves.ColliderTriggerEvent triggerEvent)
 	{
 		 
-		if(Util.Check_ChrGet(((Object)triggerEvent.otherCollider).name))
+		if(Util.Check_ChrGet(triggerEvent.otherCollider.name))
 		{
 			if(triggerEvent.boneName == "trigger_ledge_01"  && triggerEvent.triggerType == SmoothMoves.ColliderTriggerEvent.TRIGGER_TYPE.ENTER)
 			{
@@ -232,7 +232,7 @@ public class game_trap : MonoBehaviour {
 	
 	public void Body_CollderEvent( SmoothMoves.ColliderTriggerEvent triggerEvent)
 	{
-		if(Util.Check_ChrCrash(((Collider)triggerEvent.otherCollider).tag) ||  Util.Check_ChrCrash(((Object)triggerEvent.otherCollider).name))
+		if(Util.Check_ChrCrash(triggerEvent.otherCollider.tag) ||  Util.Check_ChrCrash(triggerEvent.otherCollider.name))
 		{
 			 
 			if(triggerEvent.boneName == "ball"  && triggerEvent.triggerType == SmoothMoves.ColliderTriggerEvent.TRIGGER_TYPE.ENTER)

@@ -74,10 +74,10 @@ public class game_wall : MonoBehaviour {
 
             // sprite sort
             tk2dSprite[] newarray = (tk2dSprite[])sub_sprite.Clone();
-            int num = 0;
+            int spriteIndex = 0;
             for (int i = 0; i < newarray.Length; i++) {
-                num = System.Convert.ToInt32(newarray[i].gameObject.name.Substring(newarray[i].gameObject.name.Length - 1, 1)) - 1;
-                sub_sprite[num] = newarray[i];
+                spriteIndex = System.Convert.ToInt32(newarray[i].gameObject.name.Substring(newarray[i].gameObject.name.Length - 1, 1)) - 1;
+                sub_sprite[spriteIndex] = newarray[i];
             }
             newarray = null;
 
