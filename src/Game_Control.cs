@@ -90,7 +90,7 @@ public class Game_Control : MonoBehaviour
 			else if (BaseGame.game_type == GAME_TYPE.ENDLESS)
 				BaseGame.sound.Play_Music (Re_Sound.BGM_DUNGEON, true);
 			else
-				BaseGame.sound.Play_Music ((Re_Sound)(2 + UnityEngine.Random.Range (0, 2)), true);
+				BaseGame.sound.Play_Music (Re_Sound.BGM_INGAME1 + UnityEngine.Random.Range (0, 2), true);
 			break;
 		case GAME_STATE.GAME_RESULT:
 			BaseGame.meteocontrol.Stop_Meteo ();

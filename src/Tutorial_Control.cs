@@ -625,7 +625,7 @@ public class Tutorial_Control : MonoBehaviour {
 		case TUTORIAL_STATE.TUTORIAL_23_1:
 			BaseGame.chrscript.Change_ChrState(CHR_STATE.READY);
 			//거리 보정
-			BaseGame.game_count[2] = 80;
+			BaseGame.game_count[(int)MCOUNT_TYPE.DISTANCE] = 80;
 			Set_Indecate(Get_ObjectPos("05_distance_label"), -50f, true); //진행방향 표시
 			tutorialpopup.Set_Popup(
 				Text_Game.Get_text(TestType.Tutorial, "TITLE"),

@@ -1059,7 +1059,7 @@ public class chr_script : MonoBehaviour {
 		} else {
 			if (m_state != CHR_STATE.DIE && m_state != CHR_STATE.DIE_IDLE) {
 				if (!BaseGame.isfever) {
-					this.Change_ChrState ((CHR_STATE)(4 + UnityEngine.Random.Range (0, 3)));
+					this.Change_ChrState (CHR_STATE.PUNCH1 + UnityEngine.Random.Range (0, 3));
 				}
 			}
 		}

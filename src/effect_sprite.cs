@@ -26,7 +26,7 @@ public class effect_sprite : MonoBehaviour {
 	public void Init_FixedEffect() {
 		for (int i=1;i<6;i++) {
 			Set_FixedEffect((FIXED_EFFEC)i, false);
-			if (i == 5) {
+			if (i == (int)FIXED_EFFEC.FLY) {
 				if (BaseGame.sel_chr == 4) {
 					Effect_Fixed[i].Sprite.color = Color.cyan;
 				}
@@ -47,14 +47,14 @@ public class effect_sprite : MonoBehaviour {
 		case FIXED_EFFEC.SKILL_HAND1:
 			if (_isActive) {
 				Effect_Fixed[(int)_effect].Play();				//이펙트			
-				iTween.MoveTo(Effect_Fixed[0].gameObject, iTween.Hash("x", 0.27f, "time", 0.26f, "isLocal", true, "easeType", iTween.EaseType.easeInOutQuad, "looptype", "pingPong"));
+				iTween.MoveTo(Effect_Fixed[(int)FIXED_EFFEC.SKILL_HAND2].gameObject, iTween.Hash("x", 0.27f, "time", 0.26f, "isLocal", true, "easeType", iTween.EaseType.easeInOutQuad, "looptype", "pingPong"));
 			}	
 			else {
 				Effect_Fixed[(int)_effect].Stop();
-				iTween.Stop(Effect_Fixed[0].gameObject);
+				iTween.Stop(Effect_Fixed[(int)FIXED_EFFEC.SKILL_HAND2].gameObject);
 			}
 			Effect_Fixed[(int)_effect].renderer.enabled = _isActive;
-			Effect_Fixed[0].renderer.enabled = _isActive;
+			Effect_Fixed[(int)FIXED_EFFEC.SKILL_HAND2].renderer.enabled = _isActive;
 			break;
 		case FIXED_EFFEC.FEVER:
 		case FIXED_EFFEC.MAGNET:

@@ -37,7 +37,7 @@ public class game_combo : MonoBehaviour {
 			Update_ComboLabel();
 			
 			//아이템 셋팅
-			if (BaseGame.game_count[3] < Util_Game.Get_SCount(SGAME_DATA.COMBO)) {
+			if (BaseGame.game_count[(int)MCOUNT_TYPE.COMBO] < Util_Game.Get_SCount(SGAME_DATA.COMBO)) {
 				Game_Mgmt.instance.Set_Count(MCOUNT_TYPE.COMBO, Util_Game.Get_SCount(SGAME_DATA.COMBO));
 			}
 	

@@ -210,9 +210,9 @@ public class game_ui : MonoBehaviour {
         if (BaseGame.game_type == GAME_TYPE.DUNGEON)
             return;
 
-        BaseGame.score_distance = BaseGame.game_count[2] * BaseGame.score_distance_value;
+        BaseGame.score_distance = BaseGame.game_count[(int)MCOUNT_TYPE.DISTANCE] * BaseGame.score_distance_value;
         BaseGame.score = (int)BaseGame.score_distance + BaseGame.score_combo + BaseGame.score_npc;
-        BaseGame.game_count[5] = BaseGame.score;
+        BaseGame.game_count[(int)MCOUNT_TYPE.SCORE] = BaseGame.score;
         if (m_scoreLabel == null) {
             m_scoreLabel = GameObject.Find("04_score_label").GetComponent<UILabel>();
         }
@@ -287,7 +287,7 @@ public class game_ui : MonoBehaviour {
         }
 
         if (_isAction) {
-            m_meteowaring[0].color = _level == 0 ? Color.white : Color.magenta;
+            m_meteowaring[0].color = _level == METEO_LEVEL.YELLOW ? Color.white : Color.magenta;
         }
 
         for (int i = 0; i < m_meteowaring.Length; i++) {

@@ -41,7 +41,7 @@ public class game_wall : MonoBehaviour {
                 effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.WALL_DUST, myTransform.position, true);
 
                 // 벽이 부서질 때 사운드 처리
-                if(m_type == 0 || m_type == WALL_TYPE.WALL_TYPE_01)
+                if(m_type == WALL_TYPE.WALL_TYPE_00 || m_type == WALL_TYPE.WALL_TYPE_01)
                 {
                     BaseGame.sound.Play_MultySound(Re_Sound.EFF_WOOD);
                 }
