@@ -150,7 +150,7 @@ public class Bg_Control : MonoBehaviour
 				this.wave_obj[l, c].position = temp_pos;
 			}
 		}
-		Set_Wave(SaveLoad.instance.Get_Data().option[3]);
+		Set_Wave(SaveLoad.instance.Get_Data().option[(int)OPTION_STATE.QUALITY]);
 	}
 	
 	private void Set_Wave(bool _isupdate)

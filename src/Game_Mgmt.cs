@@ -132,7 +132,7 @@ public class Game_Mgmt : MonoBehaviour
             {
                 if (Data_NetWork.Instance.menuitem_buy[i] > 0)
                 {
-                    if (i == 3 || i == 4)
+                    if (i == (int)GAME_ITEM.LASTFEVER || i == (int)GAME_ITEM.CONTINUE)
                     {
                         print("绝处逢生4 至死不渝3" + i);
                     }

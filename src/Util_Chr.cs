@@ -92,7 +92,7 @@ public class Util_Chr : MonoBehaviour {
 		if(BaseGame.forwordlayer)
 		{
 			//앞으로 이동
-			if(BaseGame.chrscript.Get_chrSkill(2))
+			if(BaseGame.chrscript.Get_chrSkill((int)CHR_SKILL.BIG))
 			{
 				ReturnFloat = 0.35f;
 			}
@@ -104,7 +104,7 @@ public class Util_Chr : MonoBehaviour {
 		else
 		{
 			//뒤로이동
-			if(BaseGame.chrscript.Get_chrSkill(2))
+			if(BaseGame.chrscript.Get_chrSkill((int)CHR_SKILL.BIG))
 			{
 				ReturnFloat = 0.15f;
 			}

@@ -136,7 +136,7 @@ public class chr_script : MonoBehaviour {
 		m_multyjumpMax = 0;
 		this.Set_MultyJumpState (JUMP_MULTYSTATE.INIT);
 
-		if (BaseGame.sel_chr == 3) {
+		if (BaseGame.sel_chr == (int)CHR_TYPE.JUNSU) {
 			m_multyjumpMax = 2;
 		}
 	}
@@ -197,7 +197,7 @@ public class chr_script : MonoBehaviour {
 			m_jumpstay = m_jumpstay_Max;
 			BaseGame.gameui.Update_JumpStay (m_jumpstay, m_jumpstay_Max);
 
-			if(Util_Game.Check_SelItem (5))
+			if(Util_Game.Check_SelItem ((int)GAME_ITEM.DAMAGA))
 				this.Set_Shild (SHILD_TYPE.ITEM, 0);
 			else
 				this.Set_Shild (SHILD_TYPE.NONE, 0);
@@ -213,7 +213,7 @@ public class chr_script : MonoBehaviour {
 		this.Set_ChrPosition (false);
 
 		// BoxCollider 초기화------------------------------------------------------------
-		if (BaseGame.sel_chr == 2) {
+		if (BaseGame.sel_chr == (int)CHR_TYPE.ARYO) {
 			magnet_collider.center = new Vector3 (0.56f + (m_chrlevel * 0.024f), 0.0f, 0.0f);
 			magnet_collider.size = new Vector3 (2.0f + (m_chrlevel * 0.07f), 1.0f + (m_chrlevel * 0.1f), 0.5f);
 			this.Set_Magnet (true);
@@ -273,7 +273,7 @@ public class chr_script : MonoBehaviour {
 
 			myTransform.parent = Chr_Parent;
 			myTransform.localRotation = Quaternion.Euler (Vector3.zero);
-			myTransform.localScale = Util_Game.Get_ChrScale (BaseGame.forwordlayer, m_chrSkill [2]);
+			myTransform.localScale = Util_Game.Get_ChrScale (BaseGame.forwordlayer, m_chrSkill [(int)CHR_SKILL.BIG]);
 			break;
 		case CHR_STATE.READY:
 			BaseGame.gamespeed = 0;
@@ -287,7 +287,7 @@ public class chr_script : MonoBehaviour {
 			BaseGame.gamespeed = Chr_Speed * 0.7f;
 
 			if (Application.loadedLevelName == Scene_Type.Game_Main.ToString() && BaseGame.game_state == GAME_STATE.GAME) {
-				if(!Util_Game.Check_SelItem(1) && !m_chrSkill[2]) {
+				if(!Util_Game.Check_SelItem(1) && !m_chrSkill[(int)CHR_SKILL.BIG]) {
 					this.Change_Energe(-0.2f);
 				}
 			}
@@ -316,7 +316,7 @@ public class chr_script : MonoBehaviour {
 			// jumpstay 회복량 지속능력지만 저 레벨만 반영 고정하여 표현 처리
 			int _jumpSet = Util_Game.Get_ChrItemlevel (BaseGame.sel_chr, 1);
 			m_jumpstay_plus = 0.1f + (0.001f * _jumpSet);
-			if( BaseGame.sel_chr == 4)
+			if( BaseGame.sel_chr == (int)CHR_TYPE.MUNA)
 				m_jumpstay_plus *= (1.2f + m_chrlevel * 0.05f);
 
 			this.Set_JumpathData (JUMP_STATE.INIT);
@@ -329,18 +329,18 @@ public class chr_script : MonoBehaviour {
 			gamepet.m_isRewardFever = false;
 			if (BaseGame.sel_pet == PET_TYPE.DRAGONE && m_isDragonItem) {
 				BaseGame.gamespeed = 0f;
-			} else if (Util_Game.Check_SelItem (4)) {
+			} else if (Util_Game.Check_SelItem ((int)GAME_ITEM.CONTINUE)) {
 				BaseGame.gamespeed = 0f;
-			} else if (Util_Game.Check_SelItem (3)) {
+			} else if (Util_Game.Check_SelItem ((int)GAME_ITEM.LASTFEVER)) {
 				BaseGame.gamespeed = 0f;
 				m_chr_life = -1;
 				this.Fever_Effect = FEVER_TYPE.LAST_FEVER;
 				this.Change_ChrState (CHR_STATE.FEVER_START);
 				Game_Mgmt.instance.Set_FeverValue (BaseGame.fever_cntMax);
-				Util_Game.Set_SelItem (3, false);
+				Util_Game.Set_SelItem ((int)GAME_ITEM.LASTFEVER, false);
 
 				BaseGame.gameui.Init_UiGameItem();
-                Data_NetWork.Instance.menuitem_buy[3]--;
+                Data_NetWork.Instance.menuitem_buy[(int)GAME_ITEM.LASTFEVER]--;
             } else {
 				BaseGame.effectfont.Set_ChrEffect (CHR_EFFECT.INIT);
 				BaseGame.gamespeed = 0f;
@@ -361,13 +361,13 @@ public class chr_script : MonoBehaviour {
                 this.Set_Revival(m_petvalue * 0.01f);
 
                 m_isDragonItem = false;
-			} else if (Util_Game.Check_SelItem (4)) {
+			} else if (Util_Game.Check_SelItem ((int)GAME_ITEM.CONTINUE)) {
 				this.Fever_Effect = FEVER_TYPE.CONTINUE_FEVER;
 				this.Set_Revival (0.5f);
-				Util_Game.Set_SelItem (4, false);
+				Util_Game.Set_SelItem ((int)GAME_ITEM.CONTINUE, false);
 
                 BaseGame.gameui.Init_UiGameItem ();
-                Data_NetWork.Instance.menuitem_buy[4]--;
+                Data_NetWork.Instance.menuitem_buy[(int)GAME_ITEM.CONTINUE]--;
             } else if(!BaseGame.isRevival) {
 				if (Application.loadedLevelName == Scene_Type.Game_Tutorial.ToString ()) {
 					BaseGame.tutorialcontrol.DeathReset ();
@@ -393,7 +393,7 @@ public class chr_script : MonoBehaviour {
 			Plus_MultyJumpCnt (1);
 			Set_MultyJumpState (JUMP_MULTYSTATE.ACTION);
 
-            if (BaseGame.sel_chr == 3)
+            if (BaseGame.sel_chr == (int)CHR_TYPE.JUNSU)
             {
                 effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.SPECIAL_JUMP, myTransform.position, true);
             }
@@ -447,7 +447,7 @@ public class chr_script : MonoBehaviour {
 				myTransform.localPosition = new Vector3 (0, 0.2f, 0);
 
 				iTween.Stop (this.gameObject);
-				myTransform.localScale = Util_Game.Get_ChrScale (true, m_chrSkill[2]);
+				myTransform.localScale = Util_Game.Get_ChrScale (true, m_chrSkill[(int)CHR_SKILL.BIG]);
 
 				effect_sprite.Instance.Set_FixedEffect (FIXED_EFFEC.FEVER, true);
 			}
@@ -476,7 +476,7 @@ public class chr_script : MonoBehaviour {
 			myTransform.localRotation = Quaternion.Euler (Vector3.zero);
 
 			iTween.Stop (this.gameObject);
-			myTransform.localScale = Util_Game.Get_ChrScale (BaseGame.forwordlayer, m_chrSkill[2]);
+			myTransform.localScale = Util_Game.Get_ChrScale (BaseGame.forwordlayer, m_chrSkill[(int)CHR_SKILL.BIG]);
 
 
 			if (m_chr_life < 0) {
@@ -534,7 +534,7 @@ public class chr_script : MonoBehaviour {
 				camera_script.instance.Change_State (CAMERA_STATE.ZOOM_IN);
 			}
 
-			myTransform.localScale = Util_Game.Get_ChrScale (BaseGame.forwordlayer, m_chrSkill [2]);
+			myTransform.localScale = Util_Game.Get_ChrScale (BaseGame.forwordlayer, m_chrSkill [(int)CHR_SKILL.BIG]);
 
 			if (Game_Mgmt.instance != null) {
 				Game_Mgmt.instance.Plus_Count (MCOUNT_TYPE.WARP, 1);
@@ -569,7 +569,7 @@ public class chr_script : MonoBehaviour {
 		m_isfly = _isActive;
 		this.pet_value_count = 0;
 
-		if (!m_chrSkill [2]) {
+		if (!m_chrSkill [(int)CHR_SKILL.BIG]) {
 			this.Chr_Invincible = _isActive;
 		} else {
 			this.Chr_Invincible = true;
@@ -621,13 +621,13 @@ public class chr_script : MonoBehaviour {
 		switch (this.m_shild) {
 		case SHILD_TYPE.NONE:
 			m_Time_shild = 0;
-			Util_Game.Set_SelItem (5, false);
+			Util_Game.Set_SelItem ((int)GAME_ITEM.DAMAGA, false);
 			BaseGame.gameui.Init_UiGameItem ();
 			effect_sprite.Instance.Set_FixedEffect (FIXED_EFFEC.SHIELD, false);
 			break;
 
 		case SHILD_TYPE.TIME:
-			Util_Game.Set_SelItem (5, true);
+			Util_Game.Set_SelItem ((int)GAME_ITEM.DAMAGA, true);
 			BaseGame.gameui.Init_UiGameItem ();
 
 			m_Time_shild = _time;
@@ -636,7 +636,7 @@ public class chr_script : MonoBehaviour {
 
 		case SHILD_TYPE.ITEM:
 			m_Time_shild = 0;
-			Util_Game.Set_SelItem (5, true);
+			Util_Game.Set_SelItem ((int)GAME_ITEM.DAMAGA, true);
 			BaseGame.gameui.Init_UiGameItem ();
 
 			effect_sprite.Instance.Set_FixedEffect (FIXED_EFFEC.SHIELD, true);
@@ -782,7 +782,7 @@ public class chr_script : MonoBehaviour {
     void Set_JumpathData(JUMP_STATE _jumpstate) {
 		switch (_jumpstate) {
 		case JUMP_STATE.UP:
-			if (BaseGame.sel_chr == 3) {
+			if (BaseGame.sel_chr == (int)CHR_TYPE.JUNSU) {
 				if (m_multyjumpcnt == 0) {
 					m_jumpforce = 0.075f;
 				} else {
@@ -1282,7 +1282,7 @@ public class chr_script : MonoBehaviour {
 
 	void Update_Magnet () {
 		if (m_ismagnet) {
-			if (BaseGame.sel_chr != 2) {
+			if (BaseGame.sel_chr != (int)CHR_TYPE.ARYO) {
 				m_Time_magnet -= Time.deltaTime;
 				// 만료기간 처리
 				if (m_Time_magnet < 0) {
@@ -1328,7 +1328,7 @@ public class chr_script : MonoBehaviour {
 	void Init_JumpStatyMax() {
 		m_jumpstay_Max = 120;
 
-		if (BaseGame.sel_chr == 4) {
+		if (BaseGame.sel_chr == (int)CHR_TYPE.MUNA) {
 			m_jumpstay_Max = m_jumpstay_Max * 3.0f;
 		}
 
@@ -1372,7 +1372,7 @@ public class chr_script : MonoBehaviour {
 			}
 		}
 
-		if (BaseGame.sel_chr == 1 && (int)m_state >= (int)CHR_STATE.RUN && (int)m_state <= (int)CHR_STATE.KICK) {
+		if (BaseGame.sel_chr == (int)CHR_TYPE.BOKA && (int)m_state >= (int)CHR_STATE.RUN && (int)m_state <= (int)CHR_STATE.KICK) {
 			if (m_energe < m_energe_Max) {
 					hp_plus_Delay += Time.deltaTime;
 					if( hp_plus_Delay > 7.0f ) {
@@ -1538,7 +1538,7 @@ public class chr_script : MonoBehaviour {
 					if (m_shild != SHILD_TYPE.NONE) {
 						this.Set_Shild (SHILD_TYPE.NONE, 0);
 					} else {
-						if (m_chrSkill [2]) {
+						if (m_chrSkill [(int)CHR_SKILL.BIG]) {
 							// max의 2%씩 회복
 							this.Change_Energe (this.Get_EnergeMax () * 0.02f);
 						} else {
@@ -1548,7 +1548,7 @@ public class chr_script : MonoBehaviour {
 						}
 					}
 				} else {
-					if (m_chrSkill [2]) {
+					if (m_chrSkill [(int)CHR_SKILL.BIG]) {
 						// max의 2%씩 회복
 						this.Change_Energe (this.Get_EnergeMax () * 0.02f);
 					}

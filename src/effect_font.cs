@@ -115,7 +115,7 @@ public class effect_font : MonoBehaviour {
 	}
 
 	public void Set_FontEffect(bool _isgood, Vector3 _pos, bool _isview) {
-		if (!SaveLoad.instance.Get_Data().option[3] && _isview) {
+		if (!SaveLoad.instance.Get_Data().option[(int)OPTION_STATE.QUALITY] && _isview) {
 			return;
 		}
 		

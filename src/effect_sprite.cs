@@ -27,7 +27,7 @@ public class effect_sprite : MonoBehaviour {
 		for (int i=1;i<6;i++) {
 			Set_FixedEffect((FIXED_EFFEC)i, false);
 			if (i == (int)FIXED_EFFEC.FLY) {
-				if (BaseGame.sel_chr == 4) {
+				if (BaseGame.sel_chr == (int)CHR_TYPE.MUNA) {
 					Effect_Fixed[i].Sprite.color = Color.cyan;
 				}
 				else {
@@ -91,7 +91,7 @@ public class effect_sprite : MonoBehaviour {
 	/// 이펙트 작동 설정(배경 전용)
 	/// </summary>
 	public void Set_Effect(EFFECT_BLOCK _effecttype, Vector3 _pos, bool _isview) {
-		if (!SaveLoad.instance.Get_Data().option[3]) {
+		if (!SaveLoad.instance.Get_Data().option[(int)OPTION_STATE.QUALITY]) {
 			return;
 		}
 		
