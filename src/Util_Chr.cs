@@ -8,13 +8,13 @@ public class Util_Chr : MonoBehaviour {
 	{
 		if(BaseGame.chrscript.Chr_State != CHR_STATE.DIE_IDLE && BaseGame.chrscript.Chr_State != CHR_STATE.DIE)
 		{
-			if(Globle.MissionCount[40] == 0)
+			if(Globle.MissionCount[(int)NEW_MISSION_TYPE.MISSION_WARPSCORE] == 0)
 			{
-				Globle.MissionCount[40] = Util_Game.Get_TotalScore();
+				Globle.MissionCount[(int)NEW_MISSION_TYPE.MISSION_WARPSCORE] = Util_Game.Get_TotalScore();
 			}
-			if(Globle.MissionCount[42] == 0)
+			if(Globle.MissionCount[(int)NEW_MISSION_TYPE.MISSION_WARPSCORE_NOREVIVE] == 0)
 			{
-				Globle.MissionCount[42] = Util_Game.Get_TotalScore();
+				Globle.MissionCount[(int)NEW_MISSION_TYPE.MISSION_WARPSCORE_NOREVIVE] = Util_Game.Get_TotalScore();
 			}
 			
 
@@ -54,7 +54,7 @@ public class Util_Chr : MonoBehaviour {
 		{
 			return;
 		}
-		Globle.MissionCount[35]+=1;
+		Globle.MissionCount[(int)NEW_MISSION_TYPE.MISSION_SKILL]+=1;
 		
 		if(Data_NetWork.Instance.chr_data[BaseGame.sel_chr].skill_count[_index]>0)
 		{

@@ -61,7 +61,7 @@ public class over_chr_script : MonoBehaviour
                 hero_animation.Play(Get_AniName(CHR_STATE.DIE, m_chid));
                 Game_Mgmt.instance.Set_GameScore("meteo");
                 DeathUpdate = true;
-                Globle.MissionCount[13]++;
+                Globle.MissionCount[(int)NEW_MISSION_TYPE.MISSION_BEYOND]++;
             }
         }
     }
