@@ -26,8 +26,8 @@ public class effect_sprite : MonoBehaviour {
 	public void Init_FixedEffect() {
 		for (int i=1;i<6;i++) {
 			Set_FixedEffect((FIXED_EFFEC)i, false);
-			if (i == 5) {
-				if (BaseGame.sel_chr == 4) {
+			if (i == (int)FIXED_EFFEC.FLY) {
+				if (BaseGame.sel_chr == (int)CHR_TYPE.MUNA) {
 					Effect_Fixed[i].Sprite.color = Color.cyan;
 				}
 				else {
@@ -47,14 +47,14 @@ public class effect_sprite : MonoBehaviour {
 		case FIXED_EFFEC.SKILL_HAND1:
 			if (_isActive) {
 				Effect_Fixed[(int)_effect].Play();				//이펙트			
-				iTween.MoveTo(Effect_Fixed[0].gameObject, iTween.Hash("x", 0.27f, "time", 0.26f, "isLocal", true, "easeType", iTween.EaseType.easeInOutQuad, "looptype", "pingPong"));
+				iTween.MoveTo(Effect_Fixed[(int)FIXED_EFFEC.SKILL_HAND2].gameObject, iTween.Hash("x", 0.27f, "time", 0.26f, "isLocal", true, "easeType", iTween.EaseType.easeInOutQuad, "looptype", "pingPong"));
 			}	
 			else {
 				Effect_Fixed[(int)_effect].Stop();
-				iTween.Stop(Effect_Fixed[0].gameObject);
+				iTween.Stop(Effect_Fixed[(int)FIXED_EFFEC.SKILL_HAND2].gameObject);
 			}
 			Effect_Fixed[(int)_effect].renderer.enabled = _isActive;
-			Effect_Fixed[0].renderer.enabled = _isActive;
+			Effect_Fixed[(int)FIXED_EFFEC.SKILL_HAND2].renderer.enabled = _isActive;
 			break;
 		case FIXED_EFFEC.FEVER:
 		case FIXED_EFFEC.MAGNET:
@@ -91,7 +91,7 @@ public class effect_sprite : MonoBehaviour {
 	/// 이펙트 작동 설정(배경 전용)
 	/// </summary>
 	public void Set_Effect(EFFECT_BLOCK _effecttype, Vector3 _pos, bool _isview) {
-		if (!SaveLoad.instance.Get_Data().option[3]) {
+		if (!SaveLoad.instance.Get_Data().option[(int)OPTION_STATE.QUALITY]) {
 			return;
 		}
 		

@@ -41,7 +41,7 @@ public class game_wall : MonoBehaviour {
                 effect_sprite.Instance.Set_Effect(EFFECT_BLOCK.WALL_DUST, myTransform.position, true);
 
                 // 벽이 부서질 때 사운드 처리
-                if(m_type == 0 || m_type == WALL_TYPE.WALL_TYPE_01)
+                if(m_type == WALL_TYPE.WALL_TYPE_00 || m_type == WALL_TYPE.WALL_TYPE_01)
                 {
                     BaseGame.sound.Play_MultySound(Re_Sound.EFF_WOOD);
                 }
@@ -74,10 +74,10 @@ public class game_wall : MonoBehaviour {
 
             // sprite sort
             tk2dSprite[] newarray = (tk2dSprite[])sub_sprite.Clone();
-            int num = 0;
+            int spriteIndex = 0;
             for (int i = 0; i < newarray.Length; i++) {
-                num = System.Convert.ToInt32(newarray[i].gameObject.name.Substring(newarray[i].gameObject.name.Length - 1, 1)) - 1;
-                sub_sprite[num] = newarray[i];
+                spriteIndex = System.Convert.ToInt32(newarray[i].gameObject.name.Substring(newarray[i].gameObject.name.Length - 1, 1)) - 1;
+                sub_sprite[spriteIndex] = newarray[i];
             }
             newarray = null;
 
