@@ -295,7 +295,7 @@ public class menu_rank : MonoBehaviour {
 					
 					Rank_Info save = new Rank_Info();
 					
-					save.id = rank.ID = tmp["user_account_id"].Value.ToString();
+					save.id = rank.ID = tmp["user_account_id"].Value;
 					
 					save.name = rank.NickName = tmp["nickname"].Value;
 					
@@ -310,7 +310,7 @@ public class menu_rank : MonoBehaviour {
 					rank.Push = tmp["PUSH"].AsBool;
 					rank.PNDT = tmp["PNDT"].AsInt;
 					
-					string[] img_url = tmp["IMGURL"].Value.ToString().Split(','); 
+					string[] img_url = tmp["IMGURL"].Value.Split(','); 
 					if (img_url.Length == 1)
 					{
 						rank.SmallImgurl = img_url[0];
